@@ -1,0 +1,115 @@
+using System;
+using System.Security.Cryptography;
+using CSharpFramework;
+using CSharpFramework.Math;
+
+public class LightmapManager : IDisposable
+{
+    public static Boolean bLightmapInfoValid=false; //true if lightmap info is valid (from native code)
+    public static Boolean bLightgridInfoValid=false; //true if lightgrid info is valid (from native code)
+    public static int iPageCount=0; // page count if lightmaps are valid
+    public static unsafe LightmapPageTweakInfo *pPageInfo=null; // all page texture info (if lightmaps are valid)
+    public static unsafe byte *pUploadBuffer=null; // memory buffer where all textures are stored + format
+
+    public static float fColorMulFactor = 1.0f;
+    public static VIS_CFG_LightingMode eLightEquation = VIS_CFG_LightingMode.PFL;
+
+    public static unsafe LightGridTweakInfo *pLightGridInfo=null; // lightgrid info if valid
+
+    public static Boolean bLightmapBase=false;
+    public static Boolean bLightmapRadiosity=false;
+    public static Boolean bLightGridBase=false;
+    public static Boolean bLightGridRadiosity=false;
+    public static Boolean bNoBaseLight=false;
+    public static Boolean bNoRadiosity=false;
+
+    public static Matrix4F baseColorMat = Matrix4F.Identity;
+    public static Matrix4F radiosityColorMat = Matrix4F.Identity;
+
+    static public Boolean GetSceneLightmapInfo(Boolean bForceReload) 
+    {
+        return false;
+    }
+
+    static public unsafe void UpdateLightmaps(Boolean bImmediateViewUpdate)
+    {
+        if (!bLightmapInfoValid)
+            return;
+
+        // update all lightmap textures in video memory
+        for (int i = 0; i < iPageCount; i++)
+            Vision.LightmapPage_UpdateTexture(pPageInfo + i, pUploadBuffer);
+
+        EditorManager.ActiveView.UpdateView(bImmediateViewUpdate);
+    }
+
+    static public unsafe void ReleaseLightmapInfo()
+    {
+        if (pPageInfo != null)
+        {
+            Vision.LightmapPage_DeleteArray(pPageInfo);
+            pPageInfo = null;
+        }
+        if (pUploadBuffer != null)
+        {
+            Vision.FreeMemory(pUploadBuffer);
+            pUploadBuffer = null;
+        }
+        iPageCount = 0;
+        bLightgridInfoValid = false;
+        bLightmapInfoValid = false;
+        bLightmapBase = false;
+        bLightmapRadiosity = false;
+        bLightGridBase = false;
+        bLightGridRadiosity = false;
+        if (pLightGridInfo != null)
+        {
+            Vision.LightGrid_Delete(pLightGridInfo);
+            pLightGridInfo = null;
+        }
+    }
+
+    static public void ApplyColorMatrices(Matrix4F baseMat, Matrix4F radioMat)
+    {
+        baseColorMat = baseMat;
+        radiosityColorMat = radioMat;
+    }
+
+
+    unsafe static public Boolean LoadLightmapInfo(sbyte* szV3DName)
+    {
+        return true;
+    }
+
+    unsafe static public void SaveAllLightmaps()
+    {                                  
+        for (int i = 0; i < iPageCount; i++)
+            Vision.LightmapPage_Save(pPageInfo + i, pUploadBuffer);
+    }
+
+    static public Boolean MapLoaded()
+    {
+        return true;
+    }
+
+    public LightmapManager()
+    {
+    }
+
+    private void ReleaseResources()
+    {
+    }
+
+    protected virtual void Dispose(bool b) 
+    {
+        if( b ) {
+            ReleaseResources();
+        } 
+    }
+
+    public void Dispose()
+    { 
+        Dispose(true);
+        GC.SuppressFinalize(this);
+    }
+}

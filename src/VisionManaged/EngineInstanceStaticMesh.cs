@@ -1,0 +1,457 @@
+using System;
+using CSharpFramework;
+using CSharpFramework.Shapes;
+using CSharpFramework.Serialization;
+using CSharpFramework.Scene;
+using CSharpFramework.Math;
+using ManagedFramework;
+using CSharpFramework.Scene.ModelGroup;
+using VisionManaged;
+
+namespace VisionManaged
+{
+	public class LODEntry
+	{
+		public string _filename;
+		public float _clipDistance;
+		public ulong _uniqueID;
+
+		public float _usedClipDistance;
+
+		public LODEntry()
+		{
+			_filename = null;
+			_usedClipDistance = 0;
+			_clipDistance = 0;
+			_uniqueID = 0;
+		}
+
+		public LODEntry Clone()
+		{
+			LODEntry lod = (LODEntry)this.MemberwiseClone();
+			return lod;
+		}
+
+	}
+
+	public partial class EngineInstanceStaticMesh : IEngineShapeInstance
+	{
+		public uint _iVisibleBitmask;
+		public uint _iCollisionBitmask;
+
+		public ulong _uniqueID;
+		
+		public float _x;
+		public float _y;
+		public float _z;
+		
+		public float _yaw;
+		public float _pitch;
+		public float _roll;
+
+		public float _sx;
+		public float _sy;
+		public float _sz;
+	
+		public float _lgx;
+		public float _lgy;
+		public float _lgz;
+
+		public bool _bVisible;
+		public bool _bNoExport;
+
+		public bool _bDragging;
+
+		public unsafe VisZoneResource_cl *m_pParentZone;
+
+		public int m_iLODCount;
+		public unsafe VisStaticMeshInstance_cl *m_pFirstValidLOD;
+		public unsafe hg *m_spLODList;			
+
+		public unsafe VisStaticGeometryInstanceCollection_cl* m_pSubMeshes;	
+
+		public override IntPtr GetNativeObject()
+		{
+			unsafe
+			{				
+				return new IntPtr(GetLOD0());
+			}
+		}
+
+		public override void SetVisible(bool bStatus)
+		{
+			_bVisible = bStatus;
+			UpdateVisibleStatus();
+		}
+
+		public override void SetOrientation(float yaw, float pitch, float roll)
+		{
+			_yaw = yaw;
+			_pitch = pitch;
+			_roll = roll;
+			UpdateTransformation();
+		}
+
+		public override void SetPosition(float x, float y, float z)
+		{
+			_x = x;
+			_y = y;
+			_z = z;
+			UpdateTransformation();
+		}
+
+		public override void SetScaling(float x, float y, float z)
+		{
+			_sx = x;
+			_sy = y;
+			_sz = z;
+			UpdateTransformation();
+		}
+
+		public override void SetUniqueID(ulong iID) 
+		{
+			_uniqueID = iID;
+			UpdateTransformation();
+		}
+
+		public override void OnRecomputeVisibility()
+		{
+			unsafe
+			{
+				for (int i=0; i<m_iLODCount; i++)
+				{
+					VisStaticMeshInstance_cl* pLOD = *(VisStaticMeshInstance_cl**)((void*)((sbyte*)m_spLODList + ((uint)i)*4));
+					if (pLOD == null) continue;
+
+					pLOD->DetermineVisibility();
+				}	
+			}
+		}
+
+		public override bool OnExport(SceneExportInfo info)
+		{
+			if (_bNoExport)
+				return true;		// no export
+
+			unsafe
+			{
+				VArchive* Ar = (VArchive*)info.NativeShapeArchivePtr.ToPointer();
+				
+				for (int i=0; i<m_iLODCount; i++)
+				{
+					VisStaticMeshInstance_cl* pLOD = *(VisStaticMeshInstance_cl**)((void*)((sbyte*)m_spLODList + ((uint)i)*4));
+					if (pLOD == null) continue;
+					
+					// we have to add another reference for the resource list (until the geometry instances are all released )
+					pLOD->AddRef();
+
+					Ar->Write((VTypedObject*)pLOD);
+				}
+			}
+			
+			return true;
+		}
+
+		public override bool SupportsComponents
+		{
+			get { return true; }
+		}
+
+		public bool SetMeshFile(string filename, string filename_lowres, ulong iIDLowRes, bool bNotifyPhysics) 
+		{
+			return true;
+		}
+
+		public unsafe void SetCustomMaterialSet(string variantName)
+		{
+			VisStaticMeshInstance_cl* pLOD;
+
+			string modelResource;
+			IMaterialProvider materialProvider = null; 
+			CustomMaterialSetProvider customVariant = null;
+
+			for (int iLOD = 0; iLOD < m_iLODCount; iLOD++)
+			{
+				pLOD = *(VisStaticMeshInstance_cl**)((void*)((sbyte*)m_spLODList + ((uint)iLOD)*4));
+				if (pLOD == null) continue;
+
+				if (String.IsNullOrEmpty(variantName))
+				{
+					pLOD->SetCustomVariant(null);
+				}
+				else
+				{
+					modelResource = ConversionUtils.VStringToString(((VisStaticMeshResource_cl*)(pLOD->GetOwnerMesh()))->GetFilename());
+
+					materialProvider = EditorManager.EngineManager.FindMaterialProvider(modelResource);
+
+					VisSurfaceTextureSet_cl* textureSet = null;
+
+					if (materialProvider != null)
+					{
+						customVariant = materialProvider.FindVariantByName(variantName) as CustomMaterialSetProvider;
+
+                        if (customVariant != null)
+                            textureSet = (VisSurfaceTextureSet_cl*)customVariant.GetTextureSet();
+                        else
+                            textureSet = null;
+					}
+
+					pLOD->SetCustomVariant(textureSet);
+				}
+			}
+				
+		}
+
+		public unsafe VisStaticMeshInstance_cl *GetLOD0()
+		{
+			return m_pFirstValidLOD;
+		}
+
+		public unsafe void *GetLOD(int iIndex)
+		{
+			return *(VisStaticMeshInstance_cl**)((void*)((sbyte*)m_spLODList + (uint)iIndex*4));
+		}
+
+		public unsafe void AssignVisibilityObject(EngineInstanceVisibilityObject pVisObj)
+		{
+			int iSubmesh;
+			VisVisibilityObject_cl *pVis = null;
+			if (pVisObj!=null)
+				pVis = pVisObj.GetVisibilityObject();
+				
+			for (int iLOD=0; iLOD<m_iLODCount; iLOD++)
+			{
+				VisStaticMeshInstance_cl* pLOD = *(VisStaticMeshInstance_cl**)((void*)((sbyte*)m_spLODList + ((uint)iLOD)*4));
+				if (pLOD == null) continue;
+
+				int iSubMeshes = pLOD->GetSubmeshCount();
+				for (iSubmesh=0;iSubmesh<iSubMeshes;iSubmesh++)
+					pLOD->GetSubmesh(iSubmesh)->SetVisibilityObject(pVis);
+			}
+		}		
+
+		public void SetVisibleBitmask(uint iBits)
+		{	
+			_iVisibleBitmask = iBits;
+			UpdateVisibleStatus();
+		}
+
+		public unsafe void SetLightInfluenceBitmask(uint iBits)
+		{
+			for (int iLOD=0; iLOD<m_iLODCount; iLOD++)
+			{
+				VisStaticMeshInstance_cl* pLOD = *(VisStaticMeshInstance_cl**)((void*)((sbyte*)m_spLODList + ((uint)iLOD)*4));
+				if (pLOD == null) continue;
+
+				for (int iSub=0;iSub<pLOD->GetSubmeshCount();iSub++)
+				{
+					VisStaticGeometryInstance_cl* pInst = pLOD->GetSubmesh(iSub);
+					ushort iFlags = (ushort)(pInst->GetOwnerSubmesh()->m_ushLightMask & iBits);
+					pInst->SetLightInfluenceMask(iFlags);
+				}
+			}
+		}
+		
+		public unsafe void SetCollisionBitmask(uint iBits)
+		{
+			_iCollisionBitmask = iBits;
+			// apply collision to LOD0 only:
+			VisStaticMeshInstance_cl *pLOD0 = GetLOD0();
+			if (pLOD0==null)
+				return;
+			
+			pLOD0->SetCollisionBitmask(iBits,VisStaticMeshInstance_cl.VisCollisionBehavior_e.VIS_COLLISION_ENABLE);
+		}
+
+		unsafe public void SetCollisionGroup(CollisionBehavior_e eMode, short iLayer, short iSystemId, short iSystemDontCollideWith, int iSystemGroup)
+		{
+			// Backup bitmask
+			_iCollisionBitmask = (uint)((iSystemId<<5) | (iSystemDontCollideWith<<10) | (iSystemGroup << 16) | iLayer);
+
+			// Convert behavior			
+			VisStaticMeshInstance_cl.VisCollisionBehavior_e eBehavior = VisStaticMeshInstance_cl.VisCollisionBehavior_e.VIS_COLLISION_ENABLE;
+			uint iBits = 0;
+			switch (eMode)
+			{
+			case CollisionBehavior_e.Enabled:
+				eBehavior = VisStaticMeshInstance_cl.VisCollisionBehavior_e.VIS_COLLISION_DISABLE;
+				break;
+			case CollisionBehavior_e.FromFile:
+				eBehavior = VisStaticMeshInstance_cl.VisCollisionBehavior_e.VIS_COLLISION_ENABLE;
+				break;
+			case CollisionBehavior_e.Custom:
+				iBits = _iCollisionBitmask;
+				eBehavior = VisStaticMeshInstance_cl.VisCollisionBehavior_e.VIS_COLLISION_CUSTOM;
+				break;
+			}
+
+			// Set on lod0
+			VisStaticMeshInstance_cl *pLOD0 = GetLOD0();
+			if (pLOD0 != null)
+				pLOD0->SetCollisionBitmask(iBits, eBehavior);
+
+		}
+
+		public unsafe void SetWeldingType(WeldingType_e eWeldingType)
+		{			
+			// apply collision to all LODs:
+			for (int iLOD=0; iLOD<m_iLODCount; iLOD++)
+			{
+				VisStaticMeshInstance_cl* pLOD = *(VisStaticMeshInstance_cl**)((void*)((sbyte*)m_spLODList + ((uint)iLOD)*4));
+				if (pLOD == null) continue;
+
+				pLOD->SetWeldingType((VisWeldingType_e)eWeldingType);
+			}
+		}
+
+		public uint GetCollisionFilter()
+		{
+			return _iCollisionBitmask;
+		}
+
+		public unsafe void SetCastDynamicShadows(bool bStatus)
+		{
+			for (int iLOD=0; iLOD<m_iLODCount; iLOD++)
+			{
+				VisStaticMeshInstance_cl* pLOD = *(VisStaticMeshInstance_cl**)((void*)((sbyte*)m_spLODList + ((uint)iLOD)*4));
+				if (pLOD == null) continue;
+
+				for (int iSub=0;iSub<pLOD->GetSubmeshCount();iSub++)
+				{
+					VisStaticGeometryInstance_cl* pInst = pLOD->GetSubmesh(iSub);
+
+					// only allow shadow casting if lightmap present
+					bool bCast = (pInst->GetOwnerSubmesh()->HasLightmaps() && bStatus) ? true : false;
+					pInst->SetCastsShadows(bCast);
+				}
+			}
+		}
+
+		public unsafe void SetCastStaticShadows(bool bStatus)
+		{
+			VisStaticMeshInstance_cl *pLOD0 = GetLOD0();
+			if (pLOD0==null)
+				return;
+
+			pLOD0->SetCastPreDynamicShadows(bStatus);
+		}
+
+		public void SetLightgridSamplePosition(float x,float y,float z)		
+		{
+			_lgx = x;
+			_lgy = y;
+			_lgz = z;
+			UpdateLightGridPos();
+		}
+	
+		public unsafe void SetLightmapMultiplier(float fValue)
+		{			
+			for (int iLOD=0; iLOD<m_iLODCount; iLOD++)
+			{
+				VisStaticMeshInstance_cl* pLOD = *(VisStaticMeshInstance_cl**)((void*)((sbyte*)m_spLODList + ((uint)iLOD)*4));
+				if (pLOD == null) continue;
+						
+				pLOD->SetCustomLightmapScale(fValue);
+			}
+		}
+
+		public unsafe void SendPhysicsOnStaticMeshCreatedEvent()
+		{
+			VisStaticMeshInstance_cl *pLOD0 = GetLOD0();
+			if (pLOD0!=null)
+				pLOD0->OnCreatedFinished();
+		}
+
+
+		public unsafe void UpdateVisibleStatus()
+		{
+			uint iCombine = _bVisible ? _iVisibleBitmask : 0;
+			
+			for (int iLOD=0; iLOD<m_iLODCount; iLOD++)
+			{
+				VisStaticMeshInstance_cl* pLOD = *(VisStaticMeshInstance_cl**)((void*)((sbyte*)m_spLODList + ((uint)iLOD)*4));
+				if (pLOD == null) continue;
+					
+				pLOD->SetVisibleBitmask(iCombine);
+			}
+		}
+
+		public unsafe void TriggerTransformationUpdated()
+		{
+			for (int iLOD=0; iLOD<m_iLODCount; iLOD++)
+			{
+				VisStaticMeshInstance_cl* pLOD = *(VisStaticMeshInstance_cl**)((void*)((sbyte*)m_spLODList + ((uint)iLOD)*4));
+				if (pLOD == null) continue;
+
+				VMeshPaintingComponent* pComponent = (VMeshPaintingComponent*)(((VisTypedEngineObject_cl*)pLOD)->GetComponentOfBaseType(VMeshPaintingComponent.GetClassTypeId()));
+				if (pComponent!=null)
+				{
+					pComponent->TransformationChanged();
+				}
+			}
+		}
+
+		public unsafe int GetNumSubMeshes()
+		{				
+			if (m_pSubMeshes == null)
+				return 0;
+			return (int)m_pSubMeshes->GetSize();
+		}
+
+		
+		public unsafe void RebuildSubMeshes()
+		{	
+			if (m_pSubMeshes == null)
+				return;
+
+			m_pSubMeshes->Clear();
+
+			for (int iLOD=0; iLOD<m_iLODCount; iLOD++)
+			{
+				VisStaticMeshInstance_cl* pLOD = *(VisStaticMeshInstance_cl**)((void*)((sbyte*)m_spLODList + ((uint)iLOD)*4));
+				if (pLOD == null) continue;
+
+				int iSubMeshes = pLOD->GetSubmeshCount();
+				for (int iSubmesh=0;iSubmesh<iSubMeshes;iSubmesh++)
+				{
+					VisStaticGeometryInstance_cl *pInst = pLOD->GetSubmesh(iSubmesh);
+					m_pSubMeshes->AddEntry(pInst);
+				}
+			}
+		}
+
+
+		public unsafe bool HasLightmaps()
+		{
+			if (m_pSubMeshes == null)
+				return false;
+			for (int i=0; i<m_pSubMeshes->GetSize(); i++)
+			{
+				VisStaticGeometryInstance_cl *pInst = m_pSubMeshes->GetDataPtr()[i];
+				for (int r=0; r<4; r++)
+				{
+					if (pInst->GetLightmap(r) != null)
+					{
+						return true;
+					}
+				}
+			}
+			return false;
+		}
+
+		unsafe public string GetLightmapPage(int _iIdx, int _iPage)
+		{
+			if (m_pSubMeshes == null)
+				return null;
+			VTextureObject *pTex = m_pSubMeshes->GetDataPtr()[_iIdx]->GetLightmap(_iPage);
+			return pTex!=null ? ManagedFramework.ConversionUtils.VStringToString(pTex->GetFilename()) : "";
+		}
+
+		protected virtual unsafe void *NewStaticMeshInstance()
+		{
+			return null;
+		}
+	}
+
+}

@@ -1,0 +1,184 @@
+using System;
+using System.Diagnostics;
+using CSharpFramework;
+using CSharpFramework.Shapes;
+using CSharpFramework.Math;
+using ManagedFramework;
+using CSharpFramework.Scene;
+
+namespace VisionManaged
+{
+    public class EngineInstanceSunglare : IEngineInstanceObject3D
+    {
+        bool m_bVisible;
+        bool m_bCompatible;
+        unsafe VSunGlare* m_pGlare;
+        unsafe public override void* GetObject3D()
+        {
+            return (void*)m_pGlare; ;
+        }
+
+        public override void SetVisible(bool bStatus)
+        {
+            m_bVisible = bStatus;
+            UpdateVisibleState();
+        }
+
+        public override void SetScaling(float x, float y, float z)
+        {
+        }
+
+        public override void TraceShape(Shape3D ownerShape, Vector3F rayStart, Vector3F rayEnd, ref ShapeTraceResult result)
+        {
+        }
+
+        public override bool GetLocalBoundingBox(ref BoundingBox bbox)
+        {
+            return false;
+        }
+
+        unsafe public void SetGlareIntensity(float fInt)
+        {
+            if ((IntPtr)m_pGlare != IntPtr.Zero)
+                m_pGlare->m_fIntensity = fInt / 1024.0f;
+        }
+
+        unsafe public void SetBlurPasses(int iPasses)
+        {
+            if ((IntPtr)m_pGlare != IntPtr.Zero)
+                m_pGlare->m_iBlurPasses = iPasses;
+        }
+
+        unsafe public void SetUseTimeOfDay(bool bStatus)
+        {
+            if ((IntPtr)m_pGlare != IntPtr.Zero)
+                m_pGlare->m_bUseTimeOfDay = bStatus;
+        }
+
+        uint m_iVisibleBitmask;
+
+        public void SetVisibleBitmask(uint uiMask)
+        {
+            m_iVisibleBitmask = uiMask;
+            UpdateVisibleState();
+        }
+
+        public void RenderDirection(VisionViewBase view, ShapeRenderMode mode)
+        {
+        }
+
+        unsafe public void UpdateVisibleState()
+        {
+            uint iMask = (m_bVisible&&m_bCompatible) ? m_iVisibleBitmask : 0;
+            if ((IntPtr)m_pGlare != IntPtr.Zero)
+                m_pGlare->VisibleBitmask = (int)iMask;
+        }
+    }
+
+
+    public class EngineInstanceVolumetricCone : IEngineInstanceObject3D
+    {
+        private float m_fLen;
+        unsafe private VolumetricCone_cl* m_pCone = null; // VolumetricCone instance
+        private int m_iResolution; // shadow resolution
+        private uint m_iMaskEntity; // if shadow is rendered
+        private uint m_iMaskWorld; // if shadow is rendered
+        #region Constructor
+        unsafe public EngineInstanceVolumetricCone()
+        {
+            m_pCone = null;
+
+            m_iMaskWorld = 0;
+            m_iMaskEntity = 0;
+
+            m_iResolution = 512;
+
+            m_fLen = 100.0f;
+        }
+
+        #endregion
+        public override unsafe void SetVisible(bool bStatus)
+        {
+            m_pCone->m_bVisible = bStatus;
+            bool bVisible = bStatus;
+            m_pCone->Set3DObjectFlag(Native.V_FLAG_IS_VISIBLE, bVisible ? 1 : 0);
+        }
+        public override void SetScaling(float x, float y, float z)
+        {
+        }
+
+        public override unsafe void* GetObject3D()
+        {
+            return (void*)m_pCone; ;
+        }
+
+        public override void TraceShape(CSharpFramework.Shapes.Shape3D ownerShape, CSharpFramework.Math.Vector3F rayStart, CSharpFramework.Math.Vector3F rayEnd, ref CSharpFramework.ShapeTraceResult result)
+        {
+            // We don't want this to be picked in the editor
+        }
+
+        public override bool GetLocalBoundingBox(ref BoundingBox bbox)
+        {
+            var fRange = EditorManager.Settings.GlobalUnitScaling * 30.0f;
+            bbox.Set(-fRange, -fRange, -fRange, fRange, fRange, fRange);
+            return true;
+        }
+
+        public override unsafe bool OnExport(SceneExportInfo info)
+        {
+            System.Diagnostics.Debug.Assert((IntPtr)m_pCone != IntPtr.Zero);
+            ((VArchive*)info.NativeShapeArchivePtr.ToPointer())->WriteObject((VTypedObject*)m_pCone);
+            return true;
+        }
+
+        public bool IsShadowCone()
+        {
+            return (uint)m_iMaskWorld !=0 || (uint)m_iMaskEntity != 0;
+        }
+
+        #region Native functions - Parameters
+
+        /// <summary>
+        /// Set density of shadow cone
+        /// </summary>
+        unsafe public void SetDensity(float fDensity)
+        {
+            m_pCone->m_fDensity = fDensity;
+        }
+
+        /// <summary>
+        /// Set angle of volumetric cone
+        /// </summary>
+        unsafe public void SetConeAngles(float fAngleX, float fAngleY)
+        {
+            VolumetricCone_cl* pCone = m_pCone;
+            pCone->m_angleX = fAngleX;
+            pCone->m_angleY = fAngleY;
+
+            var angleT = fAngleX * 0.008726647f;
+            var vTanAngle = (float)System.Math.Tan(angleT);
+            pCone->m_fConeSizeFactor = vTanAngle * 2;
+            pCone->m_bRelevantForOcclusion = false;
+        }
+
+        /// <summary>
+        /// Set distance of volumetric cone
+        /// </summary>
+        unsafe public void SetStartDistance(float fDist)
+        {
+            m_pCone->SetStartDistance(fDist, false);
+        }
+
+        /// <summary>
+        /// Set start double size for volumeric cone
+        /// </summary>
+        unsafe public void SetStartSize(float fSize)
+        {
+            var c = m_pCone;
+            c->m_fStartSize = fSize;
+            c->m_bRelevantForOcclusion = false;
+        }
+
+        #endregion
+    }
+}
