@@ -9,6 +9,20 @@ using CSharpFramework.Math;
 
 namespace VisionManaged
 {
+	public enum TriggerShape_e
+	{
+		BOX = 0,
+		SPHERE = 1,
+	}
+
+	[System.Flags]
+	public enum TriggerBoxObserverFlags_e
+	{
+		None = 0,
+		Entities = 1,
+		Camera = 2,
+	}
+
 	public partial class EngineInstanceTriggerBox : IEngineInstanceObject3D
 	{
 		protected float                             _x, _y, _z;
@@ -76,6 +90,15 @@ namespace VisionManaged
 		{
             if (GetTriggerEntity()!=null) 
                 *((bool*)GetTriggerEntity() + 717) = bState;
+		}
+
+		unsafe public TriggerBoxEntity_cl* GetTriggerEntity()
+		{
+			return m_pEntityWP == null ? null : m_pEntityWP->GetPtr();
+		}
+
+		unsafe protected void UpdateAbsBox()
+		{
 		}
 
 		unsafe public void SetEnabled([MarshalAs(UnmanagedType.U1)] bool bEnabled)

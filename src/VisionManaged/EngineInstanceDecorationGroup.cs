@@ -11,6 +11,13 @@ using VisionManaged;
 
 namespace VisionManaged
 {
+	public enum DecorationCollisionType_e
+	{
+		None = 0,
+		Capsule = 1,
+		Mesh = 2,
+	}
+
 	public partial class EngineInstanceDecorationGroup : IEngineShapeInstance
 	{
 		public float _x;
@@ -242,6 +249,23 @@ namespace VisionManaged
 		public float m_fCollisionCapsuleRadius;
 
 		public DecorationCollisionType_e m_eCollisionType;
+
+		unsafe IVTerrainDecorationModel* Helper_LoadNativeModel(CSharpFramework.Scene.ModelGroup.GroupEntry entry)
+		{
+			return null;
+		}
+
+		public void UpdateInstances()
+		{
+		}
+
+		public void UpdateVisibleStatus()
+		{
+		}
+
+		public void UpdateLightgridColors()
+		{
+		}
 	}
 
 	public class EngineInstanceStaticMeshGroup : IEngineShapeInstance

@@ -7,6 +7,14 @@ using System.Diagnostics;
 
 namespace VisionManaged
 {
+	[System.Flags]
+	public enum CoronaScaleModeFlags_e
+	{
+		None = 0,
+		Distance = 1,
+		Area = 2,
+	}
+
 	/// <summary>
 	/// EngineInstanceDynLight is a wrapper class around VisLightSource_cl
 	/// </summary>
@@ -206,6 +214,10 @@ namespace VisionManaged
 			m_bExportWhenNotRelevant = bStatus;
 		}
 
+
+		public unsafe void UpdateAnimation()
+		{
+		}
 
 		public unsafe void ResetStaticGeometryInstanceList()
 		{

@@ -5,11 +5,24 @@ using CSharpFramework.Serialization;
 using CSharpFramework.Scene;
 using CSharpFramework.Math;
 using ManagedFramework;
-using CSharpFramework.Scene.ModelGroup;
 using VisionManaged;
 
 namespace VisionManaged
 {
+	public enum CollisionBehavior_e
+	{
+		Enabled = 0,
+		FromFile = 1,
+		Custom = 2,
+	}
+
+	public enum WeldingType_e
+	{
+		None = 0,
+		OneSided = 1,
+		TwoSided = 2,
+	}
+
 	public class LODEntry
 	{
 		public string _filename;
@@ -446,6 +459,14 @@ namespace VisionManaged
 				return null;
 			VTextureObject *pTex = m_pSubMeshes->GetDataPtr()[_iIdx]->GetLightmap(_iPage);
 			return pTex!=null ? ManagedFramework.ConversionUtils.VStringToString(pTex->GetFilename()) : "";
+		}
+
+		public void UpdateTransformation()
+		{
+		}
+
+		public void UpdateLightGridPos()
+		{
 		}
 
 		protected virtual unsafe void *NewStaticMeshInstance()

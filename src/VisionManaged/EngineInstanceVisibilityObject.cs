@@ -96,6 +96,10 @@ namespace VisionManaged
 
 		public unsafe VisVisibilityObject_cl *GetVisibilityObject(){return m_pVisObj;}
 
+		unsafe void UpdateBox()
+		{
+		}
+
 		public void SetBoxDimensions(float dx, float dy, float dz)
 		{
 			m_fBoxDimX = dx*0.5f;

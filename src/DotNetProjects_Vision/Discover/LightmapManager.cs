@@ -113,3 +113,22 @@ public class LightmapManager : IDisposable
         GC.SuppressFinalize(this);
     }
 }
+
+/// <summary>One lightmap page as the tweaking works on it: four channel textures.</summary>
+public unsafe struct LightmapPageTweakInfo
+{
+    public fixed long m_spChannelTextures[4];
+    public int m_iUploadCount;
+    public int m_iSaveCount;
+}
+
+/// <summary>The scene's light grid as the tweaking works on it.</summary>
+public struct LightGridTweakInfo
+{
+    public int m_iSizeX;
+    public int m_iSizeY;
+    public int m_iSizeZ;
+    public sbyte m_bHasBase;
+    public sbyte m_bHasRadiosity;
+    public int m_iColorCount;
+}

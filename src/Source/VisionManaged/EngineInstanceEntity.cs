@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Diagnostics;
 using CSharpFramework.Scene;
+using CSharpFramework.Shapes;
 using ManagedFramework;
 
 namespace VisionManaged
@@ -16,6 +17,37 @@ namespace VisionManaged
     private VisBaseEntityWeakPtr* m_pEntityWP;
     private uint m_iVisibleBitmask;
     private bool m_bVisible;
+
+    public EngineInstanceEntity(string entityClass, string modelFile, Shape3D ownerShape, VShapeLinkConfig* pCustomLinkInfo, bool bPreviewVisible)
+    {
+      m_pCustomLinkInfo = pCustomLinkInfo;
+      m_iVisibleBitmask = 0xffffffff;
+      m_bVisible = true;
+      m_pEntityWP = VisionEngine.New<VisBaseEntityWeakPtr>();
+      m_pEntityWP->m_pTarget = VisionEngine.CreateEntity(entityClass, modelFile);
+      SetPreviewVisible(bPreviewVisible);
+    }
+
+    public override void DisposeObject()
+    {
+      if (m_pEntityWP == null)
+        return;
+      VisionEngine.Delete(GetEntity());
+      VisionEngine.Delete(m_pEntityWP);
+      m_pEntityWP = null;
+    }
+
+    public void UpdateVisibleBitmask()
+    {
+      if (GetEntity() != null)
+        ManagedModule.Vision_VisBaseEntity_cl_SetVisibleBitmask(GetEntity(), m_bVisible ? m_iVisibleBitmask : 0);
+    }
+
+    public void SetPreviewVisible(bool bStatus)
+    {
+      if (GetEntity() != null)
+        GetEntity()->m_bPreviewVisible = bStatus;
+    }
 
     public override void SetVisible(bool bStatus)
     {

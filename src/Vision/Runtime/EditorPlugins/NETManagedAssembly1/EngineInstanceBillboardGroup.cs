@@ -283,5 +283,13 @@ namespace VisionManaged
     {
       return 1;
     }
+
+    public void UpdateMesh()
+    {
+    }
+
+    public void UpdateTransformation()
+    {
+    }
   }
 }

@@ -97,6 +97,12 @@ namespace VisionManaged
       return (ClothEntity_cl*)m_pEntityWP->GetPtr();
     }
 
+    public unsafe void UpdateVisibleBitmask()
+    {
+      if (GetClothEntity() != null)
+        ManagedModule.Vision_VisBaseEntity_cl_SetVisibleBitmask(GetClothEntity(), m_bVisible ? m_iVisibleBitmask : 0);
+    }
+
     // Get the cloth mesh (can be null)
     public unsafe VClothMesh* GetClothMesh()
     {

@@ -82,5 +82,13 @@ namespace VisionManaged
       m_fHeight = fValue;
       UpdateStaticMesh(VUpdateType_e.VUT_UPDATE_LOCAL_VERTEX_POSITIONS);
     }
+
+    public void InitStaticMesh()
+    {
+    }
+
+    public void UpdateStaticMesh(VUpdateType_e eUpdateType)
+    {
+    }
   }
 }

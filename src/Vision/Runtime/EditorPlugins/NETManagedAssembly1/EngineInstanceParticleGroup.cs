@@ -13,6 +13,16 @@ using CSharpFramework.Math;
 
 namespace VisionManaged
 {
+  public enum ParticlePreviewType_e
+  {
+    None = 0,
+    LayerProperties = 1,
+    ParticleProperties = 2,
+    EmitterProperties = 3,
+    VisibilityProperties = 4,
+    PhysicsProperties = 5,
+  }
+
   public class EngineInstanceParticleGroup : IEngineInstanceObject3D
   {
     static ParticlePreviewType_e g_CurrentPreviewType = ParticlePreviewType_e.None; 
@@ -289,6 +299,34 @@ namespace VisionManaged
     }
 
     protected unsafe void RenderPreview_ParticleProperties(int iLayer, VisionViewBase view, IVRenderInterface* pRI, ParticleGroupBase_cl* pGroup)
+    {
+    }
+
+    protected unsafe void RenderPreview_EmitterProperties(int iLayer, VisionViewBase view, IVRenderInterface* pRI, ParticleGroupBase_cl* pGroup)
+    {
+    }
+
+    protected unsafe void RenderPreview_VisibilityProperties(int iLayer, VisionViewBase view, IVRenderInterface* pRI, ParticleGroupBase_cl* pGroup)
+    {
+    }
+
+    protected unsafe void RenderPreview_PhysicsProperties(int iLayer, VisionViewBase view, IVRenderInterface* pRI, ParticleGroupBase_cl* pGroup)
+    {
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    public unsafe bool IsHalted()
+    {
+      return m_pGroup != null && m_pGroup->IsHalted();
+    }
+
+    public unsafe void OnLinksChanged()
+    {
+      if (m_pGroup != null)
+        m_pGroup->SetRemoveWhenFinished(m_bRemoveWhenFinished);
+    }
+
+    public void UpdateParticleColors()
     {
     }
   }

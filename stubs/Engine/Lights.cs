@@ -1,0 +1,89 @@
+// Stand-in for the Vision engine's light sources, sun glare, volumetric cones, projected wallmarks (projectors)
+// and compiled shader effects. Not the engine: plain native structs whose setters store what they are given.
+using System;
+using System.Runtime.InteropServices;
+using CSharpFramework.Scene;
+
+/// <summary>An engine string (opaque here).</summary>
+public unsafe struct VString
+{
+  public sbyte* m_pString;
+}
+
+/// <summary>A compiled shader effect: an effect of an effect library.</summary>
+public unsafe struct VCompiledEffect
+{
+  public VTypedObject m_Base;
+  public sbyte* m_szEffectLib;
+  public sbyte* m_szEffectName;
+}
+
+[StructLayout(LayoutKind.Sequential)]
+public unsafe struct VisLightSource_cl
+{
+  public VisObject3D_cl m_Object3D;
+  public float m_fRadius;
+  public float m_fMultiplier;
+  public float m_fFadeStart;
+  public float m_fFadeEnd;
+  public uint m_iWorldInfluenceMask;
+  public uint m_iObjectInfluenceMask;
+  public bool m_bUseSpecular;
+  public bool m_bStatic;
+  public bool m_bTriggered;
+  public bool m_bAnimated;
+  public bool m_bRemoveWhenAnimFinished;
+  public float m_fAnimTime;
+  public float m_fAnimPhase;
+  public int m_iStaticGeometryInstanceCount;
+}
+
+[StructLayout(LayoutKind.Sequential)]
+public struct VSunGlare
+{
+  public VisObject3D_cl m_Object3D;
+  public int VisibleBitmask;
+  public bool m_bUseTimeOfDay;
+  public float m_fIntensity;
+  public int m_iBlurPasses;
+}
+
+[StructLayout(LayoutKind.Sequential)]
+public struct VolumetricCone_cl
+{
+  public VisObject3D_cl m_Object3D;
+  public bool m_bVisible;
+  public bool m_bRelevantForOcclusion;
+  public float m_angleX;
+  public float m_angleY;
+  public float m_fConeSizeFactor;
+  public float m_fDensity;
+  public float m_fStartSize;
+  public float m_fStartDistance;
+
+  public void Set3DObjectFlag(int iFlag, int bStatus) { m_Object3D.Set3DObjectFlag(iFlag, bStatus); }
+
+  public void SetStartDistance(float fDist, bool bUpdate)
+  {
+    m_fStartDistance = fDist;
+    if (bUpdate)
+      m_bRelevantForOcclusion = false;
+  }
+}
+
+/// <summary>A projector: a texture projected onto the geometry in a cone.</summary>
+[StructLayout(LayoutKind.Sequential)]
+public unsafe struct VProjectedWallmark
+{
+  public VisObject3D_cl m_Object3D;
+  public uint m_iInfluenceBitmask;
+  public float m_fConeAngleX;
+  public float m_fConeAngleY;
+  public TransparencyType m_eTransparency;
+  public float m_fLength;
+  public float m_fFadeOutRange;
+  public int m_bLightmapped;
+  public int m_iGeometryTypeMask;
+  public float m_fFarClipDistance;
+  public VCompiledEffect* m_pCustomEffect;
+}

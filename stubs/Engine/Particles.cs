@@ -1,0 +1,208 @@
+// Stand-in for the Vision engine's particle effects, particle constraints and affectors, and cloth entities.
+// Not the engine: no particle is simulated; plain native structs whose setters store what they are given, and
+// the constraint lists that effects and cloth meshes hold.
+using System;
+using System.Collections.Generic;
+using System.Runtime.InteropServices;
+
+public enum VIS_CONSTRAINT_REFLECT_BEHAVIOR_e
+{
+  CONSTRAINT_REFLECT_NOTHING = 0,
+  CONSTRAINT_REFLECT_BOUNCE = 1,
+  CONSTRAINT_REFLECT_GLIDE = 2,
+  CONSTRAINT_REFLECT_DESTROY = 3,
+}
+
+/// <summary>A particle effect file resource (.xml effect description).</summary>
+public unsafe struct VisParticleEffectFile_cl
+{
+  public VManagedResource m_Base;
+  public int m_iLayerCount;
+}
+
+/// <summary>One layer (particle group) of an effect instance.</summary>
+public struct ParticleGroupBase_cl
+{
+  public int m_iLayerIndex;
+}
+
+/// <summary>The renderer's interface for drawing helpers (opaque here).</summary>
+public struct IVRenderInterface
+{
+  public int m_iDrawCalls;
+}
+
+/// <summary>A constraint or affector that acts on particles (and cloth).</summary>
+[StructLayout(LayoutKind.Sequential)]
+public struct VisParticleConstraint_cl
+{
+  public VisObject3D_cl m_Object3D;
+  public int m_iAffectedLayerBitmask;
+  public VIS_CONSTRAINT_REFLECT_BEHAVIOR_e m_eReflectBehavior;
+  public float m_fPersistance;
+  public float m_fReflectionNoise;
+  public float m_fRadius;
+  public bool m_bInside;
+  public bool m_bInfinite;
+  public hkvVec3 m_vExtent;
+  public float m_fIntensity;
+  public float m_fConeAngle;
+  public float m_fLength;
+  public float m_fRandomness;
+
+  public void SetReflection(VIS_CONSTRAINT_REFLECT_BEHAVIOR_e eMode, float fPersistance) { m_eReflectBehavior = eMode; m_fPersistance = fPersistance; }
+  public void SetReflectionNoise(float fNoise) { m_fReflectionNoise = fNoise; }
+}
+
+public struct VisParticleConstraintPlane_cl
+{
+  public VisParticleConstraint_cl m_Base;
+  public void SetExtent(bool bInfinite, float x, float y, float z) { m_Base.m_bInfinite = bInfinite; m_Base.m_vExtent = new hkvVec3(x, y, z); }
+}
+
+public struct VisParticleConstraintSphere_cl
+{
+  public VisParticleConstraint_cl m_Base;
+  public void SetRadius(float f) { m_Base.m_fRadius = f; }
+  public void SetInside(bool b) { m_Base.m_bInside = b; }
+}
+
+public struct VisParticleConstraintPoint_cl
+{
+  public VisParticleConstraint_cl m_Base;
+  public void SetRadius(float f) { m_Base.m_fRadius = f; }
+}
+
+public struct VisParticleConstraintAABox_cl
+{
+  public VisParticleConstraint_cl m_Base;
+  public void SetInside(bool b) { m_Base.m_bInside = b; }
+}
+
+public struct VisParticleAffectorFan_cl
+{
+  public VisParticleConstraint_cl m_Base;
+  public void SetIntensity(float f) { m_Base.m_fIntensity = f; }
+  public void SetConeAngle(float f) { m_Base.m_fConeAngle = f; }
+  public void SetRandomness(float f) { m_Base.m_fRandomness = f; }
+}
+
+public struct VisParticleAffectorCyclone_cl
+{
+  public VisParticleConstraint_cl m_Base;
+  public void SetIntensity(float f) { m_Base.m_fIntensity = f; }
+  public void SetRadius(float f) { m_Base.m_fRadius = f; }
+  public void SetLength(float f) { m_Base.m_fLength = f; }
+}
+
+public struct VisParticleAffectorGravityPoint_cl
+{
+  public VisParticleConstraint_cl m_Base;
+  public void SetIntensity(float f) { m_Base.m_fIntensity = f; }
+  public void SetRadius(float f) { m_Base.m_fRadius = f; }
+}
+
+/// <summary>An instance of a particle effect in the scene.</summary>
+[StructLayout(LayoutKind.Sequential)]
+public unsafe struct VisParticleEffect_cl
+{
+  public VisObject3D_cl m_Object3D;
+  public VisParticleEffectFile_cl* m_pSourceFX;
+  public int m_iGroupCount;
+  public ParticleGroupBase_cl* m_pGroups;
+  public float m_fScaling;
+  public uint m_iLightInfluenceBitmask;
+  public uint m_iRandomBaseSeed;
+  public bool m_bPaused;
+  public bool m_bHalted;
+  public bool m_bApplyTimeOfDayLight;
+  public bool m_bRemoveWhenFinished;
+  public bool m_bLifeTimeOver;
+  public VisBaseEntity_cl* m_pMeshEmitterEntity;
+  public int m_iRespawnCount;
+  public int m_iRestartCount;
+  public int m_iHandleCount;
+
+  /// <summary>The constraints that act on this effect.</summary>
+  public List<IntPtr> Constraints
+  {
+    get { fixed (VisParticleEffect_cl* self = &this) return VisionEngine.GetData<List<IntPtr>>(self); }
+  }
+
+  public int GetParticleGroupCount() { return m_iGroupCount; }
+  public ParticleGroupBase_cl* GetParticleGroup(int i) { return m_pGroups + i; }
+  public void SetScaling(float f) { m_fScaling = f; }
+  public void SetVisibleBitmask(uint iMask) { m_Object3D.SetVisibleBitmask(iMask); }
+  public void SetLightInfluenceBitmask(uint iMask) { m_iLightInfluenceBitmask = iMask; }
+  public void SetRandomBaseSeed(uint iSeed) { m_iRandomBaseSeed = iSeed; }
+  public void SetPause(bool b) { m_bPaused = b; }
+  public void SetHalted(bool b) { m_bHalted = b; }
+  public bool IsHalted() { return m_bHalted; }
+  public void SetApplyTimeOfDayLight(bool b) { m_bApplyTimeOfDayLight = b; }
+  public bool GetApplyTimeOfDayLight() { return m_bApplyTimeOfDayLight; }
+  public void SetRemoveWhenFinished(bool b) { m_bRemoveWhenFinished = b; }
+  public bool IsLifeTimeOver() { return m_bLifeTimeOver; }
+  public void SetMeshEmitterEntity(VisBaseEntity_cl* pEntity) { m_pMeshEmitterEntity = pEntity; }
+  public void RespawnAllParticles(bool bUseOldPos) { m_iRespawnCount++; m_bLifeTimeOver = false; }
+  public void HandleAllParticles() { m_iHandleCount++; }
+  public void Restart() { m_iRestartCount++; m_bLifeTimeOver = false; }
+
+  public void AddConstraint(VisParticleConstraint_cl* pConstraint, bool bCloneConstraint)
+  {
+    if (pConstraint != null)
+      Constraints.Add((IntPtr)pConstraint);
+  }
+
+  public void RemoveConstraint(VisParticleConstraint_cl* pConstraint) { Constraints.Remove((IntPtr)pConstraint); }
+  public void RemoveAllConstraints() { Constraints.Clear(); }
+}
+
+/// <summary>The simulated mesh of a cloth entity, with the constraints that act on it.</summary>
+public unsafe struct VClothMesh
+{
+  public int m_iVertexCount;
+
+  public List<IntPtr> Constraints
+  {
+    get { fixed (VClothMesh* self = &this) return VisionEngine.GetData<List<IntPtr>>(self); }
+  }
+
+  public void AddConstraint(VisParticleConstraint_cl* pConstraint, bool bCloneConstraint)
+  {
+    if (pConstraint != null)
+      Constraints.Add((IntPtr)pConstraint);
+  }
+
+  public void RemoveConstraint(VisParticleConstraint_cl* pConstraint) { Constraints.Remove((IntPtr)pConstraint); }
+}
+
+/// <summary>An entity whose mesh is simulated as cloth.</summary>
+[StructLayout(LayoutKind.Explicit, Size = 336)]
+public unsafe struct ClothEntity_cl
+{
+  [FieldOffset(0)] public VisBaseEntity_cl m_Entity;
+  [FieldOffset(296)] public VClothMesh* m_pClothMesh;
+  [FieldOffset(304)] public float m_fPhysicsTicks;
+  [FieldOffset(308)] public float m_fGravity;
+  [FieldOffset(312)] public int m_bSimulateWhenVisible;
+  [FieldOffset(316)] public int m_iInitialTickCount;
+  [FieldOffset(320)] public int m_iTicksRun;
+
+  public VClothMesh* GetClothMesh() { return m_pClothMesh; }
+  public void SetPhysicsTicks(int iTicks) { m_fPhysicsTicks = iTicks; }
+  public void SetGravity(float fGravity) { m_fGravity = fGravity; }
+  public void SetSimulateWhenVisible(bool bStatus) { m_bSimulateWhenVisible = bStatus ? 1 : 0; }
+  public void SetInitialTickCount(int iCount) { m_iInitialTickCount = iCount; }
+  public void RunInitialPhysicsTicks() { m_iTicksRun += m_iInitialTickCount; }
+}
+
+/// <summary>A weak pointer to a cloth entity.</summary>
+public unsafe struct ClothEntityPtr
+{
+  public ClothEntity_cl* m_pTarget;
+
+  public VisBaseEntity_cl* GetPtr()
+  {
+    return VisionEngine.IsAlive(m_pTarget) ? (VisBaseEntity_cl*)m_pTarget : null;
+  }
+}
