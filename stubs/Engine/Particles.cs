@@ -1,6 +1,7 @@
 // Stand-in for the Vision engine's particle effects, particle constraints and affectors, and cloth entities.
-// Not the engine: no particle is simulated; plain native structs whose setters store what they are given, and
-// the constraint lists that effects and cloth meshes hold.
+// Not the engine: no particle is simulated; effect files are registered by name with their layer count, effect
+// instances are created from them; plain native structs whose setters store what they are given, and the
+// constraint lists that effects and cloth meshes hold.
 using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
@@ -18,12 +19,44 @@ public unsafe struct VisParticleEffectFile_cl
 {
   public VManagedResource m_Base;
   public int m_iLayerCount;
+
+  /// <summary>Creates an instance of this effect, with one particle group a layer.</summary>
+  public VisParticleEffect_cl* CreateParticleEffectInstance(hkvVec3 vPos, hkvVec3 vOri, uint iRandomSeed)
+  {
+    VisParticleEffect_cl* pFX = VisionEngine.New<VisParticleEffect_cl>();
+    fixed (VisParticleEffectFile_cl* self = &this)
+      pFX->m_pSourceFX = self;
+    pFX->m_Object3D.m_vPosition = vPos;
+    pFX->m_Object3D.m_vOrientation = vOri;
+    pFX->m_iRandomBaseSeed = iRandomSeed;
+    pFX->m_fScaling = 1.0f;
+    pFX->m_bRemoveWhenFinished = true;
+    pFX->m_iGroupCount = m_iLayerCount;
+    pFX->m_pGroups = VisionEngine.NewArray<ParticleGroupBase_cl>(m_iLayerCount);
+    for (int i = 0; i < m_iLayerCount; i++)
+      pFX->m_pGroups[i].m_iLayerIndex = i;
+    return pFX;
+  }
+}
+
+public static unsafe partial class VisionEngine
+{
+  /// <summary>Registers an effect file with its layer count in the resource manager.</summary>
+  public static VisParticleEffectFile_cl* RegisterEffectFile(string filename, int layerCount)
+  {
+    VisParticleEffectFile_cl* pFX = New<VisParticleEffectFile_cl>();
+    pFX->m_Base.m_szFilename = NewString(filename);
+    pFX->m_iLayerCount = layerCount;
+    RegisterResource(filename, pFX);
+    return pFX;
+  }
 }
 
 /// <summary>One layer (particle group) of an effect instance.</summary>
 public struct ParticleGroupBase_cl
 {
   public int m_iLayerIndex;
+  public bool m_bEvaluateBrightnessNextFrame;
 }
 
 /// <summary>The renderer's interface for drawing helpers (opaque here).</summary>
@@ -41,65 +74,76 @@ public struct VisParticleConstraint_cl
   public VIS_CONSTRAINT_REFLECT_BEHAVIOR_e m_eReflectBehavior;
   public float m_fPersistance;
   public float m_fReflectionNoise;
-  public float m_fRadius;
-  public bool m_bInside;
-  public bool m_bInfinite;
-  public hkvVec3 m_vExtent;
-  public float m_fIntensity;
-  public float m_fConeAngle;
-  public float m_fLength;
-  public float m_fRandomness;
 
   public void SetReflection(VIS_CONSTRAINT_REFLECT_BEHAVIOR_e eMode, float fPersistance) { m_eReflectBehavior = eMode; m_fPersistance = fPersistance; }
   public void SetReflectionNoise(float fNoise) { m_fReflectionNoise = fNoise; }
 }
 
+public struct VisParticleConstraintGroundPlane_cl { public VisParticleConstraint_cl m_Base; }
+
 public struct VisParticleConstraintPlane_cl
 {
   public VisParticleConstraint_cl m_Base;
-  public void SetExtent(bool bInfinite, float x, float y, float z) { m_Base.m_bInfinite = bInfinite; m_Base.m_vExtent = new hkvVec3(x, y, z); }
+  public bool m_bInfinite;
+  public hkvVec3 m_vExtent;
+  public void SetExtent(bool bInfinite, float x, float y, float z) { m_bInfinite = bInfinite; m_vExtent = new hkvVec3(x, y, z); }
 }
 
 public struct VisParticleConstraintSphere_cl
 {
   public VisParticleConstraint_cl m_Base;
-  public void SetRadius(float f) { m_Base.m_fRadius = f; }
-  public void SetInside(bool b) { m_Base.m_bInside = b; }
+  public float m_fRadius;
+  public bool m_bInside;
+  public void SetRadius(float f) { m_fRadius = f; }
+  public void SetInside(bool b) { m_bInside = b; }
 }
+
+/// <summary>Axis constraints: infinite cylinders, spheres around their axis (radius, inside).</summary>
+public struct VisParticleConstraintXAxis_cl { public VisParticleConstraintSphere_cl m_Base; }
+public struct VisParticleConstraintYAxis_cl { public VisParticleConstraintSphere_cl m_Base; }
+public struct VisParticleConstraintZAxis_cl { public VisParticleConstraintSphere_cl m_Base; }
 
 public struct VisParticleConstraintPoint_cl
 {
   public VisParticleConstraint_cl m_Base;
-  public void SetRadius(float f) { m_Base.m_fRadius = f; }
+  public float m_fRadius;
+  public void SetRadius(float f) { m_fRadius = f; }
 }
 
 public struct VisParticleConstraintAABox_cl
 {
   public VisParticleConstraint_cl m_Base;
-  public void SetInside(bool b) { m_Base.m_bInside = b; }
+  public bool m_bInside;
+  public void SetInside(bool b) { m_bInside = b; }
 }
+
+public struct VisParticleConstraintTerrain_cl { public VisParticleConstraint_cl m_Base; }
+public struct VisParticleConstraintCamBox_cl { public VisParticleConstraint_cl m_Base; }
 
 public struct VisParticleAffectorFan_cl
 {
   public VisParticleConstraint_cl m_Base;
-  public void SetIntensity(float f) { m_Base.m_fIntensity = f; }
-  public void SetConeAngle(float f) { m_Base.m_fConeAngle = f; }
-  public void SetRandomness(float f) { m_Base.m_fRandomness = f; }
+  public float m_fIntensity, m_fConeAngle, m_fRandomness;
+  public void SetIntensity(float f) { m_fIntensity = f; }
+  public void SetConeAngle(float f) { m_fConeAngle = f; }
+  public void SetRandomness(float f) { m_fRandomness = f; }
 }
 
 public struct VisParticleAffectorCyclone_cl
 {
   public VisParticleConstraint_cl m_Base;
-  public void SetIntensity(float f) { m_Base.m_fIntensity = f; }
-  public void SetRadius(float f) { m_Base.m_fRadius = f; }
-  public void SetLength(float f) { m_Base.m_fLength = f; }
+  public float m_fIntensity, m_fRadius, m_fLength;
+  public void SetIntensity(float f) { m_fIntensity = f; }
+  public void SetRadius(float f) { m_fRadius = f; }
+  public void SetLength(float f) { m_fLength = f; }
 }
 
 public struct VisParticleAffectorGravityPoint_cl
 {
   public VisParticleConstraint_cl m_Base;
-  public void SetIntensity(float f) { m_Base.m_fIntensity = f; }
-  public void SetRadius(float f) { m_Base.m_fRadius = f; }
+  public float m_fIntensity, m_fRadius;
+  public void SetIntensity(float f) { m_fIntensity = f; }
+  public void SetRadius(float f) { m_fRadius = f; }
 }
 
 /// <summary>An instance of a particle effect in the scene.</summary>

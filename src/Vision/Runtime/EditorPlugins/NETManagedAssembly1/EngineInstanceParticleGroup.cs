@@ -63,6 +63,30 @@ namespace VisionManaged
       }
     }
 
+    public EngineInstanceParticleGroup(string effectFile) : this()
+    {
+      unsafe
+      {
+        m_pFXFile = VisionEngine.FindResource<VisParticleEffectFile_cl>(effectFile);
+        if (m_pFXFile == null)
+          return;
+        m_pGroup = m_pFXFile->CreateParticleEffectInstance(new hkvVec3(m_fPosX, m_fPosY, m_fPosZ), new hkvVec3(m_fYaw, m_fPitch, m_fRoll), m_uiRandomBaseSeed);
+        m_pGroup->m_Object3D.m_Base.m_Base.AddRef();
+      }
+      UpdateVisibleStatus();
+    }
+
+    public override void DisposeObject()
+    {
+      unsafe
+      {
+        if (m_pGroup != null)
+          m_pGroup->m_Object3D.m_Base.m_Base.Release();
+        m_pGroup = null;
+        m_pFXFile = null;
+      }
+    }
+
     public override void SetVisible([MarshalAs(UnmanagedType.U1)] bool bStatus)
     {
       m_bVisible = bStatus;
@@ -326,8 +350,10 @@ namespace VisionManaged
         m_pGroup->SetRemoveWhenFinished(m_bRemoveWhenFinished);
     }
 
-    public void UpdateParticleColors()
+    public unsafe void UpdateParticleColors()
     {
+      for (int i = 0; i < m_pGroup->GetParticleGroupCount(); i++)
+        m_pGroup->GetParticleGroup(i)->m_bEvaluateBrightnessNextFrame = true;
     }
   }
 
@@ -361,6 +387,33 @@ namespace VisionManaged
       {
         if (!success)
           Dispose(true);
+      }
+    }
+
+    static readonly System.Type[] g_NativeClasses = {
+      typeof(VisParticleConstraintGroundPlane_cl), typeof(VisParticleConstraintPlane_cl), typeof(VisParticleConstraintSphere_cl),
+      typeof(VisParticleConstraintXAxis_cl), typeof(VisParticleConstraintYAxis_cl), typeof(VisParticleConstraintZAxis_cl),
+      typeof(VisParticleConstraintAABox_cl), typeof(VisParticleAffectorFan_cl), typeof(VisParticleAffectorCyclone_cl),
+      typeof(VisParticleConstraintPoint_cl), typeof(VisParticleAffectorGravityPoint_cl), typeof(VisParticleConstraintTerrain_cl),
+      typeof(VisParticleConstraintCamBox_cl) };
+
+    public EngineInstanceConstraint(ConstraintType_e eType) : this()
+    {
+      m_eType = eType;
+      unsafe
+      {
+        m_pConstraint = (VisParticleConstraint_cl*)VisionEngine.New(g_NativeClasses[(int)eType]);
+        m_pConstraint->m_Object3D.m_Base.m_Base.AddRef();
+      }
+    }
+
+    public override void DisposeObject()
+    {
+      unsafe
+      {
+        if (m_pConstraint != null)
+          m_pConstraint->m_Object3D.m_Base.m_Base.Release();
+        m_pConstraint = null;
       }
     }
       
