@@ -1,6 +1,7 @@
 // Stand-in for the Vision engine's entities, models (meshes, surfaces, skeletons), cube map handles and bone
 // proxies. Not the engine: plain native structs whose fields sit at the byte offsets that the plug-in reads
 // (entity +280 visibility data, bone +12 parent index and +20 bounding box, bone proxy +72 and +280).
+// Models are registered by file name with VisionEngine.CreateModel; entities are created by class and model file.
 using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
@@ -68,6 +69,15 @@ public unsafe struct VisSkeletalBone_cl
   [FieldOffset(12)] public int m_iParentIndex;
   [FieldOffset(20)] public hkvAlignedBBox m_BoundingBox;
   [FieldOffset(44)] public hkvVec3 m_vLocalTranslation;
+
+  public VisSkeletalBone_cl(string name, int iParentIndex, hkvAlignedBBox box, hkvVec3 vLocalTranslation)
+  {
+    this = default;
+    m_sBoneName.m_pString = VisionEngine.NewString(name);
+    m_iParentIndex = iParentIndex;
+    m_BoundingBox = box;
+    m_vLocalTranslation = vLocalTranslation;
+  }
 }
 
 public unsafe struct VisSkeleton_cl
@@ -161,6 +171,18 @@ public unsafe struct VSkeletalBoneProxyObject
   [FieldOffset(0)] public VisObject3D_cl m_Object3D;
   [FieldOffset(72)] public VisModuleSystemParent_cl m_ModuleSystemParent;
   [FieldOffset(280)] public int m_iBoneIndex;
+
+  /// <summary>Binds the proxy to the named bone of the entity's skeleton (bone index -1 if there is no such bone).</summary>
+  public void AttachToEntityBone(VisBaseEntity_cl* pEntity, string boneName)
+  {
+    m_Object3D.m_pParent = (VisObject3D_cl*)pEntity;
+    m_ModuleSystemParent.m_pParentModuleSystem = pEntity;
+    m_iBoneIndex = -1;
+    VisSkeleton_cl* pSkeleton = pEntity->m_pMesh == null ? null : pEntity->m_pMesh->m_pSkeleton;
+    for (int i = 0; pSkeleton != null && i < pSkeleton->m_iBoneCount; i++)
+      if (new string(pSkeleton->m_pBones[i].m_sBoneName.m_pString) == boneName)
+        m_iBoneIndex = i;
+  }
 }
 
 /// <summary>How an entity is linked to other shapes (opaque here).</summary>
@@ -190,6 +212,30 @@ public static unsafe partial class VisionEngine
     pEntity->m_pMesh = FindResource<VDynamicMesh>(modelFile);
     pEntity->m_iLightInfluenceBitmask = 0xffffffff;
     pEntity->m_Object3D.m_iVisibleBitmask = 0xffffffff;
+    pEntity->m_bPreviewVisible = true;
     return pEntity;
+  }
+
+  /// <summary>Registers a model under its file name: its mesh flags, one surface a lighting method each, and a
+  /// skeleton of the given bones (none without bones).</summary>
+  public static VDynamicMesh* CreateModel(string filename, int iMeshFlags, VisLightingMethod_e[] surfaces, params VisSkeletalBone_cl[] bones)
+  {
+    VDynamicMesh* pMesh = New<VDynamicMesh>();
+    pMesh->m_Base.m_Base.m_szFilename = NewString(filename);
+    pMesh->m_Base.m_iMeshFlags = iMeshFlags;
+    pMesh->m_Base.m_iSurfaceCount = surfaces.Length;
+    pMesh->m_Base.m_pSurfaces = NewArray<VisSurface_cl>(surfaces.Length);
+    for (int i = 0; i < surfaces.Length; i++)
+      pMesh->m_Base.m_pSurfaces[i].m_eLightingMode = surfaces[i];
+    if (bones.Length > 0)
+    {
+      pMesh->m_pSkeleton = New<VisSkeleton_cl>();
+      pMesh->m_pSkeleton->m_iBoneCount = bones.Length;
+      pMesh->m_pSkeleton->m_pBones = NewArray<VisSkeletalBone_cl>(bones.Length);
+      for (int i = 0; i < bones.Length; i++)
+        pMesh->m_pSkeleton->m_pBones[i] = bones[i];
+    }
+    RegisterResource(filename, pMesh);
+    return pMesh;
   }
 }

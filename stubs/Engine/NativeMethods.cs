@@ -31,6 +31,7 @@ namespace VisionManaged
     public static void SetCastShadows(VisBaseEntity_cl* pEntity, int bStatus) { pEntity->SetCastShadows(bStatus); }
     public static void SetCastStaticShadows(VisBaseEntity_cl* pEntity, bool bStatus) { pEntity->m_bCastStaticShadows = bStatus; }
     public static void SetCustomTextureSet(VisBaseEntity_cl* pEntity, VisSurfaceTextureSet_cl* pSet) { pEntity->m_pCustomTextureSet = pSet; }
+    public static void SetPreviewVisible(VisBaseEntity_cl* pEntity, bool bStatus) { pEntity->m_bPreviewVisible = bStatus; }
     public static void SetPrimarySortingKey(VisBaseEntity_cl* pEntity, sbyte iKey) { pEntity->m_iPrimarySortingKey = iKey; }
     public static void SetFarClipDistance(VisBaseEntity_cl* pEntity, float fDist) { pEntity->m_visData.SetFarClipDistance(fDist); }
     public static void SetNearClipDistance(VVisibilityData* pVisData, float fDist) { pVisData->SetNearClipDistance(fDist); }
@@ -52,7 +53,8 @@ namespace VisionManaged
 
     public static int HasModuleSystemParent(VisModuleSystemParent_cl* pParent) { return pParent->m_pParentModuleSystem != null ? 1 : 0; }
 
-    /// <summary>Places the proxy at its bone: the parent entity's transformation plus the bone's translation.</summary>
+    /// <summary>Places the proxy at its bone: the parent entity's position plus the bone's translation in the model
+    /// (the entity's rotation is not applied to it), and the entity's orientation.</summary>
     public static void UpdateBoneTransform(VSkeletalBoneProxyObject* pProxy)
     {
       VisBaseEntity_cl* pEntity = (VisBaseEntity_cl*)pProxy->m_Object3D.m_pParent;

@@ -18,14 +18,14 @@ namespace VisionManaged
     private uint m_iVisibleBitmask;
     private bool m_bVisible;
 
-    public EngineInstanceEntity(string entityClass, string modelFile, Shape3D ownerShape, VShapeLinkConfig* pCustomLinkInfo, bool bPreviewVisible)
+    public EngineInstanceEntity(string entityClass, string modelFile, Shape3D ownerShape, VShapeLinkConfig* pCustomLinkInfo, bool bVisible)
     {
       m_pCustomLinkInfo = pCustomLinkInfo;
       m_iVisibleBitmask = 0xffffffff;
-      m_bVisible = true;
+      m_bVisible = bVisible;
       m_pEntityWP = VisionEngine.New<VisBaseEntityWeakPtr>();
       m_pEntityWP->m_pTarget = VisionEngine.CreateEntity(entityClass, modelFile);
-      SetPreviewVisible(bPreviewVisible);
+      UpdateVisibleBitmask();
     }
 
     public override void DisposeObject()
@@ -46,7 +46,7 @@ namespace VisionManaged
     public void SetPreviewVisible(bool bStatus)
     {
       if (GetEntity() != null)
-        GetEntity()->m_bPreviewVisible = bStatus;
+        NativeMethods.SetPreviewVisible(GetEntity(), bStatus);
     }
 
     public override void SetVisible(bool bStatus)
