@@ -175,7 +175,8 @@ public unsafe sealed class VArchiveEntry
     Object = (IntPtr)pObj;
     Type = VisionEngine.TypeOf(pObj);
     Data = new byte[VisionEngine.SizeOf(pObj)];
-    Marshal.Copy(Object, Data, 0, Data.Length);
+    if (Data.Length > 0)
+      Marshal.Copy(Object, Data, 0, Data.Length);
   }
 
   public string TypeName { get { return Type == null ? "null" : Type.Name; } }
