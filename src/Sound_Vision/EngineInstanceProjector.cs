@@ -17,6 +17,18 @@ namespace VisionManaged
 
 		unsafe private VProjectedWallmark * m_pWallmark;
 
+		unsafe public EngineInstanceProjector()
+		{
+			m_pWallmark = VisionEngine.New<VProjectedWallmark>();
+			Vision.Wallmarks_SetConeAngles(m_pWallmark, m_fAngleX, m_fAngleY);
+		}
+
+		unsafe override public void DisposeObject()
+		{
+			VisionEngine.Delete(m_pWallmark);
+			m_pWallmark = null;
+		}
+
 		override public unsafe IntPtr GetNativeObject() 
 		{
 			IntPtr native = new IntPtr(m_pWallmark);

@@ -48,6 +48,20 @@ namespace VisionManaged
 
 		private unsafe VisLightSource_cl* m_pLight;
 
+		public unsafe EngineInstanceDynLight()
+		{
+			m_bEnabled = true;
+			m_iVisibleBitmask = 0xffffffff;
+			m_fMultiplier = 1.0f;
+			m_pLight = VisionEngine.New<VisLightSource_cl>();
+			UpdateVisibleStatus();
+		}
+
+		public override unsafe void DisposeObject()
+		{
+			VisionEngine.Delete(m_pLight);
+			m_pLight = null;
+		}
 
 		public override void SetVisible(bool bStatus)
 		{
@@ -217,6 +231,10 @@ namespace VisionManaged
 
 		public unsafe void UpdateAnimation()
 		{
+			if (m_pLight == null)
+				return;
+			ManagedModule.Vision_VisLightSource_cl_SetMultiplier(m_pLight, m_fMultiplier);
+			m_pLight->SetAnimation(m_bAnimated, m_fAnimTime, m_fAnimPhase, m_bRemoveLightAfterAnim);
 		}
 
 		public unsafe void ResetStaticGeometryInstanceList()

@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Globalization;
 using CSharpFramework;
 using CSharpFramework.Math;
 using CSharpFramework.Scene;
@@ -8,17 +10,26 @@ using CSharpFramework.DynamicProperties;
 
 namespace VisionManaged
 {
-	public class EngineInstancePostProcessingEffect : IEngineShapeInstance
+	public unsafe class EngineInstancePostProcessingEffect : IEngineShapeInstance
 	{
+		static List<EngineInstancePostProcessingEffect> s_instances = new List<EngineInstancePostProcessingEffect>();
+		VPostProcessingBaseComponent* m_pPostProcessor;
+
 		public EngineInstancePostProcessingEffect()
 		{
+			s_instances.Add(this);
 		}
 
-		public override void DisposeObject() { }
+		public override void DisposeObject()
+		{
+			VisionEngine.Delete(m_pPostProcessor);
+			m_pPostProcessor = null;
+			s_instances.Remove(this);
+		}
 
 		public override IntPtr GetNativeObject()
 		{
-			IntPtr nullPtr = new IntPtr(0);
+			IntPtr nullPtr = new IntPtr(m_pPostProcessor);
 			return nullPtr;
 		}
 
@@ -44,28 +55,44 @@ namespace VisionManaged
 		public bool SetClassName(string className)
 		{
 			bool res = true;
+			VisionEngine.Delete(m_pPostProcessor);
+			m_pPostProcessor = VisionEngine.CreatePostProcessor(className);
+			res = m_pPostProcessor != null;
 			return res;
 		}
 
 		public void SetKey(string sKey)
 		{
+			if (m_pPostProcessor != null)
+				m_pPostProcessor->m_szKey = VisionEngine.NewString(sKey);
 		}
 		public static DynamicPropertyCollectionType GetClassPropertyType(DynamicPropertyManager manager, string className)
 		{
-			return null;
+			return manager.GetCollectionType(className);
 		}
 
 		public void SetVariable(string varName, string varValue)
 		{
+			if (m_pPostProcessor != null)
+				m_pPostProcessor->Variables[varName] = varValue;
 		}
 		public void SetAllVariables(DynamicPropertyCollection pProperties)
 		{
+			foreach (KeyValuePair<string, object> prop in pProperties.Values)
+				SetVariable(prop.Key, Convert.ToString(prop.Value, CultureInfo.InvariantCulture));
 		}
 		public void Activate()
 		{
+			if (m_pPostProcessor == null)
+				return;
+			m_pPostProcessor->m_bActive = true;
+			m_bActivated = true;
 		}
 		public void Deactivate()
 		{
+			if (m_pPostProcessor != null)
+				m_pPostProcessor->m_bActive = false;
+			m_bActivated = false;
 		}
 		public bool IsActivated()
 		{
@@ -73,6 +100,9 @@ namespace VisionManaged
 		}
 		public static void DeactivateAll()
 		{
+			foreach (EngineInstancePostProcessingEffect fx in s_instances)
+				if (fx.m_bActivated)
+					fx.Deactivate();
 		}
 
 		bool m_bActivated;

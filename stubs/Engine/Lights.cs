@@ -1,6 +1,8 @@
-// Stand-in for the Vision engine's light sources, sun glare, volumetric cones, projected wallmarks (projectors)
-// and compiled shader effects. Not the engine: plain native structs whose setters store what they are given.
+// Stand-in for the Vision engine's light sources, sun glare, volumetric cones, projected wallmarks (projectors),
+// post-processors (and the post-processor classes the engine has) and compiled shader effects. Not the engine:
+// plain native structs whose setters store what they are given.
 using System;
+using System.Collections.Generic;
 using System.Runtime.InteropServices;
 using CSharpFramework.Scene;
 
@@ -36,16 +38,29 @@ public unsafe struct VisLightSource_cl
   public float m_fAnimTime;
   public float m_fAnimPhase;
   public int m_iStaticGeometryInstanceCount;
+
+  public void SetAnimation(bool bAnimated, float fTime, float fPhase, bool bRemoveWhenFinished)
+  {
+    m_bAnimated = bAnimated;
+    m_fAnimTime = fTime;
+    m_fAnimPhase = fPhase;
+    m_bRemoveWhenAnimFinished = bRemoveWhenFinished;
+  }
 }
 
 [StructLayout(LayoutKind.Sequential)]
 public struct VSunGlare
 {
   public VisObject3D_cl m_Object3D;
-  public int VisibleBitmask;
   public bool m_bUseTimeOfDay;
   public float m_fIntensity;
   public int m_iBlurPasses;
+
+  public int VisibleBitmask
+  {
+    get { return (int)m_Object3D.m_iVisibleBitmask; }
+    set { m_Object3D.SetVisibleBitmask((uint)value); }
+  }
 }
 
 [StructLayout(LayoutKind.Sequential)]
@@ -86,4 +101,37 @@ public unsafe struct VProjectedWallmark
   public int m_iGeometryTypeMask;
   public float m_fFarClipDistance;
   public VCompiledEffect* m_pCustomEffect;
+}
+
+/// <summary>A post-processor of one of the engine's post-processor classes: key, variables (by name) and active flag.</summary>
+public unsafe struct VPostProcessingBaseComponent
+{
+  public VTypedObject m_Base;
+  public sbyte* m_szClassName;
+  public sbyte* m_szKey;
+  public bool m_bActive;
+
+  public Dictionary<string, string> Variables
+  {
+    get { fixed (VPostProcessingBaseComponent* self = &this) return VisionEngine.GetData<Dictionary<string, string>>(self); }
+  }
+}
+
+public static unsafe partial class VisionEngine
+{
+  /// <summary>Whether the engine (its renderer) supports the sun glare.</summary>
+  public static bool SunGlareSupported = true;
+
+  /// <summary>The post-processor classes that the engine has, by class name.</summary>
+  public static readonly HashSet<string> PostProcessorClasses = new HashSet<string>();
+
+  /// <summary>A new post-processor of that class, or null when the engine has no such class.</summary>
+  public static VPostProcessingBaseComponent* CreatePostProcessor(string className)
+  {
+    if (className == null || !PostProcessorClasses.Contains(className))
+      return null;
+    VPostProcessingBaseComponent* p = New<VPostProcessingBaseComponent>();
+    p->m_szClassName = NewString(className);
+    return p;
+  }
 }

@@ -13,6 +13,19 @@ namespace VisionManaged
         bool m_bVisible;
         bool m_bCompatible;
         unsafe VSunGlare* m_pGlare;
+
+        unsafe public EngineInstanceSunglare()
+        {
+            m_bCompatible = VisionEngine.SunGlareSupported;
+            m_pGlare = VisionEngine.New<VSunGlare>();
+        }
+
+        unsafe public override void DisposeObject()
+        {
+            VisionEngine.Delete(m_pGlare);
+            m_pGlare = null;
+        }
+
         unsafe public override void* GetObject3D()
         {
             return (void*)m_pGlare; ;
@@ -86,7 +99,7 @@ namespace VisionManaged
         #region Constructor
         unsafe public EngineInstanceVolumetricCone()
         {
-            m_pCone = null;
+            m_pCone = VisionEngine.New<VolumetricCone_cl>();
 
             m_iMaskWorld = 0;
             m_iMaskEntity = 0;
@@ -97,6 +110,12 @@ namespace VisionManaged
         }
 
         #endregion
+        public override unsafe void DisposeObject()
+        {
+            VisionEngine.Delete(m_pCone);
+            m_pCone = null;
+        }
+
         public override unsafe void SetVisible(bool bStatus)
         {
             m_pCone->m_bVisible = bStatus;
