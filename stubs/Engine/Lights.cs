@@ -128,7 +128,7 @@ public static unsafe partial class VisionEngine
   /// <summary>A new post-processor of that class, or null when the engine has no such class.</summary>
   public static VPostProcessingBaseComponent* CreatePostProcessor(string className)
   {
-    if (className == null || !PostProcessorClasses.Contains(className))
+    if (!PostProcessorClasses.Contains(className))
       return null;
     VPostProcessingBaseComponent* p = New<VPostProcessingBaseComponent>();
     p->m_szClassName = NewString(className);
