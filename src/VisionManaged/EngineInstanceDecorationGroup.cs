@@ -129,6 +129,7 @@ namespace VisionManaged
 		{
 			m_pInstances = pData;		
 			m_pInstancesSortedByModel = pInstancesSortedByModel;
+			UpdateInstances();
 		}
 
 		public void SetPerInstanceVisibility(bool bPerInstanceVisibility)
@@ -180,7 +181,15 @@ namespace VisionManaged
 
 		public DecorationInstanceShape GetBestTraceHit(Shape3D parentShape, DecorationInstanceShape [] pData, Vector3F rayStart, Vector3F rayEnd)
 		{			
-			return null;
+			DecorationInstanceShape pBest = null;
+			ShapeTraceResult result = new ShapeTraceResult();
+			foreach (DecorationInstanceShape inst in pData)
+			{
+				BoundingBox box = new BoundingBox(inst._fCachedLocalMinX, inst._fCachedLocalMinY, inst._fCachedLocalMinZ, inst._fCachedLocalMaxX, inst._fCachedLocalMaxY, inst._fCachedLocalMaxZ);
+				if (ManagedFramework.ConversionUtils.TraceOrientedBoundingBox(box, inst.Position, inst.RotationMatrix, rayStart, rayEnd, ref result))
+					pBest = inst;
+			}
+			return pBest;
 		}		
 
 		public void SetRelativeLightGridSamplePos(float x,float y,float z)		
@@ -252,19 +261,62 @@ namespace VisionManaged
 
 		unsafe IVTerrainDecorationModel* Helper_LoadNativeModel(CSharpFramework.Scene.ModelGroup.GroupEntry entry)
 		{
-			return null;
+			if (entry == null)
+				return null;
+			return VisionEngine.FindResource<IVTerrainDecorationModel>(entry.ModelFile);
 		}
 
-		public void UpdateInstances()
+		public unsafe void UpdateInstances()
 		{
+			DisposeObject();
+			if (m_pInstancesSortedByModel == null)
+				return;
+
+			m_pGroups = VTerrainDecorationGroupCollection.Create(m_pInstancesSortedByModel.Length);
+			for (int i=0; i<m_pInstancesSortedByModel.Length; i++)
+			{
+				ArrayList list = m_pInstancesSortedByModel[i];
+				IVTerrainDecorationModel* pModel = list.Count > 0 ? Helper_LoadNativeModel(((DecorationInstanceShape)list[0]).m_pGroupEntry) : null;
+				VTerrainDecorationGroup* pGroup = VTerrainDecorationGroup.Create(pModel, list.Count);
+				pGroup->m_iCollisionType = (int)m_eCollisionType;
+				pGroup->m_fCollisionCapsuleRadius = m_fCollisionCapsuleRadius;
+				for (int j=0; j<list.Count; j++)
+				{
+					DecorationInstanceShape inst = (DecorationInstanceShape)list[j];
+					VTerrainDecorationInstance* pInst = &pGroup->m_pInstances[j];
+					pInst->m_vPosition = new hkvVec3(inst.Position.X, inst.Position.Y, inst.Position.Z);
+					pInst->m_vOrientation = new hkvVec3(inst.Orientation.X, inst.Orientation.Y, inst.Orientation.Z);
+					pInst->m_fScale = inst.UniformScaling;
+					pInst->m_iColor = inst._iTintColor;
+				}
+				m_pGroups->m_pGroups[i] = pGroup;
+			}
+			SetFarClipDistance(m_fFarClip);
+			UpdateVisibleStatus();
+			UpdateLightgridColors();
 		}
 
-		public void UpdateVisibleStatus()
+		public unsafe void UpdateVisibleStatus()
 		{
+			if (m_pGroups == null)
+				return;
+			for (int i=0; i<m_pGroups->GetSize(); i++)
+			{
+				VTerrainDecorationGroup* pGroup = m_pGroups->GetAt(i);
+				pGroup->m_Object3D.SetVisibleBitmask(m_bVisible ? m_iVisibleBitMask : 0);
+				pGroup->m_bCastDynamicShadows = m_bCastDynamicShadows;
+			}
 		}
 
-		public void UpdateLightgridColors()
+		public unsafe void UpdateLightgridColors()
 		{
+			if (m_pGroups == null)
+				return;
+			uint iColor = m_iAmbientColor;
+			if (m_bUseLightgrid && VisionEngine.LightGrid != null)
+				iColor = VisionEngine.LightGrid->GetColorAtPosition(new hkvVec3(_x + _lgx, _y + _lgy, _z + _lgz));
+			for (int i=0; i<m_pGroups->GetSize(); i++)
+				m_pGroups->GetAt(i)->m_iLightgridColor = iColor;
 		}
 	}
 

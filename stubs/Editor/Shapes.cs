@@ -118,6 +118,9 @@ namespace CSharpFramework.Shapes
       }
     }
 
+    /// <summary>Scale factor on all three axes.</summary>
+    public float UniformScaling { get; set; } = 1f;
+
     public Matrix3F RotationMatrix
     {
       get { return Matrix3F.FromEuler(_orientation.X, _orientation.Y, _orientation.Z); }

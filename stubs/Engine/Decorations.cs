@@ -1,5 +1,5 @@
-// Stand-in for the Vision engine's terrain decoration groups (vegetation models placed many times) and billboard
-// groups. Not the engine: plain native structs whose setters store what they are given.
+// Stand-in for the Vision engine's terrain decoration groups (vegetation models placed many times), billboard
+// groups and the scene's light grid. Not the engine: plain native structs whose setters store what they are given.
 using System;
 using System.Runtime.InteropServices;
 using CSharpFramework.Scene;
@@ -37,6 +37,16 @@ public unsafe struct VTerrainDecorationGroup
 
   public void SetFarClipDistance(float fDistance) { m_fFarClipDistance = fDistance; }
   public void SetUniqueID(long iID) { m_Object3D.m_Base.SetUniqueID(iID); }
+
+  /// <summary>A group of the model with iCount zero-filled instances.</summary>
+  public static VTerrainDecorationGroup* Create(IVTerrainDecorationModel* pModel, int iCount)
+  {
+    VTerrainDecorationGroup* p = VisionEngine.New<VTerrainDecorationGroup>();
+    p->m_pModel = pModel;
+    p->m_iNumInstances = iCount;
+    p->m_pInstances = VisionEngine.NewArray<VTerrainDecorationInstance>(iCount);
+    return p;
+  }
 }
 
 /// <summary>A list of decoration groups.</summary>
@@ -47,6 +57,24 @@ public unsafe struct VTerrainDecorationGroupCollection
 
   public int GetSize() { return m_iCount; }
   public VTerrainDecorationGroup* GetAt(int i) { return m_pGroups[i]; }
+
+  /// <summary>A collection of iCount group slots, filled by the caller.</summary>
+  public static VTerrainDecorationGroupCollection* Create(int iCount)
+  {
+    VTerrainDecorationGroupCollection* p = VisionEngine.New<VTerrainDecorationGroupCollection>();
+    p->m_iCount = iCount;
+    p->m_pGroups = (VTerrainDecorationGroup**)VisionEngine.NewArray<IntPtr>(iCount);
+    return p;
+  }
+}
+
+/// <summary>One billboard: its world pivot, its size and its rectangle (u0, v0, u1, v1) of the texture.</summary>
+public unsafe struct VBillboard
+{
+  public hkvVec3 m_vPivot;
+  public float m_fSizeX;
+  public float m_fSizeY;
+  public fixed float m_fUV[4];
 }
 
 /// <summary>A mesh of camera-facing quads, one per billboard.</summary>
@@ -59,10 +87,45 @@ public unsafe struct VBillboardGroupInstance
   public int m_iShaderAssignments;
   public float m_fNearClip;
   public float m_fFarClip;
+  public float m_fRelCenterX;
+  public float m_fRelCenterY;
+  public uint m_iColor;
+  public bool m_bUseBrightness;
+  public VTextureObject* m_pTexture;
+  public int m_iBillboardCount;
+  public VBillboard* m_pBillboards;
 
   public void SetBlendMode(TransparencyType transp, bool bDeferredLighting) { m_eTransparency = transp; m_bDeferredLighting = bDeferredLighting; }
   public void ReassignShader() { m_iShaderAssignments++; }
   public void SetClipDistances(float fNear, float fFar) { m_fNearClip = fNear; m_fFarClip = fFar; }
+}
+
+/// <summary>The scene's light grid: a box divided into cells of one colour each (x varies fastest).</summary>
+public unsafe struct VLightGrid_cl
+{
+  public hkvAlignedBBox m_Box;
+  public int m_iCellsX, m_iCellsY, m_iCellsZ;
+  public uint* m_pColors;
+
+  /// <summary>The colour of the cell that holds the position (of the nearest cell for a position outside).</summary>
+  public uint GetColorAtPosition(hkvVec3 vPos)
+  {
+    int x = Cell(vPos.x, m_Box.m_vMin.x, m_Box.m_vMax.x, m_iCellsX);
+    int y = Cell(vPos.y, m_Box.m_vMin.y, m_Box.m_vMax.y, m_iCellsY);
+    int z = Cell(vPos.z, m_Box.m_vMin.z, m_Box.m_vMax.z, m_iCellsZ);
+    return m_pColors[(z * m_iCellsY + y) * m_iCellsX + x];
+  }
+
+  private static int Cell(float f, float fMin, float fMax, int iCount)
+  {
+    return Math.Max(0, Math.Min(iCount - 1, (int)Math.Floor((f - fMin) / (fMax - fMin) * iCount)));
+  }
+}
+
+public static unsafe partial class VisionEngine
+{
+  /// <summary>The light grid of the loaded scene; null when the scene has none.</summary>
+  public static VLightGrid_cl* LightGrid;
 }
 
 namespace VisionManaged

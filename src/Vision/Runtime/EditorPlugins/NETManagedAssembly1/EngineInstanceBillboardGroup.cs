@@ -159,6 +159,20 @@ namespace VisionManaged
 
     BillboardInstance[] m_pInstances;
 
+    public unsafe EngineInstanceBillboardGroup()
+    {
+      m_pMesh = VisionEngine.New<VBillboardGroupInstance>();
+    }
+
+    public override unsafe void DisposeObject()
+    {
+      if (m_pMesh == null)
+        return;
+      VisionEngine.Delete(m_pMesh->m_pBillboards);
+      VisionEngine.Delete(m_pMesh);
+      m_pMesh = null;
+    }
+
     public override unsafe IntPtr GetNativeObject()
     {
       IntPtr ret = new IntPtr(m_pMesh);
@@ -284,12 +298,48 @@ namespace VisionManaged
       return 1;
     }
 
-    public void UpdateMesh()
+    public unsafe void UpdateMesh()
     {
+      int iCount = m_pInstances != null ? m_pInstances.Length : 0;
+      VisionEngine.Delete(m_pMesh->m_pBillboards);
+      m_pMesh->m_pBillboards = VisionEngine.NewArray<VBillboard>(iCount);
+      m_pMesh->m_iBillboardCount = iCount;
+      m_pMesh->m_fRelCenterX = m_fRelCenterX;
+      m_pMesh->m_fRelCenterY = m_fRelCenterY;
+      m_pMesh->m_iColor = m_iColor;
+      m_pMesh->m_bUseBrightness = m_bUseBrightness;
+      m_pMesh->m_pTexture = m_pAtlas != null ? VisionEngine.FindResource<VTextureObject>(m_pAtlas.TextureFile) : null;
+      for (int i = 0; i < iCount; i++)
+      {
+        float[] uv = { 0, 0, 1, 1 };
+        if (m_pAtlas != null && m_pAtlas.Rectangles.Count > 0)
+          uv = m_pAtlas.Rectangles[System.Math.Min((int)(m_pInstances[i]._fAtlasValue * m_pAtlas.Rectangles.Count), m_pAtlas.Rectangles.Count - 1)];
+        for (int k = 0; k < 4; k++)
+          m_pMesh->m_pBillboards[i].m_fUV[k] = uv[k];
+      }
+      UpdateTransformation();
     }
 
-    public void UpdateTransformation()
+    public unsafe void UpdateTransformation()
     {
+      if (m_pInstances == null)
+        return;
+      CSharpFramework.Math.Matrix3F rotation = CSharpFramework.Math.Matrix3F.FromEuler(_yaw, _pitch, _roll);
+      for (int i = 0; i < m_pInstances.Length; i++)
+      {
+        BillboardInstance inst = m_pInstances[i];
+        CSharpFramework.Math.Vector3F ws = rotation.Transform(new CSharpFramework.Math.Vector3F(inst.X, inst.Y, inst.Z));
+        inst._wsX = _x + ws.X;
+        inst._wsY = _y + ws.Y;
+        inst._wsZ = _z + ws.Z;
+        inst._fFinalScaleX = inst.ScaleX;
+        inst._fFinalScaleY = inst.ScaleY;
+
+        VBillboard* pBillboard = m_pMesh->m_pBillboards + i;
+        pBillboard->m_vPivot = new hkvVec3(inst._wsX, inst._wsY, inst._wsZ);
+        pBillboard->m_fSizeX = m_fBaseSizeX * inst._fFinalScaleX;
+        pBillboard->m_fSizeY = m_fBaseSizeY * inst._fFinalScaleY;
+      }
     }
   }
 }
