@@ -135,6 +135,8 @@ public unsafe struct VManagedResource
 public unsafe struct VTextureObject
 {
   public VManagedResource m_Base;
+  public int m_iDataSize; // the texel data (the stand-in's video memory)
+  public byte* m_pData;
 
   public sbyte* GetFilename() { return m_Base.m_szFilename; }
 }

@@ -28,7 +28,14 @@ public class LightmapManager : IDisposable
 
     static public Boolean GetSceneLightmapInfo(Boolean bForceReload) 
     {
-        return false;
+        if (bForceReload)
+            ReleaseLightmapInfo();
+        if (bLightmapInfoValid || bLightgridInfoValid)
+            return true;
+        unsafe
+        {
+            return MapLoaded() && LoadLightmapInfo(VisionEngine.SceneFile);
+        }
     }
 
     static public unsafe void UpdateLightmaps(Boolean bImmediateViewUpdate)
@@ -78,7 +85,49 @@ public class LightmapManager : IDisposable
 
     unsafe static public Boolean LoadLightmapInfo(sbyte* szV3DName)
     {
-        return true;
+        ReleaseLightmapInfo();
+        if (!MapLoaded() || String.Compare(new string(szV3DName), new string(VisionEngine.SceneFile), true) != 0)
+            return false;
+
+        IntPtr[][] pages = VisionEngine.SceneLightmapPages;
+        if (pages.Length > 0)
+        {
+            // the upload buffer holds the data of all channel textures, page after page
+            int iSize = 0;
+            foreach (IntPtr[] page in pages)
+                foreach (IntPtr tex in page)
+                    if (tex != IntPtr.Zero)
+                        iSize += ((VTextureObject*)tex)->m_iDataSize;
+            pUploadBuffer = VisionEngine.NewArray<byte>(iSize);
+            iPageCount = pages.Length;
+            pPageInfo = VisionEngine.NewArray<LightmapPageTweakInfo>(iPageCount);
+            iSize = 0;
+            for (int i = 0; i < iPageCount; i++)
+            {
+                pPageInfo[i].m_iBufferOffset = iSize;
+                for (int c = 0; c < 4; c++)
+                {
+                    VTextureObject* pTex = (VTextureObject*)pages[i][c];
+                    pPageInfo[i].m_spChannelTextures[c] = (long)pTex;
+                    if (pTex == null)
+                        continue;
+                    Buffer.MemoryCopy(pTex->m_pData, pUploadBuffer + iSize, pTex->m_iDataSize, pTex->m_iDataSize);
+                    iSize += pTex->m_iDataSize;
+                }
+            }
+            bLightmapInfoValid = true;
+            bLightmapBase = VisionEngine.SceneLightmapBase;
+            bLightmapRadiosity = VisionEngine.SceneLightmapRadiosity;
+        }
+        if (VisionEngine.SceneLightGrid != null)
+        {
+            pLightGridInfo = VisionEngine.New<LightGridTweakInfo>();
+            pLightGridInfo->m_pLightGrid = VisionEngine.SceneLightGrid;
+            bLightgridInfoValid = true;
+            bLightGridBase = VisionEngine.SceneLightGrid->m_bHasBase;
+            bLightGridRadiosity = VisionEngine.SceneLightGrid->m_bHasRadiosity;
+        }
+        return bLightmapInfoValid || bLightgridInfoValid;
     }
 
     unsafe static public void SaveAllLightmaps()
@@ -89,7 +138,10 @@ public class LightmapManager : IDisposable
 
     static public Boolean MapLoaded()
     {
-        return true;
+        unsafe
+        {
+            return VisionEngine.SceneFile != null;
+        }
     }
 
     public LightmapManager()
@@ -114,21 +166,16 @@ public class LightmapManager : IDisposable
     }
 }
 
-/// <summary>One lightmap page as the tweaking works on it: four channel textures.</summary>
+/// <summary>One lightmap page as the tweaking works on it: its four channel textures (VTextureObject*, 0 where
+/// absent) and where their data begin in the upload buffer.</summary>
 public unsafe struct LightmapPageTweakInfo
 {
     public fixed long m_spChannelTextures[4];
-    public int m_iUploadCount;
-    public int m_iSaveCount;
+    public int m_iBufferOffset;
 }
 
 /// <summary>The scene's light grid as the tweaking works on it.</summary>
-public struct LightGridTweakInfo
+public unsafe struct LightGridTweakInfo
 {
-    public int m_iSizeX;
-    public int m_iSizeY;
-    public int m_iSizeZ;
-    public sbyte m_bHasBase;
-    public sbyte m_bHasRadiosity;
-    public int m_iColorCount;
+    public VLightGrid_cl* m_pLightGrid;
 }
