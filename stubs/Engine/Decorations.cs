@@ -100,34 +100,6 @@ public unsafe struct VBillboardGroupInstance
   public void SetClipDistances(float fNear, float fFar) { m_fNearClip = fNear; m_fFarClip = fFar; }
 }
 
-/// <summary>The scene's light grid: a box divided into cells of one colour each (x varies fastest).</summary>
-public unsafe struct VLightGrid_cl
-{
-  public hkvAlignedBBox m_Box;
-  public int m_iCellsX, m_iCellsY, m_iCellsZ;
-  public uint* m_pColors;
-
-  /// <summary>The colour of the cell that holds the position (of the nearest cell for a position outside).</summary>
-  public uint GetColorAtPosition(hkvVec3 vPos)
-  {
-    int x = Cell(vPos.x, m_Box.m_vMin.x, m_Box.m_vMax.x, m_iCellsX);
-    int y = Cell(vPos.y, m_Box.m_vMin.y, m_Box.m_vMax.y, m_iCellsY);
-    int z = Cell(vPos.z, m_Box.m_vMin.z, m_Box.m_vMax.z, m_iCellsZ);
-    return m_pColors[(z * m_iCellsY + y) * m_iCellsX + x];
-  }
-
-  private static int Cell(float f, float fMin, float fMax, int iCount)
-  {
-    return Math.Max(0, Math.Min(iCount - 1, (int)Math.Floor((f - fMin) / (fMax - fMin) * iCount)));
-  }
-}
-
-public static unsafe partial class VisionEngine
-{
-  /// <summary>The light grid of the loaded scene; null when the scene has none.</summary>
-  public static VLightGrid_cl* LightGrid;
-}
-
 namespace VisionManaged
 {
   public static unsafe class VGNative

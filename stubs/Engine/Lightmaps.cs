@@ -11,11 +11,29 @@ public enum VIS_CFG_LightingMode
   Lightmapping = 1,
 }
 
-/// <summary>The light grid of a scene: whether it holds base light and radiosity.</summary>
-public struct VLightGrid_cl
+/// <summary>The scene's light grid: a box divided into cells of one colour each (x varies fastest), and whether it
+/// holds base light and radiosity.</summary>
+public unsafe struct VLightGrid_cl
 {
+  public hkvAlignedBBox m_Box;
+  public int m_iCellsX, m_iCellsY, m_iCellsZ;
+  public uint* m_pColors;
   public bool m_bHasBase;
   public bool m_bHasRadiosity;
+
+  /// <summary>The colour of the cell that holds the position (of the nearest cell for a position outside).</summary>
+  public uint GetColorAtPosition(hkvVec3 vPos)
+  {
+    int x = Cell(vPos.x, m_Box.m_vMin.x, m_Box.m_vMax.x, m_iCellsX);
+    int y = Cell(vPos.y, m_Box.m_vMin.y, m_Box.m_vMax.y, m_iCellsY);
+    int z = Cell(vPos.z, m_Box.m_vMin.z, m_Box.m_vMax.z, m_iCellsZ);
+    return m_pColors[(z * m_iCellsY + y) * m_iCellsX + x];
+  }
+
+  private static int Cell(float f, float fMin, float fMax, int iCount)
+  {
+    return Math.Max(0, Math.Min(iCount - 1, (int)Math.Floor((f - fMin) / (fMax - fMin) * iCount)));
+  }
 }
 
 public static unsafe partial class VisionEngine
@@ -25,7 +43,7 @@ public static unsafe partial class VisionEngine
   public static sbyte* SceneFile;
   public static IntPtr[][] SceneLightmapPages = new IntPtr[0][];
   public static bool SceneLightmapBase, SceneLightmapRadiosity;
-  public static VLightGrid_cl* SceneLightGrid;
+  public static VLightGrid_cl* LightGrid;
 
   /// <summary>Files written by the engine (file name -> bytes).</summary>
   public static readonly Dictionary<string, byte[]> SavedFiles = new Dictionary<string, byte[]>(StringComparer.OrdinalIgnoreCase);
@@ -38,7 +56,7 @@ public static unsafe partial class VisionEngine
     SceneLightmapPages = pages;
     SceneLightmapBase = bBase;
     SceneLightmapRadiosity = bRadiosity;
-    SceneLightGrid = pLightGrid;
+    LightGrid = pLightGrid;
   }
 
   /// <summary>A texture loaded from that file with that data.</summary>

@@ -119,13 +119,13 @@ public class LightmapManager : IDisposable
             bLightmapBase = VisionEngine.SceneLightmapBase;
             bLightmapRadiosity = VisionEngine.SceneLightmapRadiosity;
         }
-        if (VisionEngine.SceneLightGrid != null)
+        if (VisionEngine.LightGrid != null)
         {
             pLightGridInfo = VisionEngine.New<LightGridTweakInfo>();
-            pLightGridInfo->m_pLightGrid = VisionEngine.SceneLightGrid;
+            pLightGridInfo->m_pLightGrid = VisionEngine.LightGrid;
             bLightgridInfoValid = true;
-            bLightGridBase = VisionEngine.SceneLightGrid->m_bHasBase;
-            bLightGridRadiosity = VisionEngine.SceneLightGrid->m_bHasRadiosity;
+            bLightGridBase = VisionEngine.LightGrid->m_bHasBase;
+            bLightGridRadiosity = VisionEngine.LightGrid->m_bHasRadiosity;
         }
         return bLightmapInfoValid || bLightgridInfoValid;
     }
