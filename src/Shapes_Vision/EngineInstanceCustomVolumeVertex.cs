@@ -14,6 +14,11 @@ namespace VisionManaged {
 
 		private Vector3F                   m_previousLocalPosition;
 
+		public EngineInstanceCustomVolumeVertex(Shape3D shape, Shape3D owner) {
+			m_pShape = shape;
+			m_pOwner = owner;
+		}
+
 		override unsafe public void DisposeObject() {
             if (m_pIcon != null) {
                 Vision.VManagedResource_Release((VManagedResource*)m_pIcon);

@@ -32,6 +32,21 @@ namespace VisionManaged
 		unsafe protected TriggerBoxEntityWeakPtr *  m_pEntityWP = null;
 		protected TriggerShape_e                    m_eShapeType = TriggerShape_e.BOX;
 
+		unsafe public EngineInstanceTriggerBox()
+		{
+			m_pEntityWP = VisionEngine.New<TriggerBoxEntityWeakPtr>();
+			m_pEntityWP->m_pTarget = (TriggerBoxEntity_cl*)VisionEngine.CreateEntity("TriggerBoxEntity_cl", null);
+		}
+
+		unsafe override public void DisposeObject()
+		{
+			if (m_pEntityWP == null)
+				return;
+			VisionEngine.Delete(GetTriggerEntity());
+			VisionEngine.Delete(m_pEntityWP);
+			m_pEntityWP = null;
+		}
+
 		override public void SetVisible([MarshalAs(UnmanagedType.U1)] bool bStatus) { }
 		override public void SetPosition(float x, float y, float z) 
 		{
@@ -99,6 +114,25 @@ namespace VisionManaged
 
 		unsafe protected void UpdateAbsBox()
 		{
+			TriggerBoxEntity_cl* pEntity = GetTriggerEntity();
+			if (pEntity == null)
+				return;
+			if (m_eShapeType == TriggerShape_e.SPHERE)
+			{
+				pEntity->SetSphere(new hkvVec3(_x, _y, _z), _bx);
+				return;
+			}
+			// the box (half extents _bx, _by, _bz) turned by the orientation, as an axis-aligned box
+			Vector3F o = new Vector3F();
+			GetOrientation(ref o);
+			Matrix3F r = Matrix3F.FromEuler(o.X, o.Y, o.Z);
+			float ex = System.Math.Abs(r.M11) * _bx + System.Math.Abs(r.M12) * _by + System.Math.Abs(r.M13) * _bz;
+			float ey = System.Math.Abs(r.M21) * _bx + System.Math.Abs(r.M22) * _by + System.Math.Abs(r.M23) * _bz;
+			float ez = System.Math.Abs(r.M31) * _bx + System.Math.Abs(r.M32) * _by + System.Math.Abs(r.M33) * _bz;
+			hkvAlignedBBox box = new hkvAlignedBBox();
+			box.m_vMin = new hkvVec3(_x - ex, _y - ey, _z - ez);
+			box.m_vMax = new hkvVec3(_x + ex, _y + ey, _z + ez);
+			pEntity->SetAbsBox(box);
 		}
 
 		unsafe public void SetEnabled([MarshalAs(UnmanagedType.U1)] bool bEnabled)

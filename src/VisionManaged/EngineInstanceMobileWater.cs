@@ -13,6 +13,17 @@ namespace VisionManaged
 		private uint m_uiVisibilityBitMask;
 		private unsafe VMobileWater* m_pMobileWater;
 
+		public unsafe EngineInstanceMobileWater()
+		{
+			m_pMobileWater = VisionEngine.New<VMobileWater>();
+		}
+
+		public override unsafe void DisposeObject()
+		{
+			VisionEngine.Delete(m_pMobileWater);
+			m_pMobileWater = null;
+		}
+
 		public override unsafe void* GetObject3D()
 		{
 			return (void*) m_pMobileWater;

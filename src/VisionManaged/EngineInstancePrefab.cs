@@ -16,6 +16,21 @@ namespace VisionManaged
 		private uint m_iVisibleBitmask;
 		private bool m_bExport;
 
+		public unsafe EngineInstancePrefab(string prefabFile)
+		{
+			m_instance = VisionEngine.New<VPrefabInstance>();
+			m_instance->m_szPrefabFile = VisionEngine.NewString(prefabFile);
+		}
+
+		public override unsafe void DisposeObject()
+		{
+			if (m_instance == null)
+				return;
+			VisionEngine.Delete(m_instance->m_szPrefabFile);
+			VisionEngine.Delete(m_instance);
+			m_instance = null;
+		}
+
 		public override unsafe void* GetObject3D()
 		{
 			return (void*) m_instance;

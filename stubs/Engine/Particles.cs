@@ -1,6 +1,6 @@
-// Stand-in for the Vision engine's particle effects, particle constraints and affectors, and cloth entities.
+// Stand-in for the Vision engine's particle effects, particle constraints and affectors.
 // Not the engine: no particle is simulated; plain native structs whose setters store what they are given, and
-// the constraint lists that effects and cloth meshes hold.
+// the constraint lists that effects hold.
 using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
@@ -155,54 +155,4 @@ public unsafe struct VisParticleEffect_cl
 
   public void RemoveConstraint(VisParticleConstraint_cl* pConstraint) { Constraints.Remove((IntPtr)pConstraint); }
   public void RemoveAllConstraints() { Constraints.Clear(); }
-}
-
-/// <summary>The simulated mesh of a cloth entity, with the constraints that act on it.</summary>
-public unsafe struct VClothMesh
-{
-  public int m_iVertexCount;
-
-  public List<IntPtr> Constraints
-  {
-    get { fixed (VClothMesh* self = &this) return VisionEngine.GetData<List<IntPtr>>(self); }
-  }
-
-  public void AddConstraint(VisParticleConstraint_cl* pConstraint, bool bCloneConstraint)
-  {
-    if (pConstraint != null)
-      Constraints.Add((IntPtr)pConstraint);
-  }
-
-  public void RemoveConstraint(VisParticleConstraint_cl* pConstraint) { Constraints.Remove((IntPtr)pConstraint); }
-}
-
-/// <summary>An entity whose mesh is simulated as cloth.</summary>
-[StructLayout(LayoutKind.Explicit, Size = 336)]
-public unsafe struct ClothEntity_cl
-{
-  [FieldOffset(0)] public VisBaseEntity_cl m_Entity;
-  [FieldOffset(296)] public VClothMesh* m_pClothMesh;
-  [FieldOffset(304)] public float m_fPhysicsTicks;
-  [FieldOffset(308)] public float m_fGravity;
-  [FieldOffset(312)] public int m_bSimulateWhenVisible;
-  [FieldOffset(316)] public int m_iInitialTickCount;
-  [FieldOffset(320)] public int m_iTicksRun;
-
-  public VClothMesh* GetClothMesh() { return m_pClothMesh; }
-  public void SetPhysicsTicks(int iTicks) { m_fPhysicsTicks = iTicks; }
-  public void SetGravity(float fGravity) { m_fGravity = fGravity; }
-  public void SetSimulateWhenVisible(bool bStatus) { m_bSimulateWhenVisible = bStatus ? 1 : 0; }
-  public void SetInitialTickCount(int iCount) { m_iInitialTickCount = iCount; }
-  public void RunInitialPhysicsTicks() { m_iTicksRun += m_iInitialTickCount; }
-}
-
-/// <summary>A weak pointer to a cloth entity.</summary>
-public unsafe struct ClothEntityPtr
-{
-  public ClothEntity_cl* m_pTarget;
-
-  public VisBaseEntity_cl* GetPtr()
-  {
-    return VisionEngine.IsAlive(m_pTarget) ? (VisBaseEntity_cl*)m_pTarget : null;
-  }
 }

@@ -17,6 +17,23 @@ namespace VisionManaged
     float m_fScaleX, m_fScaleY, m_fScaleZ;
     float m_fYaw, m_fPitch, m_fRoll;
 
+    public unsafe EngineInstanceClothObject(string meshFile)
+    {
+      m_pEntityWP = VisionEngine.New<ClothEntityPtr>();
+      m_pEntityWP->m_pTarget = (ClothEntity_cl*)VisionEngine.CreateEntity("ClothEntity_cl", null);
+      m_pEntityWP->m_pTarget->SetMeshModel(meshFile);
+    }
+
+    public unsafe override void DisposeObject()
+    {
+      if (m_pEntityWP == null)
+        return;
+      VisionEngine.Delete(GetClothMesh());
+      VisionEngine.Delete(GetClothEntity());
+      VisionEngine.Delete(m_pEntityWP);
+      m_pEntityWP = null;
+    }
+
     public override void SetVisible([MarshalAs(UnmanagedType.U1)] bool bStatus)
     {
       m_bVisible = bStatus;
