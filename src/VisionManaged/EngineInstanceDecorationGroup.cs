@@ -391,6 +391,43 @@ namespace VisionManaged
 			return true;
 		}
 
+		public virtual void BeginExport()
+		{
+			unsafe
+			{
+				if (pParentZone == null)
+					return;
+				relevantShapes = new ShapeCollection();
+				for (int k=0; k<pParentZone.Shapes.Count; k++)
+				{
+					EngineInstanceStaticMesh esm = pParentZone.Shapes.GetAt(k)._engineInstance as EngineInstanceStaticMesh;
+					if (esm == null || esm.GetLOD0() == null)
+						continue;
+					esm._bNoExport = true;
+					relevantShapes.Add(pParentZone.Shapes.GetAt(k));
+					if (m_pMeshInst == null)
+					{
+						m_pMeshInst = VisionEngine.New<VisStaticMeshInstance_cl>();
+						m_pMeshInst->AddRef();
+					}
+					m_pMeshInst->AddSubmeshes(esm.GetLOD0());
+				}
+				if (m_pMeshInst == null)
+					return;
+
+				((VisObject3D_cl*)m_pMeshInst)->SetPosition(_x, _y, _z);
+				((VisTypedEngineObject_cl*)m_pMeshInst)->SetUniqueID((long)_uniqueID);
+				m_pMeshInst->SetVisibleBitmask(iCombinedVisibleBitmask);
+				m_pMeshInst->SetCollisionBitmask(iCombinedCollisionBitmask, VisStaticMeshInstance_cl.VisCollisionBehavior_e.VIS_COLLISION_ENABLE);
+				m_pMeshInst->SetCastStaticShadows(bCombinedStaticShadows);
+				for (int i=0; i<m_pMeshInst->GetSubmeshCount(); i++)
+				{
+					m_pMeshInst->GetSubmesh(i)->SetCastsShadows(bCombinedDynamicShadows);
+					m_pMeshInst->GetSubmesh(i)->SetFarClipDistance(fCombinedFarClipDist);
+				}
+			}
+		}
+
 		public virtual void EndExport()
 		{
 			unsafe

@@ -133,7 +133,7 @@ namespace VisionManaged
 			{
 				for (int i=0; i<m_iLODCount; i++)
 				{
-					VisStaticMeshInstance_cl* pLOD = *(VisStaticMeshInstance_cl**)((void*)((sbyte*)m_spLODList + ((uint)i)*4));
+					VisStaticMeshInstance_cl* pLOD = *(VisStaticMeshInstance_cl**)((void*)((sbyte*)m_spLODList + ((uint)i)*sizeof(IntPtr)));
 					if (pLOD == null) continue;
 
 					pLOD->DetermineVisibility();
@@ -152,7 +152,7 @@ namespace VisionManaged
 				
 				for (int i=0; i<m_iLODCount; i++)
 				{
-					VisStaticMeshInstance_cl* pLOD = *(VisStaticMeshInstance_cl**)((void*)((sbyte*)m_spLODList + ((uint)i)*4));
+					VisStaticMeshInstance_cl* pLOD = *(VisStaticMeshInstance_cl**)((void*)((sbyte*)m_spLODList + ((uint)i)*sizeof(IntPtr)));
 					if (pLOD == null) continue;
 					
 					// we have to add another reference for the resource list (until the geometry instances are all released )
@@ -170,8 +170,44 @@ namespace VisionManaged
 			get { return true; }
 		}
 
-		public bool SetMeshFile(string filename, string filename_lowres, ulong iIDLowRes, bool bNotifyPhysics) 
+		public override void DisposeObject()
 		{
+			unsafe
+			{
+				for (int iLOD=0; iLOD<m_iLODCount; iLOD++)
+					m_spLODList[iLOD].Set(null);
+				VisionEngine.Delete(m_spLODList);
+				if (m_pSubMeshes != null)
+					VisionEngine.Delete(m_pSubMeshes->GetDataPtr());
+				VisionEngine.Delete(m_pSubMeshes);
+				m_spLODList = null;
+				m_pSubMeshes = null;
+				m_pFirstValidLOD = null;
+				m_iLODCount = 0;
+			}
+		}
+
+		public unsafe bool SetMeshFile(string filename, string filename_lowres, ulong iIDLowRes, bool bNotifyPhysics) 
+		{
+			DisposeObject();
+			VisStaticMesh_cl* pMesh = VisionEngine.FindResource<VisStaticMesh_cl>(filename);
+			if (pMesh == null)
+				return false;
+			VisStaticMesh_cl* pMeshLowRes = VisionEngine.FindResource<VisStaticMesh_cl>(filename_lowres);
+
+			m_iLODCount = pMeshLowRes != null ? 2 : 1;
+			m_spLODList = VisionEngine.NewArray<hg>(m_iLODCount);
+			for (int iLOD=0; iLOD<m_iLODCount; iLOD++)
+				m_spLODList[iLOD].Set((iLOD == 0 ? pMesh : pMeshLowRes)->CreateInstance((VisStaticMeshInstance_cl*)NewStaticMeshInstance(), bNotifyPhysics));
+			m_pFirstValidLOD = (VisStaticMeshInstance_cl*)GetLOD(0);
+			if (pMeshLowRes != null)
+				((VisTypedEngineObject_cl*)GetLOD(1))->SetUniqueID((long)iIDLowRes);
+
+			m_pSubMeshes = VisionEngine.New<VisStaticGeometryInstanceCollection_cl>();
+			RebuildSubMeshes();
+			UpdateTransformation();
+			UpdateVisibleStatus();
+			SetCollisionBitmask(_iCollisionBitmask);
 			return true;
 		}
 
@@ -185,7 +221,7 @@ namespace VisionManaged
 
 			for (int iLOD = 0; iLOD < m_iLODCount; iLOD++)
 			{
-				pLOD = *(VisStaticMeshInstance_cl**)((void*)((sbyte*)m_spLODList + ((uint)iLOD)*4));
+				pLOD = *(VisStaticMeshInstance_cl**)((void*)((sbyte*)m_spLODList + ((uint)iLOD)*sizeof(IntPtr)));
 				if (pLOD == null) continue;
 
 				if (String.IsNullOrEmpty(variantName))
@@ -223,7 +259,7 @@ namespace VisionManaged
 
 		public unsafe void *GetLOD(int iIndex)
 		{
-			return *(VisStaticMeshInstance_cl**)((void*)((sbyte*)m_spLODList + (uint)iIndex*4));
+			return *(VisStaticMeshInstance_cl**)((void*)((sbyte*)m_spLODList + (uint)iIndex*sizeof(IntPtr)));
 		}
 
 		public unsafe void AssignVisibilityObject(EngineInstanceVisibilityObject pVisObj)
@@ -235,7 +271,7 @@ namespace VisionManaged
 				
 			for (int iLOD=0; iLOD<m_iLODCount; iLOD++)
 			{
-				VisStaticMeshInstance_cl* pLOD = *(VisStaticMeshInstance_cl**)((void*)((sbyte*)m_spLODList + ((uint)iLOD)*4));
+				VisStaticMeshInstance_cl* pLOD = *(VisStaticMeshInstance_cl**)((void*)((sbyte*)m_spLODList + ((uint)iLOD)*sizeof(IntPtr)));
 				if (pLOD == null) continue;
 
 				int iSubMeshes = pLOD->GetSubmeshCount();
@@ -254,7 +290,7 @@ namespace VisionManaged
 		{
 			for (int iLOD=0; iLOD<m_iLODCount; iLOD++)
 			{
-				VisStaticMeshInstance_cl* pLOD = *(VisStaticMeshInstance_cl**)((void*)((sbyte*)m_spLODList + ((uint)iLOD)*4));
+				VisStaticMeshInstance_cl* pLOD = *(VisStaticMeshInstance_cl**)((void*)((sbyte*)m_spLODList + ((uint)iLOD)*sizeof(IntPtr)));
 				if (pLOD == null) continue;
 
 				for (int iSub=0;iSub<pLOD->GetSubmeshCount();iSub++)
@@ -311,7 +347,7 @@ namespace VisionManaged
 			// apply collision to all LODs:
 			for (int iLOD=0; iLOD<m_iLODCount; iLOD++)
 			{
-				VisStaticMeshInstance_cl* pLOD = *(VisStaticMeshInstance_cl**)((void*)((sbyte*)m_spLODList + ((uint)iLOD)*4));
+				VisStaticMeshInstance_cl* pLOD = *(VisStaticMeshInstance_cl**)((void*)((sbyte*)m_spLODList + ((uint)iLOD)*sizeof(IntPtr)));
 				if (pLOD == null) continue;
 
 				pLOD->SetWeldingType((VisWeldingType_e)eWeldingType);
@@ -327,7 +363,7 @@ namespace VisionManaged
 		{
 			for (int iLOD=0; iLOD<m_iLODCount; iLOD++)
 			{
-				VisStaticMeshInstance_cl* pLOD = *(VisStaticMeshInstance_cl**)((void*)((sbyte*)m_spLODList + ((uint)iLOD)*4));
+				VisStaticMeshInstance_cl* pLOD = *(VisStaticMeshInstance_cl**)((void*)((sbyte*)m_spLODList + ((uint)iLOD)*sizeof(IntPtr)));
 				if (pLOD == null) continue;
 
 				for (int iSub=0;iSub<pLOD->GetSubmeshCount();iSub++)
@@ -362,7 +398,7 @@ namespace VisionManaged
 		{			
 			for (int iLOD=0; iLOD<m_iLODCount; iLOD++)
 			{
-				VisStaticMeshInstance_cl* pLOD = *(VisStaticMeshInstance_cl**)((void*)((sbyte*)m_spLODList + ((uint)iLOD)*4));
+				VisStaticMeshInstance_cl* pLOD = *(VisStaticMeshInstance_cl**)((void*)((sbyte*)m_spLODList + ((uint)iLOD)*sizeof(IntPtr)));
 				if (pLOD == null) continue;
 						
 				pLOD->SetCustomLightmapScale(fValue);
@@ -383,7 +419,7 @@ namespace VisionManaged
 			
 			for (int iLOD=0; iLOD<m_iLODCount; iLOD++)
 			{
-				VisStaticMeshInstance_cl* pLOD = *(VisStaticMeshInstance_cl**)((void*)((sbyte*)m_spLODList + ((uint)iLOD)*4));
+				VisStaticMeshInstance_cl* pLOD = *(VisStaticMeshInstance_cl**)((void*)((sbyte*)m_spLODList + ((uint)iLOD)*sizeof(IntPtr)));
 				if (pLOD == null) continue;
 					
 				pLOD->SetVisibleBitmask(iCombine);
@@ -394,7 +430,7 @@ namespace VisionManaged
 		{
 			for (int iLOD=0; iLOD<m_iLODCount; iLOD++)
 			{
-				VisStaticMeshInstance_cl* pLOD = *(VisStaticMeshInstance_cl**)((void*)((sbyte*)m_spLODList + ((uint)iLOD)*4));
+				VisStaticMeshInstance_cl* pLOD = *(VisStaticMeshInstance_cl**)((void*)((sbyte*)m_spLODList + ((uint)iLOD)*sizeof(IntPtr)));
 				if (pLOD == null) continue;
 
 				VMeshPaintingComponent* pComponent = (VMeshPaintingComponent*)(((VisTypedEngineObject_cl*)pLOD)->GetComponentOfBaseType(VMeshPaintingComponent.GetClassTypeId()));
@@ -422,7 +458,7 @@ namespace VisionManaged
 
 			for (int iLOD=0; iLOD<m_iLODCount; iLOD++)
 			{
-				VisStaticMeshInstance_cl* pLOD = *(VisStaticMeshInstance_cl**)((void*)((sbyte*)m_spLODList + ((uint)iLOD)*4));
+				VisStaticMeshInstance_cl* pLOD = *(VisStaticMeshInstance_cl**)((void*)((sbyte*)m_spLODList + ((uint)iLOD)*sizeof(IntPtr)));
 				if (pLOD == null) continue;
 
 				int iSubMeshes = pLOD->GetSubmeshCount();
@@ -461,17 +497,35 @@ namespace VisionManaged
 			return pTex!=null ? ManagedFramework.ConversionUtils.VStringToString(pTex->GetFilename()) : "";
 		}
 
-		public void UpdateTransformation()
+		public unsafe void UpdateTransformation()
 		{
+			for (int iLOD=0; iLOD<m_iLODCount; iLOD++)
+			{
+				VisStaticMeshInstance_cl* pLOD = (VisStaticMeshInstance_cl*)GetLOD(iLOD);
+				if (pLOD == null) continue;
+
+				((VisObject3D_cl*)pLOD)->SetPosition(_x, _y, _z);
+				((VisObject3D_cl*)pLOD)->SetOrientation(_yaw, _pitch, _roll);
+				pLOD->SetScaling(_sx, _sy, _sz);
+				if (iLOD == 0)
+					((VisTypedEngineObject_cl*)pLOD)->SetUniqueID((long)_uniqueID);
+			}
 		}
 
-		public void UpdateLightGridPos()
+		public unsafe void UpdateLightGridPos()
 		{
+			for (int iLOD=0; iLOD<m_iLODCount; iLOD++)
+			{
+				VisStaticMeshInstance_cl* pLOD = (VisStaticMeshInstance_cl*)GetLOD(iLOD);
+				if (pLOD == null) continue;
+
+				pLOD->SetLightGridSamplePosition(_lgx, _lgy, _lgz);
+			}
 		}
 
 		protected virtual unsafe void *NewStaticMeshInstance()
 		{
-			return null;
+			return VisionEngine.New<VisStaticMeshInstance_cl>();
 		}
 	}
 

@@ -20,6 +20,20 @@ namespace VisionManaged
 
 		unsafe VisVisibilityObject_cl *m_pVisObj;
 
+		public unsafe EngineInstanceVisibilityObject()
+		{
+			m_pVisObj = VisionEngine.New<VisVisibilityObject_cl>();
+		}
+
+		public override void DisposeObject()
+		{
+			unsafe
+			{
+				VisionEngine.Delete(m_pVisObj);
+				m_pVisObj = null;
+			}
+		}
+
 		/// <summary>
 		/// Set visibility status of 3D object
 		/// </summary>
@@ -98,6 +112,10 @@ namespace VisionManaged
 
 		unsafe void UpdateBox()
 		{
+			hkvAlignedBBox box;
+			box.m_vMin = new hkvVec3(m_fCenterX-m_fBoxDimX, m_fCenterY-m_fBoxDimY, m_fCenterZ-m_fBoxDimZ);
+			box.m_vMax = new hkvVec3(m_fCenterX+m_fBoxDimX, m_fCenterY+m_fBoxDimY, m_fCenterZ+m_fBoxDimZ);
+			m_pVisObj->SetWorldSpaceBoundingBox(box);
 		}
 
 		public void SetBoxDimensions(float dx, float dy, float dz)

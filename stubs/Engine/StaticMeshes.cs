@@ -1,6 +1,7 @@
-// Stand-in for the Vision engine's static meshes: mesh resources, mesh instances, their submesh (geometry)
-// instances, geometry collections, visibility objects and mesh components. Not the engine: plain native structs
-// whose setters store what they are given and whose getters return what was stored.
+// Stand-in for the Vision engine's static meshes: mesh resources (registered by file name with CreateStaticMesh),
+// mesh instances, their submesh (geometry) instances, geometry collections, visibility objects and mesh components.
+// Not the engine: plain native structs whose setters store what they are given and whose getters return what was
+// stored.
 using System;
 using System.Runtime.InteropServices;
 
@@ -33,10 +34,25 @@ public unsafe struct VisMeshBuffer_cl
   public MB_PrimitiveType_e GetPrimitiveType() { return m_ePrimitiveType; }
 }
 
-/// <summary>A static mesh resource (a .vmesh file): mesh data with a file name.</summary>
+/// <summary>A static mesh resource (a .vmesh file): mesh data with a file name and its submeshes.</summary>
 public unsafe struct VisStaticMesh_cl
 {
   public VBaseMesh m_Base;
+  public VisStaticSubmesh_cl* m_pSubmeshes;
+
+  /// <summary>Makes pInst an instance of this mesh: one geometry instance per submesh.</summary>
+  public VisStaticMeshInstance_cl* CreateInstance(VisStaticMeshInstance_cl* pInst, bool bNotifyPhysics)
+  {
+    fixed (VisStaticMesh_cl* self = &this)
+      pInst->m_pMesh = self;
+    pInst->m_iSubmeshCount = m_Base.m_iSubmeshCount;
+    pInst->m_pSubmeshes = VisionEngine.NewArray<VisStaticGeometryInstance_cl>(m_Base.m_iSubmeshCount);
+    for (int i = 0; i < m_Base.m_iSubmeshCount; i++)
+      pInst->m_pSubmeshes[i].m_pOwnerSubmesh = m_pSubmeshes + i;
+    if (bNotifyPhysics)
+      pInst->OnCreatedFinished();
+    return pInst;
+  }
 }
 
 /// <summary>The resource view of a static mesh: its file name.</summary>
@@ -64,12 +80,14 @@ public unsafe struct VisStaticGeometryInstance_cl
   public VisVisibilityObject_cl* m_pVisibilityObject;
   public ushort m_iLightInfluenceMask;
   public bool m_bCastsShadows;
+  public float m_fFarClipDistance;
   public fixed long m_spLightmaps[4];
 
   public VisStaticSubmesh_cl* GetOwnerSubmesh() { return m_pOwnerSubmesh; }
   public void SetVisibilityObject(VisVisibilityObject_cl* pVisObj) { m_pVisibilityObject = pVisObj; }
   public void SetLightInfluenceMask(ushort iMask) { m_iLightInfluenceMask = iMask; }
   public void SetCastsShadows(bool b) { m_bCastsShadows = b; }
+  public void SetFarClipDistance(float f) { m_fFarClipDistance = f; }
   public VTextureObject* GetLightmap(int iIndex) { return (VTextureObject*)m_spLightmaps[iIndex]; }
 }
 
@@ -116,10 +134,10 @@ public unsafe struct VisStaticMeshInstance_cl
   public int m_iSubmeshCount;
   public VisStaticGeometryInstance_cl* m_pSubmeshes;
   public hkvVec3 m_vScale;
+  public hkvVec3 m_vLightGridSamplePos;
   public uint m_iCollisionBitmask;
   public VisCollisionBehavior_e m_eCollisionBehavior;
   public VisWeldingType_e m_eWeldingType;
-  public bool m_bCastPreDynamicShadows;
   public bool m_bCastStaticShadows;
   public bool m_bVisibilityDetermined;
   public bool m_bCreationFinished;
@@ -127,21 +145,42 @@ public unsafe struct VisStaticMeshInstance_cl
   public VisSurfaceTextureSet_cl* m_pCustomVariant;
 
   public int AddRef() { return m_Object3D.m_Base.m_Base.AddRef(); }
-  public int Release() { return m_Object3D.m_Base.m_Base.Release(); }
+  /// <summary>Drops a reference; the last one frees the submesh instances with the instance.</summary>
+  public int Release()
+  {
+    if (m_Object3D.m_Base.m_Base.m_iRefCount == 1)
+      VisionEngine.Delete(m_pSubmeshes);
+    return m_Object3D.m_Base.m_Base.Release();
+  }
 
   public VisStaticMesh_cl* GetOwnerMesh() { return m_pMesh; }
   public int GetSubmeshCount() { return m_iSubmeshCount; }
   public VisStaticGeometryInstance_cl* GetSubmesh(int i) { return m_pSubmeshes + i; }
   public void SetVisibleBitmask(uint iMask) { m_Object3D.SetVisibleBitmask(iMask); }
+  public void SetScaling(float x, float y, float z) { m_vScale = new hkvVec3(x, y, z); }
+  public void SetLightGridSamplePosition(float x, float y, float z) { m_vLightGridSamplePos = new hkvVec3(x, y, z); }
   public void SetCollisionBitmask(uint iBits, VisCollisionBehavior_e eBehavior) { m_iCollisionBitmask = iBits; m_eCollisionBehavior = eBehavior; }
   public void SetWeldingType(VisWeldingType_e e) { m_eWeldingType = e; }
-  public void SetCastPreDynamicShadows(bool b) { m_bCastPreDynamicShadows = b; }
+  public void SetCastPreDynamicShadows(bool b) { SetCastStaticShadows(b); }
   public void SetCastStaticShadows(bool b) { m_bCastStaticShadows = b; }
   public void SetCustomLightmapScale(float f) { m_fCustomLightmapScale = f; }
   public void SetCustomVariant(VisSurfaceTextureSet_cl* pSet) { m_pCustomVariant = pSet; }
   public void DetermineVisibility() { m_bVisibilityDetermined = true; }
   public void ReComputeVisibility() { DetermineVisibility(); }
   public void OnCreatedFinished() { m_bCreationFinished = true; }
+
+  /// <summary>Appends copies of the source instance's submesh instances (the instance becomes a combined mesh).</summary>
+  public void AddSubmeshes(VisStaticMeshInstance_cl* pSource)
+  {
+    VisStaticGeometryInstance_cl* pNew = VisionEngine.NewArray<VisStaticGeometryInstance_cl>(m_iSubmeshCount + pSource->m_iSubmeshCount);
+    for (int i = 0; i < m_iSubmeshCount; i++)
+      pNew[i] = m_pSubmeshes[i];
+    for (int i = 0; i < pSource->m_iSubmeshCount; i++)
+      pNew[m_iSubmeshCount + i] = pSource->m_pSubmeshes[i];
+    VisionEngine.Delete(m_pSubmeshes);
+    m_pSubmeshes = pNew;
+    m_iSubmeshCount += pSource->m_iSubmeshCount;
+  }
 }
 
 /// <summary>An object that decides the visibility of what is assigned to it, by its box.</summary>
@@ -153,6 +192,7 @@ public struct VisVisibilityObject_cl
   public hkvAlignedBBox m_BoundingBox;
 
   public void SetVisTestFlags(int iFlags) { m_visData.SetVisTestFlags(iFlags); }
+  public void SetWorldSpaceBoundingBox(hkvAlignedBBox box) { m_BoundingBox = box; }
 }
 
 /// <summary>A zone of the scene (opaque here).</summary>
@@ -182,7 +222,33 @@ public unsafe struct VMeshPaintingComponent
   public void TransformationChanged() { m_iTransformationChanges++; }
 }
 
-/// <summary>The LOD list of a static mesh: an array of mesh instance pointers.</summary>
-public struct hg
+/// <summary>A smart pointer to a mesh instance (the LOD list is an array of them): it holds one reference.</summary>
+public unsafe struct hg
 {
+  public VisStaticMeshInstance_cl* m_pPtr;
+
+  public void Set(VisStaticMeshInstance_cl* p)
+  {
+    if (p != null)
+      p->AddRef();
+    if (m_pPtr != null)
+      m_pPtr->Release();
+    m_pPtr = p;
+  }
+}
+
+public static unsafe partial class VisionEngine
+{
+  /// <summary>Registers a static mesh file by name with the given submeshes (light masks, lightmap flags).</summary>
+  public static VisStaticMesh_cl* CreateStaticMesh(string filename, params VisStaticSubmesh_cl[] submeshes)
+  {
+    VisStaticMesh_cl* pMesh = New<VisStaticMesh_cl>();
+    pMesh->m_Base.m_Base.m_szFilename = NewString(filename);
+    pMesh->m_Base.m_iSubmeshCount = submeshes.Length;
+    pMesh->m_pSubmeshes = NewArray<VisStaticSubmesh_cl>(submeshes.Length);
+    for (int i = 0; i < submeshes.Length; i++)
+      pMesh->m_pSubmeshes[i] = submeshes[i];
+    RegisterResource(filename, pMesh);
+    return pMesh;
+  }
 }
