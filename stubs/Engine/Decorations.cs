@@ -1,5 +1,5 @@
-// Stand-in for the Vision engine's terrain decoration groups (vegetation models placed many times), billboard
-// groups and the scene's light grid. Not the engine: plain native structs whose setters store what they are given.
+// Stand-in for the Vision engine's terrain decoration groups (vegetation models placed many times) and billboard
+// groups. Not the engine: plain native structs whose setters store what they are given.
 using System;
 using System.Runtime.InteropServices;
 using CSharpFramework.Scene;
