@@ -126,6 +126,11 @@ namespace VisionManaged.Tests
       inst.SetClipPlanes(0.5f, 800f);
       inst.SetUpdateParams(true, 2.5f, true);
       inst.UpdateCubemap();
+      EngineInstanceCubemapEntity notExported = new EngineInstanceCubemapEntity(new Shape3D("cubemap2"));
+      notExported.SetExportAsEntity(false);
+      Assert.Empty(Export(notExported)->Entries);
+      notExported.DisposeObject();
+      inst.SetExportAsEntity(true);
       VArchive* archive = Export(inst);
 
       Assert.Equal("CubeMapHandle_cl", archive->Entries[0].TypeName);
@@ -145,40 +150,44 @@ namespace VisionManaged.Tests
     }
 
     [Fact]
-    public void BoneProxyFollowsItsBoneAndIsExportedOnlyWithAParent()
+    public void BoneProxyIsMadeOnABoneFollowsItAndIsExported()
     {
       CreateSkinnedModel("bone_proxy.model");
       EngineInstanceEntity entity = new EngineInstanceEntity("VisBaseEntity_cl", "bone_proxy.model", new Shape3D("e"), null, true);
       entity.SetPosition(100, 0, 0);
-      EngineInstanceBoneProxy inst = new EngineInstanceBoneProxy();
-      inst.m_pBoneProxy = VisionEngine.New<VSkeletalBoneProxyObject>();
-      Assert.Empty(Export(inst)->Entries);
+      EngineInstanceBoneProxy inst = new EngineInstanceBoneProxy(entity, "Hand");
+      VSkeletalBoneProxyObject* proxy = inst.m_pBoneProxy;
 
-      inst.m_pBoneProxy->AttachToEntityBone(entity.GetEntity(), "Hand");
       BoundingBox box = new BoundingBox();
       Assert.True(inst.GetLocalBoundingBox(ref box));
       Assert.Equal(new[] { -3f, -3f, 0f, 3f, 3f, 6f }, new[] { box.vMin_X, box.vMin_Y, box.vMin_Z, box.vMax_X, box.vMax_Y, box.vMax_Z });
       Vector3F pos = new Vector3F(), ori = new Vector3F();
       Assert.True(inst.GetPosition(ref pos));
       Assert.Equal(125f, pos.X);
+      entity.SetPosition(200, 0, 0);
       entity.SetOrientation(45, 0, 0);
+      Assert.True(inst.GetPosition(ref pos));
       Assert.True(inst.GetOrientation(ref ori));
-      Assert.Equal(45f, ori.X);
-      Assert.Equal("VSkeletalBoneProxyObject", Export(inst)->Entries[0].TypeName);
+      Assert.Equal(new[] { 225f, 45f }, new[] { pos.X, ori.X });
+      VArchiveEntry entry = Export(inst)->Entries[0];
+      Assert.Equal("VSkeletalBoneProxyObject", entry.TypeName);
+      Assert.Equal(225f, entry.Read<VSkeletalBoneProxyObject>().m_Object3D.m_vPosition.x);
+
+      inst.Dispose();
+      inst.Dispose();
+      Assert.False(VisionEngine.IsAlive(proxy));
       entity.DisposeObject();
     }
 
     [Fact]
-    public void BoneProxyWithANegativeBoneIndexHasNoBoundingBox()
+    public void BoneProxyOnAnEntityWithoutAModelHasNoBoundingBox()
     {
-      CreateSkinnedModel("bone_proxy_missing.model");
-      EngineInstanceEntity entity = new EngineInstanceEntity("VisBaseEntity_cl", "bone_proxy_missing.model", new Shape3D("e"), null, true);
-      EngineInstanceBoneProxy inst = new EngineInstanceBoneProxy();
-      inst.m_pBoneProxy = VisionEngine.New<VSkeletalBoneProxyObject>();
-      inst.m_pBoneProxy->AttachToEntityBone(entity.GetEntity(), "Tail");
+      EngineInstanceEntity entity = new EngineInstanceEntity("VisBaseEntity_cl", "not_registered.model", new Shape3D("e"), null, true);
+      EngineInstanceBoneProxy inst = new EngineInstanceBoneProxy(entity, "Hand");
       BoundingBox box = new BoundingBox(1, 1, 1, 2, 2, 2);
       Assert.False(inst.GetLocalBoundingBox(ref box));
       Assert.Equal(2f, box.vMax_X);
+      inst.Dispose();
       entity.DisposeObject();
     }
   }

@@ -14,6 +14,18 @@ namespace VisionManaged
 
     public VSkeletalBoneProxyObject* m_pBoneProxy;
 
+    public EngineInstanceBoneProxy(EngineInstanceEntity parent, string boneName)
+    {
+      m_pBoneProxy = VisionEngine.New<VSkeletalBoneProxyObject>();
+      m_pBoneProxy->AttachToEntityBone(parent.GetEntity(), boneName);
+    }
+
+    public override void DisposeObject()
+    {
+      VisionEngine.Delete(m_pBoneProxy);
+      m_pBoneProxy = null;
+    }
+
     public override void* GetObject3D()
     {
       return (void*)m_pBoneProxy;
