@@ -47,6 +47,16 @@ namespace VisionManaged
 			Vision.Wallmarks_Show(m_pWallmark, iFlags);
 		}
 
+		unsafe override public void SetPosition(float x, float y, float z) 
+		{
+			Vision.Wallmarks_SetPosition(m_pWallmark, x, y, z);
+		}
+
+		unsafe override public void SetOrientation(float yaw, float pitch, float roll) 
+		{
+			Vision.Wallmarks_SetOrientation(m_pWallmark, yaw, pitch, roll);
+		}
+
 		override public void SetScaling(float x, float y, float z) 
 		{
 		}

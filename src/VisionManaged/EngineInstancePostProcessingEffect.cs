@@ -58,6 +58,11 @@ namespace VisionManaged
 			VisionEngine.Delete(m_pPostProcessor);
 			m_pPostProcessor = VisionEngine.CreatePostProcessor(className);
 			res = m_pPostProcessor != null;
+			if (m_bActivated)
+			{
+				m_bActivated = false;
+				Activate();
+			}
 			return res;
 		}
 

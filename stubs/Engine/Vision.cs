@@ -15,6 +15,8 @@ public static unsafe partial class Vision
   public static void FreeMemory(byte* p) { VisionEngine.Delete(p); }
 
   public static void Wallmarks_Show(VProjectedWallmark* p, uint iFlags) { p->m_Object3D.SetVisibleBitmask(iFlags); }
+  public static void Wallmarks_SetPosition(VProjectedWallmark* p, float x, float y, float z) { p->m_Object3D.SetPosition(x, y, z); }
+  public static void Wallmarks_SetOrientation(VProjectedWallmark* p, float yaw, float pitch, float roll) { p->m_Object3D.SetOrientation(yaw, pitch, roll); }
   public static void Wallmarks_SetInfluenceBitmask(VProjectedWallmark* p, uint iMask) { p->m_iInfluenceBitmask = iMask; }
   public static void Wallmarks_SetConeAngles(VProjectedWallmark* p, float fAngleX, float fAngleY) { p->m_fConeAngleX = fAngleX; p->m_fConeAngleY = fAngleY; }
   public static void Wallmarks_SetTransparencyType(VProjectedWallmark* p, TransparencyType eTransp) { p->m_eTransparency = eTransp; }

@@ -126,12 +126,16 @@ namespace VisionManaged.Tests
       projector.SetLength(500);
       projector.SetTransparency(TransparencyType.Additive);
       projector.SetCustomShaderEffect(new ShaderEffectConfig("Lib", "Fx"));
+      projector.SetPosition(300, 150, 75);
+      projector.SetOrientation(45, -30, 5);
 
       VArchiveEntry entry = Export(projector)->Entries[0];
       VProjectedWallmark w = entry.Read<VProjectedWallmark>();
       Assert.Equal("VProjectedWallmark", entry.TypeName);
       Assert.Equal(0xffffffff, w.m_Object3D.m_iVisibleBitmask);
       Assert.Equal(77L, w.m_Object3D.m_Base.m_iUniqueID);
+      Assert.Equal(new hkvVec3(300, 150, 75), w.m_Object3D.m_vPosition);
+      Assert.Equal(new hkvVec3(45, -30, 5), w.m_Object3D.m_vOrientation);
       Assert.Equal(30f, w.m_fConeAngleY);
       Assert.Equal(500f, w.m_fLength);
       Assert.Equal(TransparencyType.Additive, w.m_eTransparency);
@@ -161,13 +165,22 @@ namespace VisionManaged.Tests
         Assert.Equal("0.5", p->Variables["Intensity"]);
         Assert.True(p->m_bActive && fx.IsActivated());
 
+        VisionEngine.PostProcessorClasses.Add("VPostProcessGlow");
+        Assert.True(fx.SetClassName("VPostProcessGlow"));
+        p = (VPostProcessingBaseComponent*)fx.GetNativeObject();
+        Assert.True(p->m_bActive && fx.IsActivated());
+
         EngineInstancePostProcessingEffect.DeactivateAll();
         Assert.False(p->m_bActive || fx.IsActivated());
+        fx.Activate();
+        Assert.False(fx.SetClassName("NoSuchEffect"));
+        Assert.False(fx.IsActivated());
       }
       finally
       {
         fx.Dispose();
         VisionEngine.PostProcessorClasses.Remove("Bloom");
+        VisionEngine.PostProcessorClasses.Remove("VPostProcessGlow");
       }
     }
 

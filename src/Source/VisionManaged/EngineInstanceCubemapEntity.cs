@@ -1,3 +1,4 @@
+using CSharpFramework.Scene;
 using CSharpFramework.Shapes;
 
 namespace VisionManaged
@@ -27,6 +28,13 @@ namespace VisionManaged
     public override void DisposeObject()
     {
       base.DisposeObject();
+    }
+
+    public override bool OnExport(SceneExportInfo info)
+    {
+      if (!m_bExport)
+        return true;
+      return base.OnExport(info);
     }
 
     public new CubeMapHandle_cl* GetEntity()
