@@ -32,10 +32,11 @@ public static unsafe partial class VisionEngine
     return (T*)Alloc(typeof(T[]), System.Math.Max(1, count) * sizeof(T));
   }
 
-  /// <summary>Allocates a zero-filled native object of a struct type known at run time.</summary>
+  /// <summary>Allocates a zero-filled native object of a struct type known at run time (its size rounded up to
+  /// the 8 bytes that a struct holding a pointer is aligned to).</summary>
   public static void* New(Type type)
   {
-    return Alloc(type, Marshal.SizeOf(type));
+    return Alloc(type, (Marshal.SizeOf(type) + 7) & ~7);
   }
 
   /// <summary>A native, zero-terminated ANSI copy of the string (null for null).</summary>

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using CSharpFramework.Scene;
 using VisionManaged;
 using Xunit;
 using CT = VisionManaged.EngineInstanceConstraint.ConstraintType_e;
@@ -52,6 +53,41 @@ namespace VisionManaged.Tests
       group.DisposeObject();
       Assert.False(VisionEngine.IsAlive(fx));
       Assert.True(group.GetParticleGroupPtr() == null);
+    }
+
+    [Fact]
+    public void ParticleEffectsAndConstraintsAreWrittenIntoTheArchive()
+    {
+      var rain = NewGroup("export_rain.xml", 2);
+      var snow = NewGroup("export_snow.xml", 4);
+      var missing = new EngineInstanceParticleGroup("not_registered.xml");
+      var fan = new EngineInstanceConstraint(CT.Fan);
+      var cyclone = new EngineInstanceConstraint(CT.Cyclone);
+      var box = new EngineInstanceConstraint(CT.AABox);
+      rain.SetPosition(1, 2, 3);
+      snow.SetVisibleBitmask(4);
+      fan.SetIntensity(5);
+      cyclone.SetLength(6);
+      box.SetInside(true);
+      foreach (var c in new[] { fan, cyclone, box })
+        rain.AddConstraint(c);
+      missing.UpdateParticleColors();
+
+      VArchive* archive = VArchive.Create();
+      var scene = new IEngineShapeInstance[] { rain, snow, missing, fan, cyclone, box };
+      foreach (IEngineShapeInstance inst in scene)
+        Assert.True(inst.OnExport(new SceneExportInfo { NativeShapeArchivePtr = (IntPtr)archive }));
+
+      Assert.Equal(new[] { "VisParticleEffect_cl", "VisParticleEffect_cl", "VisParticleAffectorFan_cl", "VisParticleAffectorCyclone_cl", "VisParticleConstraintAABox_cl" },
+        archive->Entries.ConvertAll(e => e.TypeName));
+      Assert.Equal(new hkvVec3(1, 2, 3), archive->Entries[0].Read<VisParticleEffect_cl>().m_Object3D.m_vPosition);
+      Assert.Equal(new[] { 2, 4 }, new[] { archive->Entries[0].Read<VisParticleEffect_cl>().m_iGroupCount, archive->Entries[1].Read<VisParticleEffect_cl>().m_iGroupCount });
+      Assert.Equal(4u, archive->Entries[1].Read<VisParticleEffect_cl>().m_Object3D.m_iVisibleBitmask);
+      Assert.Equal(5f, archive->Entries[2].Read<VisParticleAffectorFan_cl>().m_fIntensity);
+      Assert.Equal(6f, archive->Entries[3].Read<VisParticleAffectorCyclone_cl>().m_fLength);
+      Assert.True(archive->Entries[4].Read<VisParticleConstraintAABox_cl>().m_bInside);
+      foreach (IEngineShapeInstance inst in scene)
+        inst.Dispose();
     }
 
     [Theory]

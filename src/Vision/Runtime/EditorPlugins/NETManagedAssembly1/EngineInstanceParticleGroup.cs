@@ -87,6 +87,13 @@ namespace VisionManaged
       }
     }
 
+    public unsafe override bool OnExport(SceneExportInfo info)
+    {
+      if (m_pGroup != null)
+        ((VArchive*)info.NativeShapeArchivePtr.ToPointer())->WriteObject((VTypedObject*)m_pGroup);
+      return true;
+    }
+
     public override void SetVisible([MarshalAs(UnmanagedType.U1)] bool bStatus)
     {
       m_bVisible = bStatus;
@@ -352,6 +359,7 @@ namespace VisionManaged
 
     public unsafe void UpdateParticleColors()
     {
+      if (m_pGroup == null) return;
       for (int i = 0; i < m_pGroup->GetParticleGroupCount(); i++)
         m_pGroup->GetParticleGroup(i)->m_bEvaluateBrightnessNextFrame = true;
     }
@@ -415,6 +423,13 @@ namespace VisionManaged
           m_pConstraint->m_Object3D.m_Base.m_Base.Release();
         m_pConstraint = null;
       }
+    }
+
+    public unsafe override bool OnExport(SceneExportInfo info)
+    {
+      if (m_pConstraint != null)
+        ((VArchive*)info.NativeShapeArchivePtr.ToPointer())->WriteObject((VTypedObject*)m_pConstraint);
+      return true;
     }
       
     public override void SetVisible([MarshalAs(UnmanagedType.U1)] bool bStatus)
