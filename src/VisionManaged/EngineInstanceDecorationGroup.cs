@@ -111,6 +111,7 @@ namespace VisionManaged
 
 		public override void SetUniqueID(ulong iID) 
 		{
+			m_iUniqueID = iID;
 
 			unsafe
 			{
@@ -225,6 +226,7 @@ namespace VisionManaged
 
 		public unsafe void SetCastLightmapShadows(bool bStatus)
 		{
+			m_bCastLightmapShadows = bStatus;
 			if (m_pGroups != null)
 			{
 				for (int i = 0 ; i < m_pGroups->GetSize(); i++)
@@ -251,6 +253,8 @@ namespace VisionManaged
 		public bool m_bUseCollisions;
 		public bool m_bCastDynamicShadows;
 		public bool m_bPerInstanceVisibility;
+		public bool m_bCastLightmapShadows;
+		public ulong m_iUniqueID;
 
 		public uint m_iVisibleBitMask;
 		public uint m_iAmbientColor;
@@ -288,10 +292,23 @@ namespace VisionManaged
 					pInst->m_vOrientation = new hkvVec3(inst.Orientation.X, inst.Orientation.Y, inst.Orientation.Z);
 					pInst->m_fScale = inst.UniformScaling;
 					pInst->m_iColor = inst._iTintColor;
+					if (pModel == null)
+						continue;
+					float s = inst.UniformScaling;
+					hkvAlignedBBox box = pModel->m_ModelRenderBox;
+					inst._fCachedLocalMinX = box.m_vMin.x * s;
+					inst._fCachedLocalMinY = box.m_vMin.y * s;
+					inst._fCachedLocalMinZ = box.m_vMin.z * s;
+					inst._fCachedLocalMaxX = box.m_vMax.x * s;
+					inst._fCachedLocalMaxY = box.m_vMax.y * s;
+					inst._fCachedLocalMaxZ = box.m_vMax.z * s;
+					inst._fCachedRadius = GetAverageModelRadius(new[] { inst.m_pGroupEntry }) * s;
 				}
 				m_pGroups->m_pGroups[i] = pGroup;
 			}
 			SetFarClipDistance(m_fFarClip);
+			SetUniqueID(m_iUniqueID);
+			SetCastLightmapShadows(m_bCastLightmapShadows);
 			UpdateVisibleStatus();
 			UpdateLightgridColors();
 		}

@@ -55,6 +55,8 @@ namespace VisionManaged.Tests
         group.SetRelativeLightGridSamplePos(4, 0, 0);
         group.SetInstances(new[] { a, b }, new[] { new ArrayList { a, b } });
         group.SetCastDynamicShadows(true);
+        group.SetUniqueID(0x900000021);
+        group.SetCastLightmapShadows(true);
         group.SetCollisionType(DecorationCollisionType_e.Capsule, 0.5f);
         Assert.Equal(3f, group.GetAverageModelRadius(new[] { entry }));
 
@@ -71,6 +73,8 @@ namespace VisionManaged.Tests
         Assert.True(g.m_bCastDynamicShadows);
         Assert.Equal((int)DecorationCollisionType_e.Capsule, g.m_iCollisionType);
         Assert.Equal(0.5f, g.m_fCollisionCapsuleRadius);
+        Assert.Equal(0x900000021L, g.m_Object3D.m_Base.m_iUniqueID);
+        Assert.True(g.m_bUseStatics);
         Assert.Equal(0xff222222, g.m_iLightgridColor);
 
         VTerrainDecorationGroup* pGroup = (VTerrainDecorationGroup*)pArchive->Entries[0].Object;
@@ -124,18 +128,30 @@ namespace VisionManaged.Tests
     }
 
     [Theory]
-    [InlineData(20, 0, -20, 0, 1)]   // hits b, then a: the nearest is the later one
-    [InlineData(-20, 0, 20, 0, 0)]   // hits a, then b
-    [InlineData(2, 2, 2, 2, 0)]      // downwards through a's far end, there only because a is yawed 45 degrees
-    [InlineData(0, 5, 0, 5, -1)]     // misses both
-    public void GetBestTraceHitReturnsTheNearestInstanceHit(float x0, float y0, float x1, float y1, int iExpected)
+    [InlineData(20, 7, -20, 7, 1)]    // through both trunks, 7 above the feet: b first, the nearest
+    [InlineData(-20, 7, 20, 7, 0)]    // a first
+    [InlineData(20, 12, -20, 12, 0)]  // over b's top: a is scaled to 14 high
+    [InlineData(2.5f, 20, 2.5f, -20, 0)] // downwards through a's corner, there only because a is yawed 45 degrees
+    [InlineData(20, 20, -20, 20, -1)] // over both
+    public void GetBestTraceHitReturnsTheNearestInstanceHitOnItsModelBox(float x0, float z0, float x1, float z1, int iExpected)
     {
-      var a = Instance(null, 0, 45);
-      a._fCachedLocalMaxX = 3;
-      var pData = new[] { a, Instance(null, 6) };
-      float z = x0 == x1 ? 10 : 0;
-      var hit = new EngineInstanceDecorationGroup().GetBestTraceHit(null, pData, new Vector3F(x0, y0, z), new Vector3F(x1, y1, -z));
+      IVTerrainDecorationModel* pModel = VisionEngine.New<IVTerrainDecorationModel>();
+      pModel->m_ModelRenderBox.m_vMin = new hkvVec3(-1, -1, 0);
+      pModel->m_ModelRenderBox.m_vMax = new hkvVec3(1, 1, 7);
+      VisionEngine.RegisterResource("trace_tree.model", pModel);
+      var entry = new ModelGroup.GroupEntry("trace_tree.model");
+      var a = Instance(entry, 0, 45);
+      var b = Instance(entry, 6);
+      a.UniformScaling = 2;
+      b.UniformScaling = 1.5f;
+      var pData = new[] { a, b };
+      var group = new EngineInstanceDecorationGroup();
+      group.SetInstances(pData, new[] { new ArrayList { a, b } });
+      Assert.Equal(2f, a._fCachedRadius);
+
+      var hit = group.GetBestTraceHit(null, pData, new Vector3F(x0, 0, z0), new Vector3F(x1, 0, z1));
       Assert.Same(iExpected < 0 ? null : pData[iExpected], hit);
+      group.DisposeObject();
     }
 
     [Fact]
