@@ -14,7 +14,6 @@ namespace CSharpFramework.Math
       X = x; Y = y; Z = z;
     }
 
-    public static Vector3F operator +(Vector3F a, Vector3F b) { return new Vector3F(a.X + b.X, a.Y + b.Y, a.Z + b.Z); }
     public static Vector3F operator -(Vector3F a, Vector3F b) { return new Vector3F(a.X - b.X, a.Y - b.Y, a.Z - b.Z); }
     public static bool operator ==(Vector3F a, Vector3F b) { return a.X == b.X && a.Y == b.Y && a.Z == b.Z; }
     public static bool operator !=(Vector3F a, Vector3F b) { return !(a == b); }
@@ -38,11 +37,6 @@ namespace CSharpFramework.Math
   public struct Matrix3F
   {
     public float M11, M12, M13, M21, M22, M23, M31, M32, M33;
-
-    public static Matrix3F Identity
-    {
-      get { Matrix3F m = new Matrix3F(); m.M11 = m.M22 = m.M33 = 1f; return m; }
-    }
 
     /// <summary>Rotation from yaw (Z), pitch (Y) and roll (X), in degrees.</summary>
     public static Matrix3F FromEuler(float yaw, float pitch, float roll)

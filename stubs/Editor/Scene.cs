@@ -123,11 +123,8 @@ namespace CSharpFramework.Scene
     public class GroupEntry
     {
       public string ModelFile;
-      public float Weight = 1f;
 
       public GroupEntry(string modelFile) { ModelFile = modelFile; }
     }
-
-    public readonly List<GroupEntry> Entries = new List<GroupEntry>();
   }
 }

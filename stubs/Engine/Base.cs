@@ -128,8 +128,6 @@ public unsafe struct VManagedResource
   public VTypedObject m_Base;
   public sbyte* m_szFilename;
   public int m_iResourceFlags;
-
-  public sbyte* GetFilename() { return m_szFilename; }
 }
 
 public unsafe struct VTextureObject

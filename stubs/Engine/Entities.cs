@@ -28,11 +28,10 @@ public unsafe struct VisSurfaceTextures_cl
   [FieldOffset(16)] public int m_iAuxiliaryTextureCount;
 }
 
-/// <summary>A material of a mesh: its name, its lighting method and (at +12) its textures.</summary>
+/// <summary>A material of a mesh: its lighting method and (at +12) its textures.</summary>
 [StructLayout(LayoutKind.Explicit, Size = 32)]
 public unsafe struct VisSurface_cl
 {
-  [FieldOffset(0)] public sbyte* m_szName;
   [FieldOffset(8)] public VisLightingMethod_e m_eLightingMode;
   [FieldOffset(12)] public VisSurfaceTextures_cl m_Textures;
 }
@@ -42,7 +41,6 @@ public unsafe struct VisSurfaceTextureSet_cl
 {
   public VTypedObject m_Base;
   public int m_iSurfaceCount;
-  public VisSurfaceTextures_cl* m_pTextures;
 }
 
 /// <summary>Mesh data shared by models and static meshes.</summary>
@@ -188,7 +186,6 @@ public unsafe struct VSkeletalBoneProxyObject
 /// <summary>How an entity is linked to other shapes (opaque here).</summary>
 public struct VShapeLinkConfig
 {
-  public int m_iLinkCount;
 }
 
 public static unsafe partial class VisionEngine

@@ -1,6 +1,6 @@
-// Stand-in for the Vision engine's exported functions that the plug-in calls as NativeMethods.*, Native, VGMath
-// and VGNative. Not the engine: each function reads or writes the stand-in's native structs; where the engine has
-// one operation under several names, the other names forward to the one body.
+// Stand-in for the Vision engine's exported functions that the plug-in calls as NativeMethods.*, Native and
+// VGMath (VGNative is in Decorations.cs). Not the engine: each function reads or writes the stand-in's native
+// structs; where the engine has one operation under several names, the other names forward to the one body.
 using System;
 
 namespace VisionManaged

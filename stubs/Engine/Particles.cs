@@ -62,7 +62,6 @@ public struct ParticleGroupBase_cl
 /// <summary>The renderer's interface for drawing helpers (opaque here).</summary>
 public struct IVRenderInterface
 {
-  public int m_iDrawCalls;
 }
 
 /// <summary>A constraint or affector that acts on particles (and cloth).</summary>
