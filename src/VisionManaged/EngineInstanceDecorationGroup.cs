@@ -280,7 +280,9 @@ namespace VisionManaged
 			for (int i=0; i<m_pInstancesSortedByModel.Length; i++)
 			{
 				ArrayList list = m_pInstancesSortedByModel[i];
-				IVTerrainDecorationModel* pModel = list.Count > 0 ? Helper_LoadNativeModel(((DecorationInstanceShape)list[0]).m_pGroupEntry) : null;
+				ModelGroup.GroupEntry entry = list.Count > 0 ? ((DecorationInstanceShape)list[0]).m_pGroupEntry : null;
+				IVTerrainDecorationModel* pModel = Helper_LoadNativeModel(entry);
+				float fModelRadius = GetAverageModelRadius(new[] { entry });
 				VTerrainDecorationGroup* pGroup = VTerrainDecorationGroup.Create(pModel, list.Count);
 				pGroup->m_iCollisionType = (int)m_eCollisionType;
 				pGroup->m_fCollisionCapsuleRadius = m_fCollisionCapsuleRadius;
@@ -302,7 +304,7 @@ namespace VisionManaged
 					inst._fCachedLocalMaxX = box.m_vMax.x * s;
 					inst._fCachedLocalMaxY = box.m_vMax.y * s;
 					inst._fCachedLocalMaxZ = box.m_vMax.z * s;
-					inst._fCachedRadius = GetAverageModelRadius(new[] { inst.m_pGroupEntry }) * s;
+					inst._fCachedRadius = fModelRadius * s;
 				}
 				m_pGroups->m_pGroups[i] = pGroup;
 			}
