@@ -124,6 +124,7 @@ namespace VisionManaged
 
 		public void SetAnimateScene(bool bStatus)
 		{
+			m_bSceneAnimated = bStatus;
 			UpdateAnimation();
 		}
 

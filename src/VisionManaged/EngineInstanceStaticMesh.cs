@@ -324,7 +324,7 @@ namespace VisionManaged
 			switch (eMode)
 			{
 			case CollisionBehavior_e.Enabled:
-				eBehavior = VisStaticMeshInstance_cl.VisCollisionBehavior_e.VIS_COLLISION_DISABLE;
+				eBehavior = VisStaticMeshInstance_cl.VisCollisionBehavior_e.VIS_COLLISION_ENABLE;
 				break;
 			case CollisionBehavior_e.FromFile:
 				eBehavior = VisStaticMeshInstance_cl.VisCollisionBehavior_e.VIS_COLLISION_ENABLE;

@@ -78,6 +78,11 @@ using System.Runtime.Serialization;
 		public virtual object Clone()
 		{
 			object result = this.MemberwiseClone();
+			AutoPlacementProperties copy = (AutoPlacementProperties)result;
+			if (MaterialIncludes != null)
+				copy.MaterialIncludes = Array.ConvertAll(MaterialIncludes, m => (PlacementMaterialInclude)m.Clone());
+			if (MaterialExcludes != null)
+				copy.MaterialExcludes = Array.ConvertAll(MaterialExcludes, m => (PlacementMaterialExclude)m.Clone());
 			return result;
 		}
 	}

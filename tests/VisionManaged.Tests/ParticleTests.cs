@@ -72,6 +72,7 @@ namespace VisionManaged.Tests
       foreach (var c in new[] { fan, cyclone, box })
         rain.AddConstraint(c);
       missing.UpdateParticleColors();
+      Assert.False(missing.IsLifeTimeOver());
 
       VArchive* archive = VArchive.Create();
       var scene = new IEngineShapeInstance[] { rain, snow, missing, fan, cyclone, box };

@@ -49,6 +49,11 @@ namespace VisionManaged.Tests
         EditorManager.Settings.GlobalUnitScaling = 1f;
       }
 
+      AutoPlacementProperties copy = (AutoPlacementProperties)props.Clone();
+      copy.MaterialIncludes[0]._density = 0.75f;
+      copy.MaterialExcludes[0]._border = 10f;
+      Assert.Equal(new[] { 0.5f, 400f }, new[] { props.MaterialIncludes[0]._density, props.MaterialExcludes[0]._border });
+
       AutoPlacementProperties loaded = RoundTrip(props);
       Assert.Equal(new[] { 0.25f, 1f, 0f, 90f, 1f, 0.2f, -3f },
         new[] { loaded.Density, loaded.DistributionRandomness, loaded.MinYaw, loaded.MaxYaw, loaded.AverageScale, loaded.ScaleVariation, loaded.HeightOffset });

@@ -119,6 +119,7 @@ namespace VisionManaged.Tests
     [Theory]
     [InlineData(CollisionBehavior_e.Custom, (2 << 5) | (1 << 10) | (4 << 16) | 3, VisStaticMeshInstance_cl.VisCollisionBehavior_e.VIS_COLLISION_CUSTOM)]
     [InlineData(CollisionBehavior_e.FromFile, 0, VisStaticMeshInstance_cl.VisCollisionBehavior_e.VIS_COLLISION_ENABLE)]
+    [InlineData(CollisionBehavior_e.Enabled, 0, VisStaticMeshInstance_cl.VisCollisionBehavior_e.VIS_COLLISION_ENABLE)]
     public void CollisionGroupReachesLod0(CollisionBehavior_e mode, int bits, VisStaticMeshInstance_cl.VisCollisionBehavior_e behavior)
     {
       VisionEngine.CreateStaticMesh("sm_coll.vmesh", Sub(1, false));

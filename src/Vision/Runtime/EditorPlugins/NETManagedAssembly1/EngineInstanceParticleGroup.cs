@@ -211,7 +211,7 @@ namespace VisionManaged
     [return: MarshalAs(UnmanagedType.U1)]
     public unsafe bool IsLifeTimeOver()
     {
-      return m_pGroup->IsLifeTimeOver();
+      return m_pGroup != null && m_pGroup->IsLifeTimeOver();
     }
 
     public unsafe void SetPaused([MarshalAs(UnmanagedType.U1)] bool bStatus)
