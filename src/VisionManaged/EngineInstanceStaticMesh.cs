@@ -79,7 +79,7 @@ namespace VisionManaged
 
 		public int m_iLODCount;
 		public unsafe VisStaticMeshInstance_cl *m_pFirstValidLOD;
-		public unsafe hg *m_spLODList;			
+		public unsafe VisStaticMeshInstancePtr *m_spLODList;			
 
 		public unsafe VisStaticGeometryInstanceCollection_cl* m_pSubMeshes;	
 
@@ -196,7 +196,7 @@ namespace VisionManaged
 			VisStaticMesh_cl* pMeshLowRes = VisionEngine.FindResource<VisStaticMesh_cl>(filename_lowres);
 
 			m_iLODCount = pMeshLowRes != null ? 2 : 1;
-			m_spLODList = VisionEngine.NewArray<hg>(m_iLODCount);
+			m_spLODList = VisionEngine.NewArray<VisStaticMeshInstancePtr>(m_iLODCount);
 			for (int iLOD=0; iLOD<m_iLODCount; iLOD++)
 				m_spLODList[iLOD].Set((iLOD == 0 ? pMesh : pMeshLowRes)->CreateInstance((VisStaticMeshInstance_cl*)NewStaticMeshInstance(), bNotifyPhysics));
 			m_pFirstValidLOD = (VisStaticMeshInstance_cl*)GetLOD(0);

@@ -223,7 +223,7 @@ public unsafe struct VMeshPaintingComponent
 }
 
 /// <summary>A smart pointer to a mesh instance (the LOD list is an array of them): it holds one reference.</summary>
-public unsafe struct hg
+public unsafe struct VisStaticMeshInstancePtr
 {
   public VisStaticMeshInstance_cl* m_pPtr;
 
