@@ -150,11 +150,11 @@ namespace VisionManaged
 				IVTerrainDecorationModel* tModel= Helper_LoadNativeModel(models [i]);
 				if (tModel != null && tModel->m_ModelRenderBox.IsValid())
 				{
-					float fX, fY = VGMath.Max(-tModel->m_ModelRenderBox.m_vMin.x, tModel->m_ModelRenderBox.m_vMax.x);
-					fX = VGMath.Max(-tModel->m_ModelRenderBox.m_vMin.y, tModel->m_ModelRenderBox.m_vMax.y);
+					float fY, fX = System.Math.Max(-tModel->m_ModelRenderBox.m_vMin.x, tModel->m_ModelRenderBox.m_vMax.x);
+					fY = System.Math.Max(-tModel->m_ModelRenderBox.m_vMin.y, tModel->m_ModelRenderBox.m_vMax.y);
 
-					float fCurrentRadius = VGMath.Max(fX,fY);
-					fRadius = VGMath.Max(fRadius, fCurrentRadius);
+					float fCurrentRadius = System.Math.Max(fX,fY);
+					fRadius = System.Math.Max(fRadius, fCurrentRadius);
 				}
 			}					
 			return fRadius;

@@ -1,5 +1,5 @@
-// Stand-in for the Vision engine's exported functions that the plug-in calls as NativeMethods.*, Native and
-// VGMath (VGNative is in Decorations.cs). Not the engine: each function reads or writes the stand-in's native
+// Stand-in for the Vision engine's exported functions that the plug-in calls as NativeMethods.* and Native
+// (VGNative is in Decorations.cs). Not the engine: each function reads or writes the stand-in's native
 // structs; where the engine has one operation under several names, the other names forward to the one body.
 using System;
 
@@ -70,10 +70,5 @@ namespace VisionManaged
   public static class Native
   {
     public const int V_FLAG_IS_VISIBLE = 1;
-  }
-
-  public static class VGMath
-  {
-    public static float Max(float a, float b) { return a > b ? a : b; }
   }
 }
