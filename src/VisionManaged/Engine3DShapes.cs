@@ -28,7 +28,7 @@ namespace VisionManaged
 
         unsafe public override void* GetObject3D()
         {
-            return (void*)m_pGlare; ;
+            return m_pGlare;
         }
 
         public override void SetVisible(bool bStatus)
@@ -52,19 +52,19 @@ namespace VisionManaged
 
         unsafe public void SetGlareIntensity(float fInt)
         {
-            if ((IntPtr)m_pGlare != IntPtr.Zero)
+            if (m_pGlare != null)
                 m_pGlare->m_fIntensity = fInt / 1024.0f;
         }
 
         unsafe public void SetBlurPasses(int iPasses)
         {
-            if ((IntPtr)m_pGlare != IntPtr.Zero)
+            if (m_pGlare != null)
                 m_pGlare->m_iBlurPasses = iPasses;
         }
 
         unsafe public void SetUseTimeOfDay(bool bStatus)
         {
-            if ((IntPtr)m_pGlare != IntPtr.Zero)
+            if (m_pGlare != null)
                 m_pGlare->m_bUseTimeOfDay = bStatus;
         }
 
@@ -83,7 +83,7 @@ namespace VisionManaged
         unsafe public void UpdateVisibleState()
         {
             uint iMask = (m_bVisible&&m_bCompatible) ? m_iVisibleBitmask : 0;
-            if ((IntPtr)m_pGlare != IntPtr.Zero)
+            if (m_pGlare != null)
                 m_pGlare->VisibleBitmask = (int)iMask;
         }
     }
@@ -119,8 +119,7 @@ namespace VisionManaged
         public override unsafe void SetVisible(bool bStatus)
         {
             m_pCone->m_bVisible = bStatus;
-            bool bVisible = bStatus;
-            m_pCone->Set3DObjectFlag(Native.V_FLAG_IS_VISIBLE, bVisible ? 1 : 0);
+            m_pCone->Set3DObjectFlag(Native.V_FLAG_IS_VISIBLE, bStatus ? 1 : 0);
         }
         public override void SetScaling(float x, float y, float z)
         {
@@ -128,7 +127,7 @@ namespace VisionManaged
 
         public override unsafe void* GetObject3D()
         {
-            return (void*)m_pCone; ;
+            return m_pCone;
         }
 
         public override void TraceShape(CSharpFramework.Shapes.Shape3D ownerShape, CSharpFramework.Math.Vector3F rayStart, CSharpFramework.Math.Vector3F rayEnd, ref CSharpFramework.ShapeTraceResult result)
@@ -145,14 +144,14 @@ namespace VisionManaged
 
         public override unsafe bool OnExport(SceneExportInfo info)
         {
-            System.Diagnostics.Debug.Assert((IntPtr)m_pCone != IntPtr.Zero);
+            Debug.Assert(m_pCone != null);
             ((VArchive*)info.NativeShapeArchivePtr.ToPointer())->WriteObject((VTypedObject*)m_pCone);
             return true;
         }
 
         public bool IsShadowCone()
         {
-            return (uint)m_iMaskWorld !=0 || (uint)m_iMaskEntity != 0;
+            return m_iMaskWorld !=0 || m_iMaskEntity != 0;
         }
 
         #region Native functions - Parameters
@@ -170,14 +169,11 @@ namespace VisionManaged
         /// </summary>
         unsafe public void SetConeAngles(float fAngleX, float fAngleY)
         {
-            VolumetricCone_cl* pCone = m_pCone;
-            pCone->m_angleX = fAngleX;
-            pCone->m_angleY = fAngleY;
+            m_pCone->m_angleX = fAngleX;
+            m_pCone->m_angleY = fAngleY;
 
-            var angleT = fAngleX * 0.008726647f;
-            var vTanAngle = (float)System.Math.Tan(angleT);
-            pCone->m_fConeSizeFactor = vTanAngle * 2;
-            pCone->m_bRelevantForOcclusion = false;
+            m_pCone->m_fConeSizeFactor = (float)System.Math.Tan(fAngleX * 0.008726647f) * 2;
+            m_pCone->m_bRelevantForOcclusion = false;
         }
 
         /// <summary>
@@ -193,9 +189,8 @@ namespace VisionManaged
         /// </summary>
         unsafe public void SetStartSize(float fSize)
         {
-            var c = m_pCone;
-            c->m_fStartSize = fSize;
-            c->m_bRelevantForOcclusion = false;
+            m_pCone->m_fStartSize = fSize;
+            m_pCone->m_bRelevantForOcclusion = false;
         }
 
         #endregion

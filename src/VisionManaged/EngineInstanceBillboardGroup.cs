@@ -41,9 +41,7 @@ namespace VisionManaged
 
     public virtual object Clone()
     {
-      BillboardInstance o = null;
-      o = (BillboardInstance)this.MemberwiseClone();
-      return o;
+      return this.MemberwiseClone();
     }
     public virtual void GetObjectData(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context)
     {
@@ -175,8 +173,7 @@ namespace VisionManaged
 
     public override unsafe IntPtr GetNativeObject()
     {
-      IntPtr ret = new IntPtr(m_pMesh);
-      return ret;
+      return new IntPtr(m_pMesh);
     }
 
     public override void SetVisible([MarshalAs(UnmanagedType.U1)] bool bStatus)

@@ -28,7 +28,7 @@ namespace VisionManaged
 
     public override void* GetObject3D()
     {
-      return (void*)m_pBoneProxy;
+      return m_pBoneProxy;
     }
 
     public override void SetVisible(bool bStatus)

@@ -93,7 +93,7 @@ namespace VisionManaged
     public unsafe void SetCastShadows([MarshalAs(UnmanagedType.U1)] bool bStatus)
     {
       if (GetClothEntity() != null)
-        ((VisBaseEntity_cl*)GetClothEntity())->SetCastShadows(bStatus == true ? 1 : 0);
+        ((VisBaseEntity_cl*)GetClothEntity())->SetCastShadows(bStatus ? 1 : 0);
     }
 
     public void SetVisibleBitmask(uint iMask)

@@ -27,8 +27,7 @@ namespace VisionManaged {
 		}
 
 		override public IntPtr GetNativeObject() {
-           IntPtr native = IntPtr.Zero;
-            return native;
+            return IntPtr.Zero;
         }
 
 		override public void OnPostEngineInstanceCreation() {

@@ -51,10 +51,7 @@ namespace VisionManaged
 
 		public override IntPtr GetNativeObject()
 		{
-			unsafe
-			{
-				return new IntPtr((void*)0);
-			}
+			return IntPtr.Zero;
 		}
 
 		public override void SetVisible(bool bStatus)

@@ -118,8 +118,7 @@ namespace VisionManaged
 
 		public override unsafe void* GetObject3D()
 		{
-			VisObject3D_cl* pObject3D = (VisObject3D_cl*) m_pLight;
-			return pObject3D;
+			return m_pLight;
 		}
 
 		public void SetAnimateScene(bool bStatus)

@@ -65,7 +65,7 @@ namespace VisionManaged
 
     public override void* GetObject3D()
     {
-      return (void*)GetEntity();
+      return GetEntity();
     }
 
     public void SetVisibleBitmask(uint iMask)

@@ -26,7 +26,7 @@ namespace VisionManaged
 
 		public override unsafe void* GetObject3D()
 		{
-			return (void*) m_pMobileWater;
+			return m_pMobileWater;
 		}
 
 		public override void SetVisible(bool bStatus)

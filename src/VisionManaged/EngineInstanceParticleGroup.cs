@@ -116,7 +116,7 @@ namespace VisionManaged
 
     public unsafe override void* GetObject3D()
     {
-      return (VisObject3D_cl*)m_pGroup;
+      return m_pGroup;
     }
 
     public override void SetOrientation(float yaw, float pitch, float roll)
@@ -453,7 +453,7 @@ namespace VisionManaged
 
     public unsafe override void* GetObject3D()
     {
-      return (VisObject3D_cl*)m_pConstraint;
+      return m_pConstraint;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]

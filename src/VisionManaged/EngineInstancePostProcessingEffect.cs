@@ -29,8 +29,7 @@ namespace VisionManaged
 
 		public override IntPtr GetNativeObject()
 		{
-			IntPtr nullPtr = new IntPtr(m_pPostProcessor);
-			return nullPtr;
+			return new IntPtr(m_pPostProcessor);
 		}
 
 		public override void SetVisible(bool bStatus) { }

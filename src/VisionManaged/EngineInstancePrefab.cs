@@ -33,7 +33,7 @@ namespace VisionManaged
 
 		public override unsafe void* GetObject3D()
 		{
-			return (void*) m_instance;
+			return m_instance;
 		}
 
 		public override void SetVisible(bool bStatus)

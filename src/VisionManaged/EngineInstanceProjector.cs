@@ -31,14 +31,12 @@ namespace VisionManaged
 
 		override public unsafe IntPtr GetNativeObject() 
 		{
-			IntPtr native = new IntPtr(m_pWallmark);
-			return native;
+			return new IntPtr(m_pWallmark);
 		}
 
 		unsafe public VisTypedEngineObject_cl *GetNativeProjector() 
 		{
-			VisTypedEngineObject_cl *ret = (VisTypedEngineObject_cl *)m_pWallmark;
-			return ret;
+			return (VisTypedEngineObject_cl *)m_pWallmark;
 		}
 
 		unsafe override public void SetVisible([MarshalAs(UnmanagedType.U1)] bool bStatus) 
@@ -75,8 +73,7 @@ namespace VisionManaged
 
 		override unsafe public bool OnExport(SceneExportInfo info) 
 		{
-			byte success = (m_pWallmark != null) ? (byte)1 : (byte)0;
-			System.Diagnostics.Debug.Assert(success != 0);
+			System.Diagnostics.Debug.Assert(m_pWallmark != null);
 
 			// serialize entity
 			VArchive * ar = (VArchive *)info.NativeShapeArchivePtr.ToPointer();

@@ -41,8 +41,7 @@ namespace VisionManaged
 
 		public LODEntry Clone()
 		{
-			LODEntry lod = (LODEntry)this.MemberwiseClone();
-			return lod;
+			return (LODEntry)this.MemberwiseClone();
 		}
 
 	}
@@ -133,7 +132,7 @@ namespace VisionManaged
 			{
 				for (int i=0; i<m_iLODCount; i++)
 				{
-					VisStaticMeshInstance_cl* pLOD = *(VisStaticMeshInstance_cl**)((void*)((sbyte*)m_spLODList + ((uint)i)*sizeof(IntPtr)));
+					VisStaticMeshInstance_cl* pLOD = *(VisStaticMeshInstance_cl**)((sbyte*)m_spLODList + i*sizeof(IntPtr));
 					if (pLOD == null) continue;
 
 					pLOD->DetermineVisibility();
@@ -152,7 +151,7 @@ namespace VisionManaged
 				
 				for (int i=0; i<m_iLODCount; i++)
 				{
-					VisStaticMeshInstance_cl* pLOD = *(VisStaticMeshInstance_cl**)((void*)((sbyte*)m_spLODList + ((uint)i)*sizeof(IntPtr)));
+					VisStaticMeshInstance_cl* pLOD = *(VisStaticMeshInstance_cl**)((sbyte*)m_spLODList + i*sizeof(IntPtr));
 					if (pLOD == null) continue;
 					
 					// we have to add another reference for the resource list (until the geometry instances are all released )
@@ -221,7 +220,7 @@ namespace VisionManaged
 
 			for (int iLOD = 0; iLOD < m_iLODCount; iLOD++)
 			{
-				pLOD = *(VisStaticMeshInstance_cl**)((void*)((sbyte*)m_spLODList + ((uint)iLOD)*sizeof(IntPtr)));
+				pLOD = *(VisStaticMeshInstance_cl**)((sbyte*)m_spLODList + iLOD*sizeof(IntPtr));
 				if (pLOD == null) continue;
 
 				if (String.IsNullOrEmpty(variantName))
@@ -259,7 +258,7 @@ namespace VisionManaged
 
 		public unsafe void *GetLOD(int iIndex)
 		{
-			return *(VisStaticMeshInstance_cl**)((void*)((sbyte*)m_spLODList + (uint)iIndex*sizeof(IntPtr)));
+			return *(VisStaticMeshInstance_cl**)((sbyte*)m_spLODList + iIndex*sizeof(IntPtr));
 		}
 
 		public unsafe void AssignVisibilityObject(EngineInstanceVisibilityObject pVisObj)
@@ -271,7 +270,7 @@ namespace VisionManaged
 				
 			for (int iLOD=0; iLOD<m_iLODCount; iLOD++)
 			{
-				VisStaticMeshInstance_cl* pLOD = *(VisStaticMeshInstance_cl**)((void*)((sbyte*)m_spLODList + ((uint)iLOD)*sizeof(IntPtr)));
+				VisStaticMeshInstance_cl* pLOD = *(VisStaticMeshInstance_cl**)((sbyte*)m_spLODList + iLOD*sizeof(IntPtr));
 				if (pLOD == null) continue;
 
 				int iSubMeshes = pLOD->GetSubmeshCount();
@@ -290,7 +289,7 @@ namespace VisionManaged
 		{
 			for (int iLOD=0; iLOD<m_iLODCount; iLOD++)
 			{
-				VisStaticMeshInstance_cl* pLOD = *(VisStaticMeshInstance_cl**)((void*)((sbyte*)m_spLODList + ((uint)iLOD)*sizeof(IntPtr)));
+				VisStaticMeshInstance_cl* pLOD = *(VisStaticMeshInstance_cl**)((sbyte*)m_spLODList + iLOD*sizeof(IntPtr));
 				if (pLOD == null) continue;
 
 				for (int iSub=0;iSub<pLOD->GetSubmeshCount();iSub++)
@@ -347,7 +346,7 @@ namespace VisionManaged
 			// apply collision to all LODs:
 			for (int iLOD=0; iLOD<m_iLODCount; iLOD++)
 			{
-				VisStaticMeshInstance_cl* pLOD = *(VisStaticMeshInstance_cl**)((void*)((sbyte*)m_spLODList + ((uint)iLOD)*sizeof(IntPtr)));
+				VisStaticMeshInstance_cl* pLOD = *(VisStaticMeshInstance_cl**)((sbyte*)m_spLODList + iLOD*sizeof(IntPtr));
 				if (pLOD == null) continue;
 
 				pLOD->SetWeldingType((VisWeldingType_e)eWeldingType);
@@ -363,7 +362,7 @@ namespace VisionManaged
 		{
 			for (int iLOD=0; iLOD<m_iLODCount; iLOD++)
 			{
-				VisStaticMeshInstance_cl* pLOD = *(VisStaticMeshInstance_cl**)((void*)((sbyte*)m_spLODList + ((uint)iLOD)*sizeof(IntPtr)));
+				VisStaticMeshInstance_cl* pLOD = *(VisStaticMeshInstance_cl**)((sbyte*)m_spLODList + iLOD*sizeof(IntPtr));
 				if (pLOD == null) continue;
 
 				for (int iSub=0;iSub<pLOD->GetSubmeshCount();iSub++)
@@ -371,7 +370,7 @@ namespace VisionManaged
 					VisStaticGeometryInstance_cl* pInst = pLOD->GetSubmesh(iSub);
 
 					// only allow shadow casting if lightmap present
-					bool bCast = (pInst->GetOwnerSubmesh()->HasLightmaps() && bStatus) ? true : false;
+					bool bCast = pInst->GetOwnerSubmesh()->HasLightmaps() && bStatus;
 					pInst->SetCastsShadows(bCast);
 				}
 			}
@@ -398,7 +397,7 @@ namespace VisionManaged
 		{			
 			for (int iLOD=0; iLOD<m_iLODCount; iLOD++)
 			{
-				VisStaticMeshInstance_cl* pLOD = *(VisStaticMeshInstance_cl**)((void*)((sbyte*)m_spLODList + ((uint)iLOD)*sizeof(IntPtr)));
+				VisStaticMeshInstance_cl* pLOD = *(VisStaticMeshInstance_cl**)((sbyte*)m_spLODList + iLOD*sizeof(IntPtr));
 				if (pLOD == null) continue;
 						
 				pLOD->SetCustomLightmapScale(fValue);
@@ -419,7 +418,7 @@ namespace VisionManaged
 			
 			for (int iLOD=0; iLOD<m_iLODCount; iLOD++)
 			{
-				VisStaticMeshInstance_cl* pLOD = *(VisStaticMeshInstance_cl**)((void*)((sbyte*)m_spLODList + ((uint)iLOD)*sizeof(IntPtr)));
+				VisStaticMeshInstance_cl* pLOD = *(VisStaticMeshInstance_cl**)((sbyte*)m_spLODList + iLOD*sizeof(IntPtr));
 				if (pLOD == null) continue;
 					
 				pLOD->SetVisibleBitmask(iCombine);
@@ -430,7 +429,7 @@ namespace VisionManaged
 		{
 			for (int iLOD=0; iLOD<m_iLODCount; iLOD++)
 			{
-				VisStaticMeshInstance_cl* pLOD = *(VisStaticMeshInstance_cl**)((void*)((sbyte*)m_spLODList + ((uint)iLOD)*sizeof(IntPtr)));
+				VisStaticMeshInstance_cl* pLOD = *(VisStaticMeshInstance_cl**)((sbyte*)m_spLODList + iLOD*sizeof(IntPtr));
 				if (pLOD == null) continue;
 
 				VMeshPaintingComponent* pComponent = (VMeshPaintingComponent*)(((VisTypedEngineObject_cl*)pLOD)->GetComponentOfBaseType(VMeshPaintingComponent.GetClassTypeId()));
@@ -458,7 +457,7 @@ namespace VisionManaged
 
 			for (int iLOD=0; iLOD<m_iLODCount; iLOD++)
 			{
-				VisStaticMeshInstance_cl* pLOD = *(VisStaticMeshInstance_cl**)((void*)((sbyte*)m_spLODList + ((uint)iLOD)*sizeof(IntPtr)));
+				VisStaticMeshInstance_cl* pLOD = *(VisStaticMeshInstance_cl**)((sbyte*)m_spLODList + iLOD*sizeof(IntPtr));
 				if (pLOD == null) continue;
 
 				int iSubMeshes = pLOD->GetSubmeshCount();

@@ -73,8 +73,7 @@ namespace VisionManaged
 		override public bool GetLocalBoundingBox(ref BoundingBox bbox) { return false; }
 
 		override unsafe public bool OnExport(SceneExportInfo info) {
-            byte success = (GetTriggerEntity()!=null)?(byte)1:(byte)0;
-            Debug.Assert(success!=0);
+            Debug.Assert(GetTriggerEntity()!=null);
 
 			// serialize entity
 			VArchive* ar = (VArchive*)info.NativeShapeArchivePtr.ToPointer();

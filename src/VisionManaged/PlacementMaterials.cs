@@ -42,8 +42,7 @@ using VisionManaged;
 
 		public virtual object Clone()
 		{
-			object result = MemberwiseClone();
-			return result;
+			return MemberwiseClone();
 		}
 
 		public bool MatchesMaterialName(string sName)
@@ -57,11 +56,7 @@ using VisionManaged;
 		}
 		public unsafe bool MatchesMaterialName(sbyte* szName)
 		{
-			string sName = null;
-			sName = new string((sbyte*) szName); // implicit ANSI -> Unicode conversion
-
-			bool overallResult = MatchesMaterialName(sName);
-			return overallResult;
+			return MatchesMaterialName(new string(szName)); // implicit ANSI -> Unicode conversion
 		}
 	}
 	#endregion
@@ -85,8 +80,7 @@ using VisionManaged;
 		public PlacementMaterialInclude() : base()
 		{
 			_density = 1.0f;
-			Vector4F tmp = new Vector4F(1.0f, 0.0f, 0.0f, 0.0f);
-			_densityTextureMask = tmp;
+			_densityTextureMask = new Vector4F(1.0f, 0.0f, 0.0f, 0.0f);
 		}
 
 		public override void GetObjectData(SerializationInfo info, StreamingContext context)
@@ -136,7 +130,7 @@ using VisionManaged;
 			*bIsSurfaceTexture = false;
 			VTextureObject* tex;
 			if (string.IsNullOrEmpty(_densityTexture))
-				tex = (VTextureObject*)0;
+				tex = null;
 			else
 			{
 				if (_densityTexture == PlacementMaterialInclude.DIFFUSE_TEXTURE)
@@ -153,10 +147,10 @@ using VisionManaged;
 						if (auxIndex < ManagedModule.Vision_VisSurfaceTextures_cl_Getm_spAuxiliaryTextures((VisSurfaceTextures_cl*)((byte*)pSurface + 12)))
 							tex = ManagedModule.Vision_VisSurfaceTextures_cl_GetAuxiliaryTexture((VisSurfaceTextures_cl*)((byte*)pSurface + 12), auxIndex);
 						else
-							tex = (VTextureObject*)0;
+							tex = null;
 					}
 					else
-						tex = (VTextureObject*)0;
+						tex = null;
 				}
 			}
 			return tex;

@@ -40,11 +40,8 @@ using System.Runtime.Serialization;
 
 			HeightOffset = info.GetSingle("HeightOffset");
 
-			Object[] objects;
-			objects = (Object[])(info.GetValue("MaterialIncludes", typeof(PlacementMaterialInclude[])));
-			MaterialIncludes = (PlacementMaterialInclude[])objects;
-			objects = (Object[])(info.GetValue("MaterialExcludes", typeof(PlacementMaterialExclude[])));
-			MaterialExcludes = (PlacementMaterialExclude[])objects;
+			MaterialIncludes = (PlacementMaterialInclude[])info.GetValue("MaterialIncludes", typeof(PlacementMaterialInclude[]));
+			MaterialExcludes = (PlacementMaterialExclude[])info.GetValue("MaterialExcludes", typeof(PlacementMaterialExclude[]));
 		}
 
 		public AutoPlacementProperties()
@@ -77,12 +74,11 @@ using System.Runtime.Serialization;
 
 		public virtual object Clone()
 		{
-			object result = this.MemberwiseClone();
-			AutoPlacementProperties copy = (AutoPlacementProperties)result;
+			AutoPlacementProperties copy = (AutoPlacementProperties)this.MemberwiseClone();
 			if (MaterialIncludes != null)
 				copy.MaterialIncludes = Array.ConvertAll(MaterialIncludes, m => (PlacementMaterialInclude)m.Clone());
 			if (MaterialExcludes != null)
 				copy.MaterialExcludes = Array.ConvertAll(MaterialExcludes, m => (PlacementMaterialExclude)m.Clone());
-			return result;
+			return copy;
 		}
 	}
