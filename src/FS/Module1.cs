@@ -9,38 +9,38 @@ namespace FS
     internal partial class Module1
     {
         [return: MarshalAs( UnmanagedType.U1 )]
-        internal unsafe static bool btm( hkvVec3* lhs, hkvVec3* rhs )
+        internal unsafe static bool hkvVec3_Equals( hkvVec3* lhs, hkvVec3* rhs )
         {
             bool functionReturnValue = default;
-            functionReturnValue = btl( lhs, rhs );
+            functionReturnValue = hkvVec3_isIdentical( lhs, rhs );
             return functionReturnValue;
         }
         internal unsafe static void btn( VPList* @this )
         {
             dao( @this, 0 );
         }
-        internal unsafe static void bto( it* @this )
+        internal unsafe static void bto( VisibilityObjectList* @this )
         {
             btn( ( VPList* ) @this );
         }
 
         internal unsafe static void btq( hs* @this )
         {
-            btp( ( it* ) @this );
+            btp( ( VisibilityObjectList* ) @this );
         }
-        internal unsafe static int btr( VPList* @this )
+        internal unsafe static int PList_GetLength( VPList* @this )
         {
             int functionReturnValue = default;
             functionReturnValue = *( int* ) ( ( nint ) @this + 16 );
             return functionReturnValue;
         }
-        internal unsafe static int bts( it* @this )
+        internal unsafe static int VisibilityObjectList_GetLength( VisibilityObjectList* @this )
         {
             int functionReturnValue = default;
-            functionReturnValue = btr( ( VPList* ) @this );
+            functionReturnValue = PList_GetLength( ( VPList* ) @this );
             return functionReturnValue;
         }
-        internal unsafe static void btt( it* @this, iu* ptr )
+        internal unsafe static void btt( VisibilityObjectList* @this, iu* ptr )
         {
             dap( ( VPList* ) @this, ( void* ) ptr );
         }
@@ -48,14 +48,14 @@ namespace FS
         {
             VBaseDealloc( ptr );
         }
-        internal unsafe static iu** buc( it* @this, int i )
+        internal unsafe static iu** VisibilityObjectList_GetAt( VisibilityObjectList* @this, int i )
         {
             iu** functionReturnValue = default;
-            functionReturnValue = ( iu** ) bub( ( VPList* ) @this, i );
+            functionReturnValue = ( iu** ) PList_ElementAt( ( VPList* ) @this, i );
             return functionReturnValue;
         }
 
-        internal unsafe static void bue( hkvMat4* @this )
+        internal unsafe static void hkvMat4_setIdentity( hkvMat4* @this )
         {
             *( float* ) @this = 1.0f;
             *( float* ) ( ( nint ) @this + 16 ) = 0.0f;
@@ -74,7 +74,7 @@ namespace FS
             *( float* ) ( ( nint ) @this + 44 ) = 0.0f;
             *( float* ) ( ( nint ) @this + 60 ) = 1.0f;
         }
-        internal unsafe static hkvMat4* bhh( hkvMat4* @this )
+        internal unsafe static hkvMat4* hkvMat4_Construct( hkvMat4* @this )
         {
             int i = default;
             float f = default;
@@ -87,38 +87,38 @@ namespace FS
             }
             return @this;
         }
-        internal unsafe static hkvAlignedBBox* bgi( hkvAlignedBBox* @this, hkvVec3* vMin, hkvVec3* vMax )
+        internal unsafe static hkvAlignedBBox* hkvAlignedBBox_Construct( hkvAlignedBBox* @this, hkvVec3* vMin, hkvVec3* vMax )
         {
-            ben( ( hkvVec3* ) @this );
-            ben( ( hkvVec3* ) ( ( nint ) @this + 12 ) );
-            buf( @this, vMin, vMax );
+            hkvVec3_Construct( ( hkvVec3* ) @this );
+            hkvVec3_Construct( ( hkvVec3* ) ( ( nint ) @this + 12 ) );
+            hkvAlignedBBox_set( @this, vMin, vMax );
             return @this;
         }
-        internal unsafe static void bug( VisParticleEffect_cl* @this, uint uiLightMask )
+        internal unsafe static void VisParticleEffect_cl_SetLightMask( VisParticleEffect_cl* @this, uint uiLightMask )
         {
             *( int* ) ( ( nint ) @this + 388 ) = ( int ) uiLightMask;
         }
-        internal unsafe static void buh( ClothEntity_cl* @this, int iTicks )
+        internal unsafe static void ClothEntity_cl_SetPhysicsTicks( ClothEntity_cl* @this, int iTicks )
         {
             *( float* ) ( ( nint ) @this + 704 ) = iTicks;
         }
-        internal unsafe static void bui( ClothEntity_cl* @this, float fGravity )
+        internal unsafe static void ClothEntity_cl_SetGravity( ClothEntity_cl* @this, float fGravity )
         {
             *( float* ) ( ( nint ) @this + 708 ) = fGravity;
         }
-        internal unsafe static void buj( ClothEntity_cl* @this, [MarshalAs( UnmanagedType.U1 )] bool bStatus )
+        internal unsafe static void ClothEntity_cl_SetSimulateWhenVisible( ClothEntity_cl* @this, [MarshalAs( UnmanagedType.U1 )] bool bStatus )
         {
             *( int* ) ( ( nint ) @this + 712 ) = bStatus ? 1 : 0;
         }
-        internal unsafe static void buk( ClothEntity_cl* @this, int iTicks )
+        internal unsafe static void ClothEntity_cl_SetInitialTickCount( ClothEntity_cl* @this, int iTicks )
         {
             *( int* ) ( ( nint ) @this + 720 ) = iTicks;
             *( int* ) ( ( nint ) @this + 716 ) = iTicks;
         }
-        internal unsafe static VClothMesh* bul( ClothEntity_cl* @this )
+        internal unsafe static VClothMesh* ClothEntity_cl_GetClothMesh( ClothEntity_cl* @this )
         {
             VClothMesh* functionReturnValue = default;
-            functionReturnValue = bur( ( md* ) ( ( nint ) @this + 656 ) );
+            functionReturnValue = VClothMeshPtr_GetPtr( ( VClothMeshPtr* ) ( ( nint ) @this + 656 ) );
             return functionReturnValue;
         }
         internal unsafe static void* bum( fq* @this, uint c )
@@ -138,7 +138,7 @@ namespace FS
         internal unsafe static void buo( lv* @this )
         {
             if ( *( int* ) @this != 0 )
-                dau( *( int* ) @this );
+                VRefTarget_Release( *( int* ) @this );
         }
         internal unsafe static VisBaseEntity_cl* buq( fq* @this )
         {
@@ -155,7 +155,7 @@ namespace FS
             }
             return functionReturnValue;
         }
-        internal unsafe static VClothMesh* bur( md* @this )
+        internal unsafe static VClothMesh* VClothMeshPtr_GetPtr( VClothMeshPtr* @this )
         {
             VClothMesh* functionReturnValue = default;
             functionReturnValue = ( VClothMesh* ) *( int* ) @this;
@@ -193,28 +193,28 @@ namespace FS
             pDestroy = ( ma* ) *( int* ) @this;
             *( int* ) @this = ( int ) pPtr;
             if ( pPtr != null )
-                dat( ( VRefTarget* ) pPtr );
+                VRefTarget_AddRef( ( VRefTarget* ) pPtr );
 
             if ( pDestroy != null )
-                dau( ( VRefTarget* ) pDestroy );
+                VRefTarget_Release( ( VRefTarget* ) pDestroy );
         }
-        internal unsafe static VisObject3DTemplate_cl* bva( VisObject3DTemplate_cl* @this, sbyte* pszClassName )
+        internal unsafe static VisObject3DTemplate_cl* VisObject3DTemplate_cl_Construct( VisObject3DTemplate_cl* @this, sbyte* pszClassName )
         {
-            ben( ( hkvVec3* ) ( ( nint ) @this + 8 ) );
-            ben( ( hkvVec3* ) ( ( nint ) @this + 20 ) );
-            ben( ( hkvVec3* ) ( ( nint ) @this + 32 ) );
+            hkvVec3_Construct( ( hkvVec3* ) ( ( nint ) @this + 8 ) );
+            hkvVec3_Construct( ( hkvVec3* ) ( ( nint ) @this + 20 ) );
+            hkvVec3_Construct( ( hkvVec3* ) ( ( nint ) @this + 32 ) );
             *( int* ) ( ( nint ) @this + 4 ) = 0;
             *( int* ) @this = ( int ) pszClassName;
             *( int* ) ( ( nint ) @this + 44 ) = 0;
-            bgo( ( hkvVec3* ) ( ( nint ) @this + 8 ) );
-            bgy( ( hkvVec3* ) ( ( nint ) @this + 32 ), 1.0f, 1.0f, 1.0f );
-            bgo( ( hkvVec3* ) ( ( nint ) @this + 20 ) );
+            hkvVec3_SetZero( ( hkvVec3* ) ( ( nint ) @this + 8 ) );
+            hkvVec3_set( ( hkvVec3* ) ( ( nint ) @this + 32 ), 1.0f, 1.0f, 1.0f );
+            hkvVec3_SetZero( ( hkvVec3* ) ( ( nint ) @this + 20 ) );
             return @this;
         }
         internal unsafe static void bvd( VisEntityTemplate_cl* @this, VisObject3D_cl* pObj )
         {
         }
-        internal unsafe static int bvg( VManagedResource* @this, int iMask )
+        internal unsafe static int ManagedResource_GetResourceFlag( VManagedResource* @this, int iMask )
         {
             int functionReturnValue = default;
             if ( ( *( ushort* ) ( ( nint ) @this + 24 ) & iMask ) == iMask )
@@ -227,50 +227,50 @@ namespace FS
             }
             return functionReturnValue;
         }
-        internal unsafe static int bvh( VManagedResource* @this )
+        internal unsafe static int ManagedResource_IsFlag1Set( VManagedResource* @this )
         {
             int functionReturnValue = default;
-            functionReturnValue = bvg( @this, 1 );
+            functionReturnValue = ManagedResource_GetResourceFlag( @this, 1 );
             return functionReturnValue;
         }
-        internal unsafe static void bvm( VBillboardStaticMesh.VBillboardVertex_t* @this, VBillboardStaticMesh.VBillboardVertex_t* pivot, float cornerX, float cornerY, float u, float v )
+        internal unsafe static void VBillboardVertex_t_Set( VBillboardStaticMesh.VBillboardVertex_t* @this, VBillboardStaticMesh.VBillboardVertex_t* pivot, float cornerX, float cornerY, float u, float v )
         {
-            bvp( @this, pivot );
-            bwp( ( hkvVec2* ) ( ( nint ) @this + 24 ), cornerX, cornerY );
-            bwp( ( hkvVec2* ) ( ( nint ) @this + 16 ), u, v );
+            VBillboardVertex_t_Assign( @this, pivot );
+            hkvVec2_set( ( hkvVec2* ) ( ( nint ) @this + 24 ), cornerX, cornerY );
+            hkvVec2_set( ( hkvVec2* ) ( ( nint ) @this + 16 ), u, v );
         }
         internal unsafe static void bvn( VBillboardStaticMesh* @this, VBillboardGroupInstance* pInstance )
         {
-            dbw( bvo( @this ), dbv( @this, pInstance ), 0 );
+            dbw( VBillboardStaticMesh_GetSurface( @this ), dbv( @this, pInstance ), 0 );
         }
-        internal unsafe static VisSurface_cl* bvo( VBillboardStaticMesh* @this )
+        internal unsafe static VisSurface_cl* VBillboardStaticMesh_GetSurface( VBillboardStaticMesh* @this )
         {
             VisSurface_cl* functionReturnValue = default;
-            functionReturnValue = bwo( ( VBaseMesh* ) @this, 0 );
+            functionReturnValue = VBaseMesh_GetSurface( ( VBaseMesh* ) @this, 0 );
             return functionReturnValue;
         }
-        internal unsafe static void bvs( VBillboardGroupInstance* @this, VTextureObject* pTex )
+        internal unsafe static void VBillboardGroupInstance_SetTexture( VBillboardGroupInstance* @this, VTextureObject* pTex )
         {
             VBillboardStaticMesh* mesh;
-            mesh = ( VBillboardStaticMesh* ) bta( ( VisStaticMeshInstance_cl* ) @this );
-            brf( ( gy* ) ( ( nint ) bvo( mesh ) + 32 ), pTex );
+            mesh = ( VBillboardStaticMesh* ) GetStaticMesh( ( VisStaticMeshInstance_cl* ) @this );
+            AssignTexturePtr( ( TextureSmartPtr* ) ( ( nint ) VBillboardStaticMesh_GetSurface( mesh ) + 32 ), pTex );
         }
         internal unsafe static void bvt( VBillboardGroupInstance* @this )
         {
-            bvn( ( VBillboardStaticMesh* ) bta( ( VisStaticMeshInstance_cl* ) @this ), @this );
+            bvn( ( VBillboardStaticMesh* ) GetStaticMesh( ( VisStaticMeshInstance_cl* ) @this ), @this );
         }
-        internal unsafe static void bvy( VTriangle* @this, hkvVec3* p0, hkvVec3* p1, hkvVec3* p2 )
+        internal unsafe static void VTriangle_SetPoints( VTriangle* @this, hkvVec3* p0, hkvVec3* p1, hkvVec3* p2 )
         {
             *( int* ) @this = ( int ) p0;
             *( int* ) ( ( nint ) @this + 4 ) = ( int ) p1;
             *( int* ) ( ( nint ) @this + 8 ) = ( int ) p2;
         }
-        internal unsafe static hkvVec3* bvz( hkvVec3* @this, hkvVec3* c, hkvVec3* rhs )
+        internal unsafe static hkvVec3* hkvVec3_cross( hkvVec3* @this, hkvVec3* c, hkvVec3* rhs )
         {
             float x = default, y = default, z = default;
             hkvVec3* functionReturnValue = default;
-            bii( @this );
-            bii( rhs );
+            hkvVec3_assertFinite( @this );
+            hkvVec3_assertFinite( rhs );
             z = *( float* ) rhs;
             y = *( float* ) ( ( nint ) rhs + 4 );
             x = *( float* ) ( ( nint ) rhs + 8 );
@@ -280,22 +280,22 @@ namespace FS
             t_x = *( float* ) ( ( nint ) @this + 4 ) * x - *( float* ) ( ( nint ) @this + 8 ) * y;
             t_y = *( float* ) ( ( nint ) @this + 8 ) * z - *( float* ) @this * x;
             t_z = *( float* ) @this * y - *( float* ) ( ( nint ) @this + 4 ) * z;
-            ben( c, t_x, t_y, t_z );
+            hkvVec3_Construct( c, t_x, t_y, t_z );
             functionReturnValue = c;
             return functionReturnValue;
         }
-        internal unsafe static VTriangle* bwa( VTriangle* @this )
+        internal unsafe static VTriangle* VTriangle_Construct( VTriangle* @this )
         {
             *( int* ) ( ( nint ) @this + 8 ) = 0;
             *( int* ) ( ( nint ) @this + 4 ) = 0;
             *( int* ) @this = 0;
             return @this;
         }
-        internal unsafe static hkvVec3* bwd( hkvMat4* @this, hkvVec3* c, hkvVec3* v )
+        internal unsafe static hkvVec3* hkvMat4_transformPosition( hkvMat4* @this, hkvVec3* c, hkvVec3* v )
         {
             float x = default, y = default, z = default;
             hkvVec3* functionReturnValue = default;
-            bwk( @this );
+            hkvMat4_assertFinite( @this );
             z = *( float* ) v;
             y = *( float* ) ( ( nint ) v + 4 );
             x = *( float* ) ( ( nint ) v + 8 );
@@ -305,11 +305,11 @@ namespace FS
             t_x = *( float* ) @this * z + *( float* ) ( ( nint ) @this + 16 ) * y + *( float* ) ( ( nint ) @this + 32 ) * x + *( float* ) ( ( nint ) @this + 48 );
             t_y = *( float* ) ( ( nint ) @this + 4 ) * z + *( float* ) ( ( nint ) @this + 20 ) * y + *( float* ) ( ( nint ) @this + 36 ) * x + *( float* ) ( ( nint ) @this + 52 );
             t_z = *( float* ) ( ( nint ) @this + 8 ) * z + *( float* ) ( ( nint ) @this + 24 ) * y + *( float* ) ( ( nint ) @this + 40 ) * x + *( float* ) ( ( nint ) @this + 56 );
-            ben( c, t_x, t_y, t_z );
+            hkvVec3_Construct( c, t_x, t_y, t_z );
             functionReturnValue = c;
             return functionReturnValue;
         }
-        internal static int bwg( int t1, int t2 )
+        internal static int Min( int t1, int t2 )
         {
             int functionReturnValue = default;
             if ( t1 < t2 )
@@ -322,72 +322,72 @@ namespace FS
             }
             return functionReturnValue;
         }
-        internal static int bwh( int t1, int t2 )
+        internal static int GetMin( int t1, int t2 )
         {
             int functionReturnValue = default;
-            functionReturnValue = bwg( t1, t2 );
+            functionReturnValue = Min( t1, t2 );
             return functionReturnValue;
         }
-        internal unsafe static hkvAlignedBBox* bwj( VBaseMesh* @this )
+        internal unsafe static hkvAlignedBBox* VBaseMesh_GetBoundingBox( VBaseMesh* @this )
         {
             hkvAlignedBBox* functionReturnValue = default;
             functionReturnValue = ( hkvAlignedBBox* ) ( ( nint ) @this + 88 );
             return functionReturnValue;
         }
-        internal unsafe static void bwp( hkvVec2* @this, float _x, float _y )
+        internal unsafe static void hkvVec2_set( hkvVec2* @this, float _x, float _y )
         {
             *( float* ) @this = _x;
             *( float* ) ( ( nint ) @this + 4 ) = _y;
         }
-        internal unsafe static hkvVec2* bim( hkvVec2* @this )
+        internal unsafe static hkvVec2* hkvVec2_Construct( hkvVec2* @this )
         {
             *( float* ) @this = bio();
             *( float* ) ( ( nint ) @this + 4 ) = bio();
             return @this;
         }
-        internal unsafe static void bwr( VGMesh* @this, [MarshalAs( UnmanagedType.U1 )] bool bVerticesDoubleBuffered, [MarshalAs( UnmanagedType.U1 )] bool bIndicesDoubleBuffered, [MarshalAs( UnmanagedType.U1 )] bool bDoubleBufferingFromFile )
+        internal unsafe static void VGMesh_SetDoubleBuffering( VGMesh* @this, [MarshalAs( UnmanagedType.U1 )] bool bVerticesDoubleBuffered, [MarshalAs( UnmanagedType.U1 )] bool bIndicesDoubleBuffered, [MarshalAs( UnmanagedType.U1 )] bool bDoubleBufferingFromFile )
         {
             *( bool* ) ( ( nint ) @this + 736 ) = bVerticesDoubleBuffered;
             *( bool* ) ( ( nint ) @this + 737 ) = bIndicesDoubleBuffered;
             *( bool* ) ( ( nint ) @this + 738 ) = bDoubleBufferingFromFile;
         }
-        internal unsafe static EarClippingToStaticMesh.Triangle* bwu( EarClippingToStaticMesh.Triangle* @this )
+        internal unsafe static EarClippingToStaticMesh.Triangle* EarClippingToStaticMesh_Triangle_Construct( EarClippingToStaticMesh.Triangle* @this )
         {
             return @this;
         }
-        internal unsafe static VisStaticMesh_cl* bwv( VCustomVolumeObject* @this )
+        internal unsafe static VisStaticMesh_cl* VCustomVolumeObject_GetStaticMesh( VCustomVolumeObject* @this )
         {
             VisStaticMesh_cl* functionReturnValue = default;
-            functionReturnValue = byb( ( gz* ) ( ( nint ) @this + 4388 ) );
+            functionReturnValue = VisStaticMeshPtr_GetPtr( ( VisStaticMeshPtr* ) ( ( nint ) @this + 4388 ) );
             return functionReturnValue;
         }
-        internal unsafe static void* bwy( gz* @this, uint c )
+        internal unsafe static void* VisStaticMeshPtr_DeletingDestruct( VisStaticMeshPtr* @this, uint c )
         {
             void* functionReturnValue = default;
-            bxy( @this );
+            VisStaticMeshPtr_Destruct( @this );
             if ( ( c & 1u ) != 0u )
                 delete( @this );
 
             functionReturnValue = @this;
             return functionReturnValue;
         }
-        internal unsafe static void* bwz( ne* @this, uint c )
+        internal unsafe static void* VCompiledTechniquePtr_DeletingDestruct( VCompiledTechniquePtr* @this, uint c )
         {
             void* functionReturnValue = default;
-            bxt( @this );
+            VCompiledTechniquePtr_Destruct( @this );
             if ( ( c & 1u ) != 0u )
                 delete( @this );
 
             functionReturnValue = @this;
             return functionReturnValue;
         }
-        internal static int bxb( int index, int count )
+        internal static int GetNextIndex( int index, int count )
         {
             int functionReturnValue = default;
             functionReturnValue = ( index + 1 ) % count;
             return functionReturnValue;
         }
-        internal static int bxc( int index, int count )
+        internal static int GetPrevIndex( int index, int count )
         {
             int functionReturnValue = default;
             index = ( index - 1 ) % count;
@@ -399,7 +399,7 @@ namespace FS
             return functionReturnValue;
         }
         [return: MarshalAs( UnmanagedType.U1 )]
-        internal unsafe static bool bxd( hkvVec2* tp1, hkvVec2* tp2, hkvVec2* tp3, hkvVec2* p )
+        internal unsafe static bool IsPointInTriangle( hkvVec2* tp1, hkvVec2* tp2, hkvVec2* tp3, hkvVec2* p )
         {
             bool functionReturnValue = default;
             float denominator;
@@ -431,97 +431,97 @@ namespace FS
         internal unsafe static void bxi( EarClippingToVMeshFile* @this, int numNeededVertices )
         {
         }
-        internal unsafe static ne* bxs( ne* @this )
+        internal unsafe static VCompiledTechniquePtr* VCompiledTechniquePtr_Construct( VCompiledTechniquePtr* @this )
         {
             *( int* ) @this = 0;
             return @this;
         }
-        internal unsafe static void bxt( ne* @this )
+        internal unsafe static void VCompiledTechniquePtr_Destruct( VCompiledTechniquePtr* @this )
         {
             if ( *( int* ) @this != 0 )
-                ddi( *( int* ) @this );
+                VCompiledTechnique_Release( *( int* ) @this );
         }
-        internal unsafe static VCompiledTechnique* bxu( ne* @this )
+        internal unsafe static VCompiledTechnique* VCompiledTechniquePtr_GetPtr( VCompiledTechniquePtr* @this )
         {
             VCompiledTechnique* functionReturnValue = default;
             functionReturnValue = ( VCompiledTechnique* ) *( int* ) @this;
             return functionReturnValue;
         }
-        internal unsafe static ng* bxv( ng* @this, VCompiledEffect* pPtr )
+        internal unsafe static VCompiledEffectPtr* VCompiledEffectPtr_Construct( VCompiledEffectPtr* @this, VCompiledEffect* pPtr )
         {
             *( int* ) @this = 0;
 
             // assignment operator for referencing struct
-            bzg( @this, pPtr );
+            VCompiledEffectPtr_Set( @this, pPtr );
             return @this;
         }
-        internal unsafe static VCompiledEffect* bxw( ng* @this )
+        internal unsafe static VCompiledEffect* bxw( VCompiledEffectPtr* @this )
         {
             VCompiledEffect* functionReturnValue = default;
             functionReturnValue = ( VCompiledEffect* ) *( int* ) @this;
             return functionReturnValue;
         }
-        internal unsafe static gz* bxx( gz* @this )
+        internal unsafe static VisStaticMeshPtr* VisStaticMeshPtr_Construct( VisStaticMeshPtr* @this )
         {
             *( int* ) @this = 0;
             return @this;
         }
-        internal unsafe static void bxy( gz* @this )
+        internal unsafe static void VisStaticMeshPtr_Destruct( VisStaticMeshPtr* @this )
         {
             if ( *( int* ) @this != 0 )
-                cwn( *( int* ) @this );
+                ManagedResource_Release( *( int* ) @this );
         }
 
         // this function simply assigns the pPtr to the controlled modela and calls AddRef/ Release accordingly
-        internal unsafe static gz* bxz( gz* @this, VisStaticMesh_cl* pPtr )
+        internal unsafe static VisStaticMeshPtr* VisStaticMeshPtr_Assign( VisStaticMeshPtr* @this, VisStaticMesh_cl* pPtr )
         {
-            gz* functionReturnValue = default;
+            VisStaticMeshPtr* functionReturnValue = default;
 
             // this class does not automatically initialize the internal reference to null -> you need 
             // to explicitly call the constructor for the allocated instance
-            byg( @this, pPtr );
+            VisStaticMeshPtr_Set( @this, pPtr );
             functionReturnValue = @this;
             return functionReturnValue;
         }
-        internal unsafe static VisStaticMesh_cl* bya( gz* @this )
+        internal unsafe static VisStaticMesh_cl* bya( VisStaticMeshPtr* @this )
         {
             VisStaticMesh_cl* functionReturnValue = default;
             functionReturnValue = ( VisStaticMesh_cl* ) *( int* ) @this;
             return functionReturnValue;
         }
-        internal unsafe static VisStaticMesh_cl* byb( gz* @this )
+        internal unsafe static VisStaticMesh_cl* VisStaticMeshPtr_GetPtr( VisStaticMeshPtr* @this )
         {
             VisStaticMesh_cl* functionReturnValue = default;
             functionReturnValue = ( VisStaticMesh_cl* ) *( int* ) @this;
             return functionReturnValue;
         }
-        internal unsafe static int byc( hw* @this )
+        internal unsafe static int Vec3Array_GetSize( Vec3Array* @this )
         {
             int functionReturnValue = default;
-            functionReturnValue = byh( @this );
+            functionReturnValue = Vec3Array_GetCount( @this );
             return functionReturnValue;
         }
-        internal unsafe static int byd( nh* @this )
+        internal unsafe static int EarClippingTriangleArray_GetSize( EarClippingTriangleArray* @this )
         {
             int functionReturnValue = default;
-            functionReturnValue = byl( @this );
+            functionReturnValue = EarClippingTriangleArray_GetCount( @this );
             return functionReturnValue;
         }
-        internal unsafe static int bye( nh* @this, EarClippingToStaticMesh.Triangle* newElement )
+        internal unsafe static int EarClippingTriangleArray_PushBack( EarClippingTriangleArray* @this, EarClippingToStaticMesh.Triangle* newElement )
         {
             int functionReturnValue = default;
-            functionReturnValue = byp( @this, newElement );
+            functionReturnValue = EarClippingTriangleArray_Add( @this, newElement );
             return functionReturnValue;
         }
-        internal unsafe static int byf( ni* @this )
+        internal unsafe static int BorderVertexArray_GetSize( BorderVertexArray* @this )
         {
             int functionReturnValue = default;
-            functionReturnValue = byt( @this );
+            functionReturnValue = BorderVertexArray_GetCount( @this );
             return functionReturnValue;
         }
 
         // this function simply assigns the pPtr to the controlled modela and calls AddRef/ Release accordingly
-        internal unsafe static void byg( gz* @this, VisStaticMesh_cl* pPtr )
+        internal unsafe static void VisStaticMeshPtr_Set( VisStaticMeshPtr* @this, VisStaticMesh_cl* pPtr )
         {
             if ( *( int* ) @this == ( int ) pPtr )
                 return;
@@ -529,34 +529,34 @@ namespace FS
             pDestroy = ( VisStaticMesh_cl* ) *( int* ) @this;
             *( int* ) @this = ( int ) pPtr;
             if ( pPtr != null )
-                cwm( ( VManagedResource* ) pPtr );
+                ManagedResource_AddRef( ( VManagedResource* ) pPtr );
             if ( pDestroy != null )
-                cwn( ( VManagedResource* ) pDestroy );
+                ManagedResource_Release( ( VManagedResource* ) pDestroy );
         }
-        internal unsafe static hw* bnt( hw* @this, uint iReserveElements, uint iInitialSize, uint iGrowByNumElements )
+        internal unsafe static Vec3Array* Vec3Array_Construct( Vec3Array* @this, uint iReserveElements, uint iInitialSize, uint iGrowByNumElements )
         {
             *( int* ) @this = 0;
             *( int* ) ( ( nint ) @this + 4 ) = ( int ) iInitialSize;
             *( int* ) ( ( nint ) @this + 8 ) = 0;
             *( int* ) ( ( nint ) @this + 12 ) = ( int ) iGrowByNumElements;
-            byw( @this, bqx( ( int ) iReserveElements, ( int ) iInitialSize ) );
+            Vec3Array_Reserve( @this, Max( ( int ) iReserveElements, ( int ) iInitialSize ) );
             if ( iInitialSize > 0u )
-                bqb( *( int* ) @this, ( int ) iInitialSize );
+                ConstructVec3Elements( *( int* ) @this, ( int ) iInitialSize );
             return @this;
         }
-        internal unsafe static int byh( hw* @this )
+        internal unsafe static int Vec3Array_GetCount( Vec3Array* @this )
         {
             int functionReturnValue = default;
             functionReturnValue = *( int* ) ( ( nint ) @this + 4 );
             return functionReturnValue;
         }
-        internal unsafe static hkvVec3* byi( hw* @this, int nIndex )
+        internal unsafe static hkvVec3* Vec3Array_GetAt( Vec3Array* @this, int nIndex )
         {
             hkvVec3* functionReturnValue = default;
-            functionReturnValue = byx( @this, nIndex );
+            functionReturnValue = Vec3Array_ElementAt( @this, nIndex );
             return functionReturnValue;
         }
-        internal unsafe static nh* byj( nh* @this )
+        internal unsafe static EarClippingTriangleArray* EarClippingTriangleArray_Construct( EarClippingTriangleArray* @this )
         {
             *( int* ) @this = 0;
             *( int* ) ( ( nint ) @this + 12 ) = 0;
@@ -564,51 +564,51 @@ namespace FS
             *( int* ) ( ( nint ) @this + 4 ) = 0;
             return @this;
         }
-        internal unsafe static int byl( nh* @this )
+        internal unsafe static int EarClippingTriangleArray_GetCount( EarClippingTriangleArray* @this )
         {
             int functionReturnValue = default;
             functionReturnValue = *( int* ) ( ( nint ) @this + 4 );
             return functionReturnValue;
         }
-        internal unsafe static EarClippingToStaticMesh.Triangle* byo( nh* @this )
+        internal unsafe static EarClippingToStaticMesh.Triangle* EarClippingTriangleArray_GetData( EarClippingTriangleArray* @this )
         {
             EarClippingToStaticMesh.Triangle* functionReturnValue = default;
             functionReturnValue = ( EarClippingToStaticMesh.Triangle* ) *( int* ) @this;
             return functionReturnValue;
         }
-        internal unsafe static int byp( nh* @this, EarClippingToStaticMesh.Triangle* newElement )
+        internal unsafe static int EarClippingTriangleArray_Add( EarClippingTriangleArray* @this, EarClippingToStaticMesh.Triangle* newElement )
         {
             int functionReturnValue = default;
             int invalidElement;
             invalidElement = *( int* ) ( ( nint ) @this + 4 );
-            byy( @this, invalidElement, newElement );
+            EarClippingTriangleArray_SetAtGrow( @this, invalidElement, newElement );
             functionReturnValue = invalidElement;
             return functionReturnValue;
         }
-        internal unsafe static ni* byr( ni* @this, uint iReserveElements, uint iInitialSize, uint iGrowByNumElements )
+        internal unsafe static BorderVertexArray* BorderVertexArray_Construct( BorderVertexArray* @this, uint iReserveElements, uint iInitialSize, uint iGrowByNumElements )
         {
             *( int* ) @this = 0;
             *( int* ) ( ( nint ) @this + 4 ) = ( int ) iInitialSize;
             *( int* ) ( ( nint ) @this + 8 ) = 0;
             *( int* ) ( ( nint ) @this + 12 ) = ( int ) iGrowByNumElements;
-            bzb( @this, bqx( ( int ) iReserveElements, ( int ) iInitialSize ) );
+            BorderVertexArray_Reserve( @this, Max( ( int ) iReserveElements, ( int ) iInitialSize ) );
             if ( iInitialSize > 0u )
-                bzd( *( int* ) @this, ( int ) iInitialSize );
+                ConstructBorderVertexElements( *( int* ) @this, ( int ) iInitialSize );
             return @this;
         }
-        internal unsafe static int byt( ni* @this )
+        internal unsafe static int BorderVertexArray_GetCount( BorderVertexArray* @this )
         {
             int functionReturnValue = default;
             functionReturnValue = *( int* ) ( ( nint ) @this + 4 );
             return functionReturnValue;
         }
-        internal unsafe static BorderVertex* byu( ni* @this, int nIndex )
+        internal unsafe static BorderVertex* BorderVertexArray_GetAt( BorderVertexArray* @this, int nIndex )
         {
             BorderVertex* functionReturnValue = default;
-            functionReturnValue = bzc( @this, nIndex );
+            functionReturnValue = BorderVertexArray_ElementAt( @this, nIndex );
             return functionReturnValue;
         }
-        internal unsafe static void byz( EarClippingToStaticMesh.Triangle* pElements, int nCount )
+        internal unsafe static void DestructEarClippingTriangleElements( EarClippingToStaticMesh.Triangle* pElements, int nCount )
         {
 
             // Destructor for POD element is a no-op.
@@ -617,7 +617,7 @@ namespace FS
                 pElements++;
             }
         }
-        internal unsafe static void bze( BorderVertex* pElements, int nCount )
+        internal unsafe static void DestructBorderVertexElements( BorderVertex* pElements, int nCount )
         {
 
             // Destructor for POD element is a no-op.
@@ -626,14 +626,14 @@ namespace FS
                 pElements++;
             }
         }
-        internal unsafe static BorderVertex* bzf( BorderVertex* @this )
+        internal unsafe static BorderVertex* BorderVertex_Construct( BorderVertex* @this )
         {
-            bim( ( hkvVec2* ) ( ( nint ) @this + 4 ) );
+            hkvVec2_Construct( ( hkvVec2* ) ( ( nint ) @this + 4 ) );
             return @this;
         }
 
         // this function simply assigns the pPtr to the controlled modela and calls AddRef/ Release accordingly
-        internal unsafe static void bzg( ng* @this, VCompiledEffect* pPtr )
+        internal unsafe static void VCompiledEffectPtr_Set( VCompiledEffectPtr* @this, VCompiledEffect* pPtr )
         {
             if ( *( int* ) @this == ( int ) pPtr )
                 return;
@@ -641,36 +641,36 @@ namespace FS
             pDestroy = ( VCompiledEffect* ) *( int* ) @this;
             *( int* ) @this = ( int ) pPtr;
             if ( pPtr != null )
-                bgd( ( VRefCounter* ) pPtr );
+                VRefCounter_AddRef( ( VRefCounter* ) pPtr );
             if ( pDestroy != null )
-                caz( ( VRefCounter* ) pDestroy );
+                VRefCounter_Release( ( VRefCounter* ) pDestroy );
         }
-        internal unsafe static void bzj( VBaseSubmesh* @this, int iStart, int iNumVertices )
+        internal unsafe static void VBaseSubmesh_SetVertexRange( VBaseSubmesh* @this, int iStart, int iNumVertices )
         {
             *( int* ) ( ( nint ) @this + 40 ) = iStart;
             *( int* ) ( ( nint ) @this + 44 ) = iNumVertices;
         }
-        internal unsafe static void bzk( VBaseSubmesh* @this, int iStart, int iNumIndices )
+        internal unsafe static void VBaseSubmesh_SetIndexRange( VBaseSubmesh* @this, int iStart, int iNumIndices )
         {
             *( int* ) ( ( nint ) @this + 32 ) = iStart;
             *( int* ) ( ( nint ) @this + 36 ) = iNumIndices;
         }
-        internal unsafe static void bzl( VisMeshBuffer_cl* @this, VisMeshBuffer_cl.MB_PrimitiveType_e ePrimType )
+        internal unsafe static void VisMeshBuffer_cl_SetPrimitiveType( VisMeshBuffer_cl* @this, VisMeshBuffer_cl.MB_PrimitiveType_e ePrimType )
         {
             *( sbyte* ) ( ( nint ) @this + 88 ) = ( sbyte ) ePrimType;
         }
-        internal unsafe static void bzm( hkvAlignedBBox* @this )
+        internal unsafe static void hkvAlignedBBox_setZero( hkvAlignedBBox* @this )
         {
-            bgo( ( hkvVec3* ) @this );
-            bgo( ( hkvVec3* ) ( ( nint ) @this + 12 ) );
+            hkvVec3_SetZero( ( hkvVec3* ) @this );
+            hkvVec3_SetZero( ( hkvVec3* ) ( ( nint ) @this + 12 ) );
         }
-        internal unsafe static void bzp( VBaseMesh* @this, IVCollisionMesh* pCollMesh )
+        internal unsafe static void VBaseMesh_SetCollisionMesh( VBaseMesh* @this, IVCollisionMesh* pCollMesh )
         {
-            bzr( ( mw* ) ( ( nint ) @this + 128 ), pCollMesh );
+            IVCollisionMeshPtr_Assign( ( IVCollisionMeshPtr* ) ( ( nint ) @this + 128 ), pCollMesh );
         }
 
         // this function simply assigns the pPtr to the controlled modela and calls AddRef/ Release accordingly
-        internal unsafe static void bzq( mw* @this, IVCollisionMesh* pPtr )
+        internal unsafe static void IVCollisionMeshPtr_Set( IVCollisionMeshPtr* @this, IVCollisionMesh* pPtr )
         {
             if ( *( int* ) @this == ( int ) pPtr )
                 return;
@@ -678,22 +678,22 @@ namespace FS
             pDestroy = ( IVCollisionMesh* ) *( int* ) @this;
             *( int* ) @this = ( int ) pPtr;
             if ( pPtr != null )
-                cwm( ( VManagedResource* ) pPtr );
+                ManagedResource_AddRef( ( VManagedResource* ) pPtr );
             if ( pDestroy != null )
-                cwn( ( VManagedResource* ) pDestroy );
+                ManagedResource_Release( ( VManagedResource* ) pDestroy );
         }
 
         // this function simply assigns the pPtr to the controlled modela and calls AddRef/ Release accordingly
-        internal unsafe static mw* bzr( mw* @this, IVCollisionMesh* pPtr )
+        internal unsafe static IVCollisionMeshPtr* IVCollisionMeshPtr_Assign( IVCollisionMeshPtr* @this, IVCollisionMesh* pPtr )
         {
-            bzq( @this, pPtr );
+            IVCollisionMeshPtr_Set( @this, pPtr );
             return @this;
         }
-        internal unsafe static void bzs( VBaseMesh* @this, IVCollisionMesh* pTraceMesh )
+        internal unsafe static void VBaseMesh_SetTraceMesh( VBaseMesh* @this, IVCollisionMesh* pTraceMesh )
         {
-            bzr( ( mw* ) ( ( nint ) @this + 132 ), pTraceMesh );
+            IVCollisionMeshPtr_Assign( ( IVCollisionMeshPtr* ) ( ( nint ) @this + 132 ), pTraceMesh );
         }
-        internal unsafe static void bzt( VBaseSubmesh* @this, int* iStart, int* iNumVertices )
+        internal unsafe static void VBaseSubmesh_GetVertexRange( VBaseSubmesh* @this, int* iStart, int* iNumVertices )
         {
             *iStart = *( int* ) ( ( nint ) @this + 40 );
             *iNumVertices = *( int* ) ( ( nint ) @this + 44 );
@@ -703,16 +703,16 @@ namespace FS
             *( float* ) ( ( nint ) @this + 28 ) = bzx();
             brw( @this, 1 );
         }
-        internal unsafe static void bzv( VManagedResource* @this, int iMask )
+        internal unsafe static void ManagedResource_RemoveResourceFlag( VManagedResource* @this, int iMask )
         {
             *( short* ) ( ( nint ) @this + 24 ) = ( short ) ( *( ushort* ) ( ( nint ) @this + 24 ) & ~iMask );
         }
-        internal unsafe static void bzw( VBaseSubmesh* @this, VisSurface_cl* pSurface, int iMaterialIndex )
+        internal unsafe static void VBaseSubmesh_SetSurface( VBaseSubmesh* @this, VisSurface_cl* pSurface, int iMaterialIndex )
         {
             *( int* ) ( ( nint ) @this + 28 ) = ( int ) pSurface;
             *( short* ) ( ( nint ) @this + 54 ) = ( short ) iMaterialIndex;
         }
-        internal unsafe static hkvVec2* bim( hkvVec2* @this, float _x, float _y )
+        internal unsafe static hkvVec2* hkvVec2_Construct( hkvVec2* @this, float _x, float _y )
         {
             *( float* ) @this = _x;
             *( float* ) ( ( nint ) @this + 4 ) = _y;
@@ -734,7 +734,7 @@ namespace FS
         internal unsafe static int caa( VManagedResource* @this )
         {
             int functionReturnValue = default;
-            if ( bvg( @this, 256 ) != 0 && bzz( @this ) == 0 )
+            if ( ManagedResource_GetResourceFlag( @this, 256 ) != 0 && bzz( @this ) == 0 )
             {
                 functionReturnValue = 1;
             }
@@ -756,45 +756,45 @@ namespace FS
             functionReturnValue = *( int* ) ( ( nint ) @this + 20 );
             return functionReturnValue;
         }
-        internal unsafe static int cae( IVCollisionMesh* @this )
+        internal unsafe static int IVCollisionMesh_GetTriangleCount( IVCollisionMesh* @this )
         {
             int functionReturnValue = default;
             functionReturnValue = cad( ( VSimpleCollisionMeshBase* ) *( int* ) ( ( nint ) @this + 76 ) ) / 3;
             return functionReturnValue;
         }
-        internal unsafe static void caf( hkvAlignedBBox* @this, hkvVec3* vChangeXYZ )
+        internal unsafe static void hkvAlignedBBox_addBoundary( hkvAlignedBBox* @this, hkvVec3* vChangeXYZ )
         {
-            bie( @this );
-            bij( ( hkvVec3* ) @this, vChangeXYZ );
-            bif( ( hkvVec3* ) ( ( nint ) @this + 12 ), vChangeXYZ );
+            hkvAlignedBBox_assertValid( @this );
+            hkvVec3_sub( ( hkvVec3* ) @this, vChangeXYZ );
+            hkvVec3_add( ( hkvVec3* ) ( ( nint ) @this + 12 ), vChangeXYZ );
         }
-        internal unsafe static void bgx( hkvAlignedBBox* @this, hkvVec3* v )
+        internal unsafe static void hkvAlignedBBox_expandToInclude( hkvAlignedBBox* @this, hkvVec3* v )
         {
-            bie( @this );
-            bhn( ( hkvVec3* ) @this, v );
-            bhp( ( hkvVec3* ) ( ( nint ) @this + 12 ), v );
+            hkvAlignedBBox_assertValid( @this );
+            hkvVec3_setMin( ( hkvVec3* ) @this, v );
+            hkvVec3_setMax( ( hkvVec3* ) ( ( nint ) @this + 12 ), v );
         }
-        internal unsafe static void caj( VColorRef* @this, uint red, uint green, uint blue )
+        internal unsafe static void VColorRef_SetRGB( VColorRef* @this, uint red, uint green, uint blue )
         {
             *( sbyte* ) ( ( nint ) @this + 2 ) = ( sbyte ) red;
             *( sbyte* ) ( ( nint ) @this + 1 ) = ( sbyte ) green;
             *( sbyte* ) @this = ( sbyte ) blue;
         }
-        internal static float cak( float f )
+        internal static float VMath_DegToRad( float f )
         {
             float functionReturnValue = default;
             functionReturnValue = 0.017453292f * f;
             return functionReturnValue;
         }
-        internal unsafe static hkvMat3* cal( hkvMat3* @this, float fRotation1, float fRotation2, float fRotation3, hkvEulerMode.Enum EulerMode )
+        internal unsafe static hkvMat3* hkvMat3_setFromEulerAngles( hkvMat3* @this, float fRotation1, float fRotation2, float fRotation3, hkvEulerMode.Enum EulerMode )
         {
-            dcy( @this, cak( fRotation1 ), cak( fRotation2 ), cak( fRotation3 ), EulerMode );
+            hkvMat3_setFromEulerAnglesRad( @this, VMath_DegToRad( fRotation1 ), VMath_DegToRad( fRotation2 ), VMath_DegToRad( fRotation3 ), EulerMode );
             hkvMat3* functionReturnValue = default;
             functionReturnValue = @this;
             return functionReturnValue;
         }
         [return: MarshalAs( UnmanagedType.U1 )]
-        internal unsafe static bool can( hkvResult* @this, hkvResultEnum e )
+        internal unsafe static bool hkvResult_Equals( hkvResult* @this, hkvResultEnum e )
         {
             bool functionReturnValue = default;
             if ( *( int* ) @this == ( int ) e )
@@ -807,20 +807,20 @@ namespace FS
             }
             return functionReturnValue;
         }
-        internal unsafe static hkvMat4* bhh( hkvMat4* @this, hkvInit_None init )
+        internal unsafe static hkvMat4* hkvMat4_Construct( hkvMat4* @this, hkvInit_None init )
         {
             return @this;
         }
-        internal unsafe static int cap( nj* @this )
+        internal unsafe static int CompiledShaderPassArray_GetLength( CompiledShaderPassArray* @this )
         {
             int functionReturnValue = default;
             functionReturnValue = *( int* ) @this;
             return functionReturnValue;
         }
-        internal unsafe static VCompiledShaderPass* car( VCompiledTechnique* @this, int iIndex )
+        internal unsafe static VCompiledShaderPass* CompiledTechnique_GetShader( VCompiledTechnique* @this, int iIndex )
         {
             VCompiledShaderPass* functionReturnValue = default;
-            functionReturnValue = caq( ( nj* ) ( ( nint ) @this + 20 ), iIndex );
+            functionReturnValue = CompiledShaderPassArray_GetAt( ( CompiledShaderPassArray* ) ( ( nint ) @this + 20 ), iIndex );
             return functionReturnValue;
         }
         internal unsafe static uint cas( VCompiledShaderPass* @this )
@@ -837,7 +837,7 @@ namespace FS
         }
 
         // this function simply assigns the pPtr to the controlled modela and calls AddRef/ Release accordingly
-        internal unsafe static void cau( ne* @this, VCompiledTechnique* pPtr )
+        internal unsafe static void VCompiledTechniquePtr_Set( VCompiledTechniquePtr* @this, VCompiledTechnique* pPtr )
         {
             if ( *( int* ) @this == ( int ) pPtr )
                 return;
@@ -845,61 +845,61 @@ namespace FS
             pDestroy = ( VCompiledTechnique* ) *( int* ) @this;
             *( int* ) @this = ( int ) pPtr;
             if ( pPtr != null )
-                bgd( ( VRefCounter* ) pPtr );
+                VRefCounter_AddRef( ( VRefCounter* ) pPtr );
             if ( pDestroy != null )
-                ddi( pDestroy );
+                VCompiledTechnique_Release( pDestroy );
         }
 
         // this function simply assigns the pPtr to the controlled modela and calls AddRef/ Release accordingly
-        internal unsafe static ne* cav( ne* @this, VCompiledTechnique* pPtr )
+        internal unsafe static VCompiledTechniquePtr* VCompiledTechniquePtr_Assign( VCompiledTechniquePtr* @this, VCompiledTechnique* pPtr )
         {
-            cau( @this, pPtr );
+            VCompiledTechniquePtr_Set( @this, pPtr );
             return @this;
         }
-        internal unsafe static VCompiledEffect* caw( ng* @this )
+        internal unsafe static VCompiledEffect* caw( VCompiledEffectPtr* @this )
         {
             VCompiledEffect* functionReturnValue = default;
             functionReturnValue = ( VCompiledEffect* ) *( int* ) @this;
             return functionReturnValue;
         }
-        internal unsafe static int cax( int* i32 )
+        internal unsafe static int VInterlockedManip_Decrement( int* i32 )
         {
             int functionReturnValue = default;
             functionReturnValue = InterlockedDecrement( i32 );
             return functionReturnValue;
         }
-        internal unsafe static void cba( ng* @this )
+        internal unsafe static void VCompiledEffectPtr_Destruct( VCompiledEffectPtr* @this )
         {
             if ( *( int* ) @this != 0 )
-                caz( *( int* ) @this );
+                VRefCounter_Release( *( int* ) @this );
         }
         internal unsafe static int cbc( LightmapPageTweakInfo* @this, int iChannel )
         {
             int functionReturnValue = default;
-            if ( btb( ( gy* ) ( ( nint ) @this + iChannel * 4 ) ) == null )
+            if ( TextureSmartPtr_GetPointer( ( TextureSmartPtr* ) ( ( nint ) @this + iChannel * 4 ) ) == null )
             {
                 functionReturnValue = 0;
             }
             else
             {
-                functionReturnValue = bdz( cdb( ( gy* ) ( ( nint ) @this + iChannel * 4 ) ) );
+                functionReturnValue = bdz( TextureSmartPtr_Dereference( ( TextureSmartPtr* ) ( ( nint ) @this + iChannel * 4 ) ) );
             }
             return functionReturnValue;
         }
         internal unsafe static int cbd( LightmapPageTweakInfo* @this, int iChannel )
         {
             int functionReturnValue = default;
-            if ( btb( ( gy* ) ( ( nint ) @this + iChannel * 4 ) ) == null )
+            if ( TextureSmartPtr_GetPointer( ( TextureSmartPtr* ) ( ( nint ) @this + iChannel * 4 ) ) == null )
             {
                 functionReturnValue = 0;
             }
             else
             {
-                functionReturnValue = bdy( cdb( ( gy* ) ( ( nint ) @this + iChannel * 4 ) ) );
+                functionReturnValue = bdy( TextureSmartPtr_Dereference( ( TextureSmartPtr* ) ( ( nint ) @this + iChannel * 4 ) ) );
             }
             return functionReturnValue;
         }
-        internal unsafe static LightGridTweakInfo* cbe( LightGridTweakInfo* @this )
+        internal unsafe static LightGridTweakInfo* LightGridTweakInfo_Construct( LightGridTweakInfo* @this )
         {
             *( int* ) ( ( nint ) @this + 8 ) = 0;
             *( int* ) ( ( nint ) @this + 4 ) = 0;
@@ -909,25 +909,25 @@ namespace FS
             *( sbyte* ) ( ( nint ) @this + 12 ) = 0;
             return @this;
         }
-        internal unsafe static void cbf( LightGridTweakInfo* @this )
+        internal unsafe static void LightGridTweakInfo_Destruct( LightGridTweakInfo* @this )
         {
-            cbg( @this );
+            LightGridTweakInfo_FreeData( @this );
         }
-        internal unsafe static void cbg( LightGridTweakInfo* @this )
+        internal unsafe static void LightGridTweakInfo_FreeData( LightGridTweakInfo* @this )
         {
             if ( *( int* ) @this != 0 )
             {
-                bib( *( int* ) @this );
+                DeleteArray( *( int* ) @this );
                 *( int* ) @this = 0;
             }
             if ( *( int* ) ( ( nint ) @this + 4 ) != 0 )
             {
-                bib( *( int* ) ( ( nint ) @this + 4 ) );
+                DeleteArray( *( int* ) ( ( nint ) @this + 4 ) );
                 *( int* ) ( ( nint ) @this + 4 ) = 0;
             }
             if ( *( int* ) ( ( nint ) @this + 8 ) != 0 )
             {
-                bib( *( int* ) ( ( nint ) @this + 8 ) );
+                DeleteArray( *( int* ) ( ( nint ) @this + 8 ) );
                 *( int* ) ( ( nint ) @this + 8 ) = 0;
             }
             *( int* ) ( ( nint ) @this + 16 ) = 0;
@@ -936,17 +936,17 @@ namespace FS
         {
             dek( ( IVisCallbackHandler_cl* ) @this );
         }
-        internal unsafe static void* cbo( LightGridTweakInfo* @this, uint c )
+        internal unsafe static void* LightGridTweakInfo_DeletingDestruct( LightGridTweakInfo* @this, uint c )
         {
             void* functionReturnValue = default;
-            cbf( @this );
+            LightGridTweakInfo_Destruct( @this );
             if ( ( c & 1u ) != 0u )
                 delete( @this );
 
             functionReturnValue = @this;
             return functionReturnValue;
         }
-        internal unsafe static void cbv( LightmapPageTweakInfo* @this, byte* pDestBuffer )
+        internal unsafe static void LightmapPageTweakInfo_UpdateTextures( LightmapPageTweakInfo* @this, byte* pDestBuffer )
         {
 
             // update only lightmap pages with changed data
@@ -960,7 +960,7 @@ namespace FS
                 }
 
                 // reset flag; must not reset the file path
-                ddv( cdb( ( gy* ) ( ( nint ) @this + i * 4 ) ), 0, 0, 0, 0, 0, -1, pDestBuffer, 1, 0 );
+                ddv( TextureSmartPtr_Dereference( ( TextureSmartPtr* ) ( ( nint ) @this + i * 4 ) ), 0, 0, 0, 0, 0, -1, pDestBuffer, 1, 0 );
                 i++;
             }
         }
@@ -976,21 +976,21 @@ namespace FS
             functionReturnValue = ddo( @this, 0 );
             return functionReturnValue;
         }
-        internal unsafe static nk* cce( nk* @this, IVFileOutStream* pStream )
+        internal unsafe static ScopedFileOutStream* ScopedFileOutStream_Construct( ScopedFileOutStream* @this, IVFileOutStream* pStream )
         {
             *( int* ) @this = ( int ) pStream;
 
             // destructor assures that the file is closed as soon as this object is destroyed.
             return @this;
         }
-        internal unsafe static IVFileOutStream* ccg( nk* @this )
+        internal unsafe static IVFileOutStream* ScopedFileOutStream_GetPtr( ScopedFileOutStream* @this )
         {
             IVFileOutStream* functionReturnValue = default;
             functionReturnValue = ( IVFileOutStream* ) *( int* ) @this;
             return functionReturnValue;
         }
         [return: MarshalAs( UnmanagedType.U1 )]
-        internal unsafe static bool ccj( hkvResult* @this, hkvResultEnum e )
+        internal unsafe static bool hkvResult_NotEquals( hkvResult* @this, hkvResultEnum e )
         {
             bool functionReturnValue = default;
             if ( *( int* ) @this != ( int ) e )
@@ -1003,34 +1003,34 @@ namespace FS
             }
             return functionReturnValue;
         }
-        internal unsafe static VFileAccessManager.PathResult* cck( VFileAccessManager.PathResult* @this )
+        internal unsafe static VFileAccessManager.PathResult* PathResult_Construct( VFileAccessManager.PathResult* @this )
         {
             *( sbyte* ) @this = 0;
             *( sbyte* ) ( ( nint ) @this + 1 ) = 0;
             return @this;
         }
-        internal unsafe static hr* bmm( hr* @this )
+        internal unsafe static PathString* ConstructPathString( PathString* @this )
         {
-            bra( @this );
-            hr* functionReturnValue = default;
+            InitPathString( @this );
+            PathString* functionReturnValue = default;
             functionReturnValue = @this;
             return functionReturnValue;
         }
-        internal unsafe static VFileAccessManager.NativePathResult* ccl( VFileAccessManager.NativePathResult* @this )
+        internal unsafe static VFileAccessManager.NativePathResult* NativePathResult_Construct( VFileAccessManager.NativePathResult* @this )
         {
-            cck( ( VFileAccessManager.PathResult* ) @this );
-            bmm( ( hr* ) ( ( nint ) @this + 2 ) );
+            PathResult_Construct( ( VFileAccessManager.PathResult* ) @this );
+            ConstructPathString( ( PathString* ) ( ( nint ) @this + 2 ) );
             return @this;
         }
-        internal unsafe static hkvVec3* bgm( hkvVec3* @this, hkvMat4* lhs, hkvVec3* rhs )
+        internal unsafe static hkvVec3* hkvMat4_MultiplyVec3( hkvVec3* @this, hkvMat4* lhs, hkvVec3* rhs )
         {
             hkvVec3* functionReturnValue = default;
-            bwd( lhs, @this, rhs );
+            hkvMat4_transformPosition( lhs, @this, rhs );
             functionReturnValue = @this;
             return functionReturnValue;
         }
 
-        internal unsafe static void ccm( hkvMat4* @this )
+        internal unsafe static void hkvMat4_setZero( hkvMat4* @this )
         {
             *( float* ) @this = 0.0f;
             *( float* ) ( ( nint ) @this + 4 ) = 0.0f;
@@ -1049,7 +1049,7 @@ namespace FS
             *( float* ) ( ( nint ) @this + 56 ) = 0.0f;
             *( float* ) ( ( nint ) @this + 60 ) = 0.0f;
         }
-        internal unsafe static VColorExpRef* cco( VColorExpRef* @this )
+        internal unsafe static VColorExpRef* VColorExpRef_Construct( VColorExpRef* @this )
         {
             *( int* ) @this = 0;
             *( sbyte* ) ( ( nint ) @this + 3 ) = 127;
@@ -1059,17 +1059,17 @@ namespace FS
         {
             ddy( *@this, vDest );
         }
-        internal unsafe static gy* ccr( gy* @this )
+        internal unsafe static TextureSmartPtr* TextureSmartPtr_Construct( TextureSmartPtr* @this )
         {
             *( int* ) @this = 0;
             return @this;
         }
-        internal unsafe static void ccs( gy* @this )
+        internal unsafe static void TextureSmartPtr_Destruct( TextureSmartPtr* @this )
         {
             if ( *( int* ) @this != 0 )
-                cwn( *( int* ) @this );
+                ManagedResource_Release( *( int* ) @this );
         }
-        internal unsafe static VLightGrid_cl* cct( nm* @this )
+        internal unsafe static VLightGrid_cl* LightGridSmartPtr_GetPointer( LightGridSmartPtr* @this )
         {
             VLightGrid_cl* functionReturnValue = default;
             functionReturnValue = ( VLightGrid_cl* ) *( int* ) @this;

@@ -18,9 +18,9 @@ internal unsafe partial class Module1
       *((byte*)self + 138) = *((byte*)rhs + 138);
       *(int*)((byte*)self + 140) = *(int*)((byte*)rhs + 140);
       *(int*)((byte*)self + 144) = *(int*)((byte*)rhs + 144);
-      cys((VString*)((byte*)self + 148), (VString*)((byte*)rhs + 148));
-      cys((VString*)((byte*)self + 152), (VString*)((byte*)rhs + 152));
-      bjb((VGNode*)self, (VGNode*)rhs);
+      VString_Assign((VString*)((byte*)self + 148), (VString*)((byte*)rhs + 148));
+      VString_Assign((VString*)((byte*)self + 152), (VString*)((byte*)rhs + 152));
+      VGNode_Assign((VGNode*)self, (VGNode*)rhs);
       VGMeshProxy* source;
       if (rhs != null)
         source = (VGMeshProxy*)((byte*)rhs + 80);
@@ -30,7 +30,7 @@ internal unsafe partial class Module1
       return self;
     }
     internal static VGInstantiable* AssignInstantiable(VGInstantiable* self, VGInstantiable* rhs) {
-      cys((VString*)((byte*)self + 4), (VString*)((byte*)rhs + 4));
+      VString_Assign((VString*)((byte*)self + 4), (VString*)((byte*)rhs + 4));
       return self;
     }
     internal static VGPath.ControlPoint* ConstructControlPoint(VGPath.ControlPoint* self) {
@@ -40,17 +40,17 @@ internal unsafe partial class Module1
       return self;
     }
     internal static void CopyDummyToInstance(VGDummy* self, VGInstance* inst) {
-      bis((VGNameable*)inst, bir((VGNameable*)((byte*)self - 80)));
-      bix((VGTransformable*)((byte*)inst + 8), biw((VGTransformable*)((byte*)self - 80 + 8)));
+      VGNameable_SetName((VGNameable*)inst, VGNameable_GetName((VGNameable*)((byte*)self - 80)));
+      VGTransformable_SetWorldMatrix((VGTransformable*)((byte*)inst + 8), VGTransformable_GetWorldMatrix((VGTransformable*)((byte*)self - 80 + 8)));
     }
     
     internal static void CopyInstanceToDummy(VGDummy* self, VGInstance* inst) {
-      bis((VGNameable*)((byte*)self - 80), bir((VGNameable*)inst));
-      bix((VGTransformable*)((byte*)self - 80 + 8), biw((VGTransformable*)((byte*)inst + 8)));
+      VGNameable_SetName((VGNameable*)((byte*)self - 80), VGNameable_GetName((VGNameable*)inst));
+      VGTransformable_SetWorldMatrix((VGTransformable*)((byte*)self - 80 + 8), VGTransformable_GetWorldMatrix((VGTransformable*)((byte*)inst + 8)));
     }
     
     internal static VGDummy* AssignDummy(VGDummy* self, VGDummy* rhs) {
-      bjb((VGNode*)self, (VGNode*)rhs);
+      VGNode_Assign((VGNode*)self, (VGNode*)rhs);
       VGDummy* source;
       if (rhs != null)
         source = (VGDummy*)((byte*)rhs + 80);
@@ -61,19 +61,19 @@ internal unsafe partial class Module1
     }
     
     internal static int GetMeshCount(VGScene* self) {
-      return GetMeshListCount((jf*)((byte*)self + 4));
+      return GetMeshListCount((VGMeshList*)((byte*)self + 4));
     }
     internal static VGMesh* GetMesh(VGScene* self, int i) {
-      return *GetMeshAt((jf*)((byte*)self + 4), i);
+      return *GetMeshAt((VGMeshList*)((byte*)self + 4), i);
     }
     internal static int GetGeometryItemCount(VGScene* self) {
-      return GetGeometryListCount((jl*)((byte*)self + 100));
+      return GetGeometryListCount((VGGeometryInfoList*)((byte*)self + 100));
     }
     internal static VGGeometryInfo* GetGeometryItem(VGScene* self, int i) {
-      return *GetGeometryAt((jl*)((byte*)self + 100), i);
+      return *GetGeometryAt((VGGeometryInfoList*)((byte*)self + 100), i);
     }
-    internal static hq* GetSceneIndexArray(VGScene* self) {
-      return (hq*)((byte*)self + 180);
+    internal static IndexArray* GetSceneIndexArray(VGScene* self) {
+      return (IndexArray*)((byte*)self + 180);
     }
     internal static void SetBakeFlags(VGProcessor_Baker* self, VGProcessor_Baker.BakeFlags e) {
       *(int*)((byte*)self + 8) = (int)e;
@@ -94,14 +94,14 @@ internal unsafe partial class Module1
       *(int*)((byte*)self + 24) = (int)os;
     }
     internal static VGBackend* ConstructBackend(VGBackend* self) {
-      ConstructProcessorList((iq*)self);
+      ConstructProcessorList((VGProcessorList*)self);
       return self;
     }
     internal static void DestructBackend(VGBackend* self) {
-      boq((iq*)self);
+      VGProcessorList_Destruct((VGProcessorList*)self);
     }
     internal static void AddProcessor(VGBackend* self, VGProcessor* p) {
-      PushBackProcessor((iq*)self, p);
+      PushBackProcessor((VGProcessorList*)self, p);
     }
     internal static VisionManaged.MaterialMappingEntry_t* ConstructMappingEntry(VisionManaged.MaterialMappingEntry_t* self) {
       *(int*)self = 0;
@@ -119,7 +119,7 @@ internal unsafe partial class Module1
       VisStaticGeometryInstance_cl* entryInstance;
       VisStaticGeometryInstance_cl* instance = (VisStaticGeometryInstance_cl*)pSubMeshInst;
 
-      entry = GetMappingEntryData((js*)((byte*)self + 4));
+      entry = GetMappingEntryData((MaterialMappingEntryArray*)((byte*)self + 4));
       surface = daa(GetSurface(instance));
       for (int i = 0; i < *(int*)self; ++i) {
         entryInstance = *(VisStaticGeometryInstance_cl**)((byte*)entry + 4);
@@ -139,7 +139,7 @@ internal unsafe partial class Module1
       int result;
       VisionManaged.MaterialMappingEntry_t* entry;
 
-      entry = GetMappingEntryAt((js*)((byte*)self + 4), (uint)*(int*)self);
+      entry = GetMappingEntryAt((MaterialMappingEntryArray*)((byte*)self + 4), (uint)*(int*)self);
       InitMappingEntry(entry, pSubMeshInst, pMaterial);
       result = *(int*)self;
       ++*(int*)self;
@@ -150,129 +150,129 @@ internal unsafe partial class Module1
 
       result = GetGeometryItemCount(scene);
       for (index = 0; index < result; ++index) {
-        if (bjp(GetGeometryItem(scene, index), info))
+        if (VGGeometryInfo_Equals(GetGeometryItem(scene, index), info))
           return index;
       }
-      bkr(scene, info);
+      VGScene_AddGeometryInfo(scene, info);
       return result;
     }
-    internal static hr* ConstructPathString(hr* self, sbyte* pszString) {
+    internal static PathString* ConstructPathString(PathString* self, sbyte* pszString) {
       InitPathString(self);
       AssignPathString(self, pszString);
       return self;
     }
-    internal static sbyte* GetPathStringChars(hr* self) {
+    internal static sbyte* GetPathStringChars(PathString* self) {
       sbyte* result;
       result = (sbyte*)self;
       return result;
     }
-    internal static ht* ConstructPointerList(ht* self, int iInitCapacity) {
+    internal static VisibilityObjectArray* ConstructPointerList(VisibilityObjectArray* self, int iInitCapacity) {
       *(int*)((byte*)self + 4) = 0;
       *(int*)self = 0;
       *(int*)((byte*)self + 8) = 0;
       ReservePointerList(self, iInitCapacity);
       return self;
     }
-    internal static void DestructPointerList(ht* self) {
-      bnn(self);
+    internal static void DestructPointerList(VisibilityObjectArray* self) {
+      VisibilityObjectArray_Clear(self);
       if (*(int*)((byte*)self + 8) != 0) {
-        bib(*(int*)((byte*)self + 8));
+        DeleteArray(*(int*)((byte*)self + 8));
         *(int*)((byte*)self + 8) = 0;
       }
     }
-    internal static int GetPointerListCount(ht* self) {
+    internal static int GetPointerListCount(VisibilityObjectArray* self) {
       int result;
       result = *(int*)self;
       return result;
     }
-    internal static hu* ConstructVisibilityObjectPtr(hu* self) {
+    internal static VisVisibilityObjectPtr* ConstructVisibilityObjectPtr(VisVisibilityObjectPtr* self) {
       *(int*)self = 0;
       return self;
     }
-    internal static void DestructVisibilityObjectPtr(hu* self) {
+    internal static void DestructVisibilityObjectPtr(VisVisibilityObjectPtr* self) {
       if (*(int*)self != 0)
-        cxu(*(VisObject3D_cl**)self);
+        Object3D_Release(*(VisObject3D_cl**)self);
     }
-    internal static VisStaticMeshInstance_cl* GetMeshInstancePtr(hg* self) {
+    internal static VisStaticMeshInstance_cl* GetMeshInstancePtr(VisStaticMeshInstancePtr* self) {
       VisStaticMeshInstance_cl* result;
       result = *(VisStaticMeshInstance_cl**)self;
       return result;
     }
-    internal static int GetIndexArraySize(hq* self) {
+    internal static int GetIndexArraySize(IndexArray* self) {
       int result;
       result = GetIndexArrayCount(self);
       return result;
     }
-    internal static int PushBackProcessor(iq* self, VGProcessor* newElement) {
+    internal static int PushBackProcessor(VGProcessorList* self, VGProcessor* newElement) {
       int result;
       result = AppendProcessor(self, newElement);
       return result;
     }
-    internal static ir* ConstructBitField(ir* self, int iBitCount) {
+    internal static BitField* ConstructBitField(BitField* self, int iBitCount) {
       *(int*)self = iBitCount;
       *(int*)((byte*)self + 4) = (int)((byte*)self + 8);
       bnq(self, iBitCount, 0);
       return self;
     }
-    internal static void DestructBitField(ir* self) {
+    internal static void DestructBitField(BitField* self) {
       ClearBitField(self);
     }
-    internal static void DestructVisibilityObjectList(it* self) {
-      dak((VPList*)self);
+    internal static void DestructVisibilityObjectList(VisibilityObjectList* self) {
+      PList_Destruct((VPList*)self);
     }
-    internal static int IndexOfPointer(ht* self, VisVisibilityObject_cl* pElement) {
+    internal static int IndexOfPointer(VisibilityObjectArray* self, VisVisibilityObject_cl* pElement) {
       int result;
-      result = cyp(*(int*)((byte*)self + 8), *(int*)self, (void*)pElement);
+      result = PointerArray_IndexOf(*(int*)((byte*)self + 8), *(int*)self, (void*)pElement);
       return result;
     }
-    internal static void ReservePointerList(ht* self, int iCount) {
-      *(int*)((byte*)self + 8) = (int)cxt(*(int*)((byte*)self + 8), (int*)((byte*)self + 4), iCount);
+    internal static void ReservePointerList(VisibilityObjectArray* self, int iCount) {
+      *(int*)((byte*)self + 8) = (int)ReallocateArray(*(int*)((byte*)self + 8), (int*)((byte*)self + 4), iCount);
     }
-    internal static void ClearBitField(ir* self) {
+    internal static void ClearBitField(BitField* self) {
       if (*(int*)((byte*)self + 4) != (int)((byte*)self + 8) && *(int*)((byte*)self + 4) != 0) {
-        bib(*(int*)((byte*)self + 4));
+        DeleteArray(*(int*)((byte*)self + 4));
         *(int*)((byte*)self + 4) = 0;
       }
       *(int*)self = 0;
       *(int*)((byte*)self + 4) = (int)((byte*)self + 8);
     }
-    internal static int GetBitFieldWordCount(ir* self) {
+    internal static int GetBitFieldWordCount(BitField* self) {
       int result;
       result = (*(int*)self + 31) >> 5;
       return result;
     }
-    internal static hw* CopyConstructArray(hw* self, hw* other) {
+    internal static Vec3Array* CopyConstructArray(Vec3Array* self, Vec3Array* other) {
       *(int*)self = 0;
       *(int*)((byte*)self + 12) = 0;
       *(int*)((byte*)self + 8) = 0;
       *(int*)((byte*)self + 4) = 0;
-      bnv(self, other);
+      Vec3Array_Copy(self, other);
       return self;
     }
-    internal static hkvVec2* GetVec2At(iz* self, int nIndex) {
-      return bpa(self, nIndex);
+    internal static hkvVec2* GetVec2At(Vec2Array* self, int nIndex) {
+      return Vec2Array_ElementAt(self, nIndex);
     }
-    internal static hq* CopyConstructArray(hq* self, hq* other) {
+    internal static IndexArray* CopyConstructArray(IndexArray* self, IndexArray* other) {
       *(int*)self = 0;
       *(int*)((byte*)self + 12) = 0;
       *(int*)((byte*)self + 8) = 0;
       *(int*)((byte*)self + 4) = 0;
-      bob(self, other);
+      IndexArray_Copy(self, other);
       return self;
     }
-    internal static int GetIndexArrayCount(hq* self) {
+    internal static int GetIndexArrayCount(IndexArray* self) {
       int result;
       result = *(int*)((byte*)self + 4);
       return result;
     }
-    internal static int* GetIndexAt(hq* self, int nIndex) {
-      return bpc(self, nIndex);
+    internal static int* GetIndexAt(IndexArray* self, int nIndex) {
+      return IndexArray_ElementAt(self, nIndex);
     }
-    internal static int AddTriangle(jb* self, VGTriangleList.Triangle* newElement) {
+    internal static int AddTriangle(VGTriangleArray* self, VGTriangleList.Triangle* newElement) {
       int position;
 
       position = *(int*)((byte*)self + 4);
-      bpf(self, position, newElement);
+      VGTriangleArray_SetAtGrow(self, position, newElement);
       return position;
     }
     internal static je* CopyConstructArray(je* self, je* other) {
@@ -283,61 +283,61 @@ internal unsafe partial class Module1
       bpi(self, other);
       return self;
     }
-    internal static int GetMeshListCount(jf* self) {
+    internal static int GetMeshListCount(VGMeshList* self) {
       int result;
       result = *(int*)((byte*)self + 4);
       return result;
     }
-    internal static VGMesh** GetMeshAt(jf* self, int nIndex) {
-      return bpk(self, nIndex);
+    internal static VGMesh** GetMeshAt(VGMeshList* self, int nIndex) {
+      return VGMeshList_ElementAt(self, nIndex);
     }
-    internal static int AddMesh(jf* self, VGMesh* newElement) {
+    internal static int AddMesh(VGMeshList* self, VGMesh* newElement) {
       int position;
 
       position = *(int*)((byte*)self + 4);
-      bpl(self, position, newElement);
+      VGMeshList_SetAtGrow(self, position, newElement);
       return position;
     }
-    internal static int AddMaterial(jk* self, VGMaterial* newElement) {
+    internal static int AddMaterial(VGMaterialList* self, VGMaterial* newElement) {
       int position;
 
       position = *(int*)((byte*)self + 4);
-      bpn(self, position, newElement);
+      VGMaterialList_SetAtGrow(self, position, newElement);
       return position;
     }
-    internal static int GetGeometryListCount(jl* self) {
+    internal static int GetGeometryListCount(VGGeometryInfoList* self) {
       return *(int*)((byte*)self + 4);
     }
-    internal static VGGeometryInfo** GetGeometryAt(jl* self, int nIndex) {
-      return bpp(self, nIndex);
+    internal static VGGeometryInfo** GetGeometryAt(VGGeometryInfoList* self, int nIndex) {
+      return VGGeometryInfoList_ElementAt(self, nIndex);
     }
-    internal static int AddGeometry(jl* self, VGGeometryInfo* newElement) {
+    internal static int AddGeometry(VGGeometryInfoList* self, VGGeometryInfo* newElement) {
       int result;
 
       result = *(int*)((byte*)self + 4);
-      bpq(self, result, newElement);
+      VGGeometryInfoList_SetAtGrow(self, result, newElement);
       return result;
     }
-    internal static iq* ConstructProcessorList(iq* self) {
+    internal static VGProcessorList* ConstructProcessorList(VGProcessorList* self) {
       *(int*)self = 0;
       *(int*)((byte*)self + 12) = 0;
       *(int*)((byte*)self + 8) = 0;
       *(int*)((byte*)self + 4) = 0;
       return self;
     }
-    internal static int AppendProcessor(iq* self, VGProcessor* newElement) {
+    internal static int AppendProcessor(VGProcessorList* self, VGProcessor* newElement) {
       int position;
 
       position = *(int*)((byte*)self + 4);
-      bpv(self, position, newElement);
+      VGProcessorList_SetAtGrow(self, position, newElement);
       return position;
     }
-    internal static VisionManaged.MaterialMappingEntry_t* GetMappingEntryAt(js* self, uint index) {
+    internal static VisionManaged.MaterialMappingEntry_t* GetMappingEntryAt(MaterialMappingEntryArray* self, uint index) {
       if (index >= (uint)*(int*)((byte*)self + 12))
-        bpx(self, GetGrowSize((uint)*(int*)((byte*)self + 12), index + 1u));
+        MaterialMappingEntryArray_Resize(self, GetGrowSize((uint)*(int*)((byte*)self + 12), index + 1u));
       return (VisionManaged.MaterialMappingEntry_t*)(*(int*)self + (int)(index * 8u));
     }
-    internal static VisionManaged.MaterialMappingEntry_t* GetMappingEntryData(js* self) {
+    internal static VisionManaged.MaterialMappingEntry_t* GetMappingEntryData(MaterialMappingEntryArray* self) {
       return *(VisionManaged.MaterialMappingEntry_t**)self;
     }
     internal static void ConstructVec3Elements(hkvVec3* pElements, int nCount) {
@@ -418,7 +418,7 @@ internal unsafe partial class Module1
       return self;
     }
     internal static void* DeleteString(VString* self, uint flags) {
-      cxm(self);
+      VString_Destruct(self);
       if ((flags & 1) != 0)
         delete((void*)self);
       return self;
@@ -440,7 +440,7 @@ internal unsafe partial class Module1
       result = Max(t1, t2);
       return result;
     }
-    internal static void CopyPathString(hr* self, sbyte* pStr, int iLength) {
+    internal static void CopyPathString(PathString* self, sbyte* pStr, int iLength) {
       if (pStr != null) {
         int count;
         if (iLength < 0) {
@@ -455,32 +455,32 @@ internal unsafe partial class Module1
         *(sbyte*)self = 0;
       }
     }
-    internal static hr* AssignPathString(hr* self, sbyte* pStr) {
+    internal static PathString* AssignPathString(PathString* self, sbyte* pStr) {
       CopyPathString(self, pStr, -1);
       return self;
     }
-    internal static void InitPathString(hr* self) {
+    internal static void InitPathString(PathString* self) {
       *(sbyte*)self = 0;
     }
     internal static void SetObjectFlag(VTypedObject* self, VObjectFlags_e eFlag) {
       *(int*)((byte*)self + 8) = *(int*)((byte*)self + 8) | (int)eFlag;
     }
     internal static void SetVisibilityObject(VisStaticGeometryInstance_cl* self, VisVisibilityObject_cl* pVisObj) {
-      AssignVisibilityObjectPtr((hu*)((byte*)self + 92), pVisObj);
+      AssignVisibilityObjectPtr((VisVisibilityObjectPtr*)((byte*)self + 92), pVisObj);
     }
-    internal static void SetTexturePtr(gy* self, VTextureObject* pPtr) {
+    internal static void SetTexturePtr(TextureSmartPtr* self, VTextureObject* pPtr) {
       VTextureObject* previous;
 
       if (*(VTextureObject**)self != pPtr) {
         previous = *(VTextureObject**)self;
         *(VTextureObject**)self = pPtr;
         if (pPtr != null)
-          cwm((VManagedResource*)pPtr);
+          ManagedResource_AddRef((VManagedResource*)pPtr);
         if (previous != null)
-          cwn((VManagedResource*)previous);
+          ManagedResource_Release((VManagedResource*)previous);
       }
     }
-    internal static gy* AssignTexturePtr(gy* self, VTextureObject* pPtr) {
+    internal static TextureSmartPtr* AssignTexturePtr(TextureSmartPtr* self, VTextureObject* pPtr) {
       SetTexturePtr(self, pPtr);
       return self;
     }
@@ -505,7 +505,7 @@ internal unsafe partial class Module1
     internal static void SetClipDistance(VVisibilityData* self, float fClipDistance) {
       *(float*)((byte*)self + 32) = fClipDistance;
     }
-    internal static VisVisibilityObject_cl* GetVisibilityObjectPtr(hu* self) {
+    internal static VisVisibilityObject_cl* GetVisibilityObjectPtr(VisVisibilityObjectPtr* self) {
       VisVisibilityObject_cl* result;
       result = *(VisVisibilityObject_cl**)self;
       return result;
@@ -530,19 +530,19 @@ internal unsafe partial class Module1
       result = (hkvAlignedBBox*)((byte*)self + 284);
       return result;
     }
-    internal static void SetVisibilityObjectPtr(hu* self, VisVisibilityObject_cl* pPtr) {
+    internal static void SetVisibilityObjectPtr(VisVisibilityObjectPtr* self, VisVisibilityObject_cl* pPtr) {
       VisVisibilityObject_cl* previous;
 
       if (*(VisVisibilityObject_cl**)self != pPtr) {
         previous = *(VisVisibilityObject_cl**)self;
         *(VisVisibilityObject_cl**)self = pPtr;
         if (pPtr != null)
-          bgd((VRefCounter*)((byte*)pPtr + 88));
+          VRefCounter_AddRef((VRefCounter*)((byte*)pPtr + 88));
         if (previous != null)
-          cxu((VisObject3D_cl*)previous);
+          Object3D_Release((VisObject3D_cl*)previous);
       }
     }
-    internal static hu* AssignVisibilityObjectPtr(hu* self, VisVisibilityObject_cl* pPtr) {
+    internal static VisVisibilityObjectPtr* AssignVisibilityObjectPtr(VisVisibilityObjectPtr* self, VisVisibilityObject_cl* pPtr) {
       SetVisibilityObjectPtr(self, pPtr);
       return self;
     }
@@ -555,7 +555,7 @@ internal unsafe partial class Module1
         *(float*)((byte*)self + 284));
     }
     internal static void SetObjectKey(VisObjectKey_cl* self, sbyte* pszChar) {
-      cys((VString*)self, pszChar);
+      VString_Assign((VString*)self, pszChar);
     }
     internal static void SetMeshInstanceStatus(VisStaticMeshInstance_cl* self, bool bStatus) {
       *(bool*)((byte*)self + 165) = bStatus;
@@ -582,7 +582,7 @@ internal unsafe partial class Module1
     internal static hkvVec3* GetMeshInstancePosition(VisStaticMeshInstance_cl* self) {
       return (hkvVec3*)((byte*)self + 272);
     }
-    internal static VisVisibilityObject_cl* GetConstVisibilityObjectPtr(hu* self) {
+    internal static VisVisibilityObject_cl* GetConstVisibilityObjectPtr(VisVisibilityObjectPtr* self) {
       VisVisibilityObject_cl* result;
       result = *(VisVisibilityObject_cl**)self;
       return result;
@@ -590,7 +590,7 @@ internal unsafe partial class Module1
     internal static VisVisibilityObject_cl* GetVisibilityObject(VisStaticGeometryInstance_cl* self) {
       VisVisibilityObject_cl* result;
 
-      result = GetConstVisibilityObjectPtr((hu*)((byte*)self + 92));
+      result = GetConstVisibilityObjectPtr((VisVisibilityObjectPtr*)((byte*)self + 92));
       return result;
     }
     internal static int GetLodCount(VisStaticMeshInstance_cl* self) {
@@ -689,27 +689,27 @@ internal unsafe partial class Module1
       result = (VisMeshBuffer_cl.MB_PrimitiveType_e)(*(sbyte*)((byte*)self + 88));
       return result;
     }
-    internal static VisMeshBuffer_cl* GetMeshBufferFromPtr(gb* self) {
+    internal static VisMeshBuffer_cl* GetMeshBufferFromPtr(MeshBufferSmartPtr* self) {
       VisMeshBuffer_cl* result;
       result = *(VisMeshBuffer_cl**)self;
       return result;
     }
     internal static VisMeshBuffer_cl* GetMeshBuffer(VBaseMesh* self) {
       VisMeshBuffer_cl* result;
-      result = GetMeshBufferFromPtr((gb*)((byte*)self + 76));
+      result = GetMeshBufferFromPtr((MeshBufferSmartPtr*)((byte*)self + 76));
       return result;
     }
-    internal static VisStaticMesh_cl* GetStaticMeshFromPtr(gz* self) {
+    internal static VisStaticMesh_cl* GetStaticMeshFromPtr(VisStaticMeshPtr* self) {
       VisStaticMesh_cl* result;
       result = *(VisStaticMesh_cl**)self;
       return result;
     }
     internal static VisStaticMesh_cl* GetStaticMesh(VisStaticMeshInstance_cl* self) {
       VisStaticMesh_cl* result;
-      result = GetStaticMeshFromPtr((gz*)((byte*)self + 168));
+      result = GetStaticMeshFromPtr((VisStaticMeshPtr*)((byte*)self + 168));
       return result;
     }
-    internal static VTextureObject* GetTextureFromPtr(gy* self) {
+    internal static VTextureObject* GetTextureFromPtr(TextureSmartPtr* self) {
       VTextureObject* result;
       result = *(VTextureObject**)self;
       return result;
@@ -755,8 +755,8 @@ internal unsafe partial class Module1
       bool result;
       float x, y, z;
 
-      bii(self);
-      bii(rhs);
+      hkvVec3_assertFinite(self);
+      hkvVec3_assertFinite(rhs);
       x = *(float*)rhs;
       y = *((float*)rhs + 1);
       z = *((float*)rhs + 2);
